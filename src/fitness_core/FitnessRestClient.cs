@@ -1,0 +1,267 @@
+using System;
+using System.Net.Http;
+using System.Net;
+using System.Net.Http.Headers;
+using Newtonsoft.Json;
+using fitness_core.Datacontracts;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace fitness_core
+{
+	/// <summary>
+	/// All requests share one HttpClient, so headers and the base address set here apply to every
+	/// call in flight.
+	/// </summary>
+	public static class FitnessRestClient
+	{
+		public static string sActiveServerURL = AppHarborServerURL;
+
+		public static string AppHarborStagingURL
+		{
+			get{ return "https://staging-server.example/api";}
+		}
+		public static string AppHarborServerURL
+		{
+			get{ return "https://server.example/api";}
+		}
+
+		private static HttpClient sSharedClient = null;
+		public static HttpClient SharedClient
+		{
+			get{ 
+				// The client is created on first use and takes whatever sActiveServerURL holds at
+				// that moment; later changes go through ActiveServerURL.
+				if (sSharedClient == null)
+				{
+					sSharedClient = Util.GetHttpClient ();
+					sSharedClient.BaseAddress = new Uri (sActiveServerURL);
+					// Three minutes, so a slow request fails with TaskCanceledException and
+					// reaches the exception callback instead of hanging.
+					sSharedClient.Timeout = new System.TimeSpan(0,3,0);//3 minutes, we deal with this now
+				}
+				return sSharedClient;
+			}
+		}
+
+		public static string ActiveServerURL
+		{
+			get{ return sActiveServerURL; }
+			set
+			{
+				// Null or an unchanged URL is ignored, so setting the same value again does not
+				// log the user out.
+				if(value != null && sActiveServerURL != value)
+				{
+					var mainModel = ServiceContainer.Resolve<MainViewModel>();
+					var oldURL = sActiveServerURL;
+					try
+					{
+						// The Uri constructor throws on a malformed string before sActiveServerURL
+						// changes; the catch then restores the old value and shows a popup.
+						SharedClient.BaseAddress = new Uri (value);	
+						sActiveServerURL = value;
+						// The login cookie belongs to the old server, so the user is logged out
+						// once the new address is accepted.
+						mainModel.LogOut();
+					}
+					catch(Exception e)
+					{
+						Console.WriteLine(e.Message);
+						sActiveServerURL = oldURL;
+						mainModel.ShowNoticePopup("Oops!","Looks like that wasn't a valid URL","Doh!");
+					}
+				}	
+			}
+		}
+
+		/// <summary>
+		/// async void: the caller cannot await this, and results arrive only through the two
+		/// callbacks.
+		/// </summary>
+		public static async void Post<T>(string uri, T dataObject, Action<HttpResponseMessage> completeCallback, Action<string> exceptionCallback, string authToken = null)
+		{
+			// Every Push here is matched by the Pop in the finally block, whether the request
+			// succeeds or throws.
+			MessageDelegatingHandler.ActiveHandler.PushActivity ();
+			try{
+				// The cookie goes into the shared default headers, so any other request sent while
+				// this one is pending also carries it.
+				if(authToken != null){ SharedClient.DefaultRequestHeaders.Add("Cookie", authToken); }
+				var postTask = SharedClient.PostAsJsonAsync(uri, dataObject);
+				var response = await postTask;
+
+				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
+
+				// This cancels every other request still pending on the shared client, not just
+				// this one.
+				SharedClient.CancelPendingRequests();
+				completeCallback.Invoke(response);
+
+			}
+			catch(HttpRequestException e)
+			{
+				exceptionCallback.Invoke("Http Exception:" + e.Message);
+			}
+			catch(TaskCanceledException e)
+			{
+				exceptionCallback.Invoke ("Request Canceled Exception: " + e.Message);
+			}
+			catch(Exception e) { 
+				exceptionCallback.Invoke (e.Message);
+			}
+			finally{
+				// Clearing all default headers also drops a cookie left behind when the request
+				// threw before its Remove ran.
+				CleanUp ();
+				MessageDelegatingHandler.ActiveHandler.PopActivity ();
+			}
+		}
+
+		public static async void Put<T>(string uri, T dataObject, Action<HttpResponseMessage> completeCallback, Action<string> exceptionCallback, string authToken = null)
+		{
+			MessageDelegatingHandler.ActiveHandler.PushActivity ();
+
+			try{
+				if(authToken != null){ SharedClient.DefaultRequestHeaders.Add("Cookie", authToken); }
+
+				var postTask = SharedClient.PutAsJsonAsync(uri, dataObject);
+				var response = await postTask;
+
+				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
+
+				SharedClient.CancelPendingRequests();
+				completeCallback.Invoke(response);
+			}
+			catch(HttpRequestException e)
+			{
+				exceptionCallback.Invoke("Http Exception:" + e.Message);
+			}
+			catch(TaskCanceledException e)
+			{
+				exceptionCallback.Invoke ("Request Canceled Exception: " + e.Message);
+			}
+			catch(Exception e) { 
+				exceptionCallback.Invoke (e.Message);
+			}
+			finally{ 
+				CleanUp ();
+				MessageDelegatingHandler.ActiveHandler.PopActivity ();
+			}
+		}
+
+		public static async void Get(string uri, Action<HttpResponseMessage> completeCallback, Action<string> exceptionCallback, string authToken = null)
+		{
+			MessageDelegatingHandler.ActiveHandler.PushActivity ();
+
+			try{
+				if(authToken != null){ SharedClient.DefaultRequestHeaders.Add("Cookie", authToken); }
+				var postTask = SharedClient.GetAsync(uri);
+				var response = await postTask;
+
+				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
+
+				SharedClient.CancelPendingRequests();
+				completeCallback.Invoke(response);
+
+			}
+			catch(HttpRequestException e)
+			{
+				exceptionCallback.Invoke("Http Exception:" + e.Message);
+			}
+			catch(TaskCanceledException e)
+			{
+				exceptionCallback.Invoke ("Request Canceled Exception: " + e.Message);
+			}
+			catch(Exception e) { 
+				exceptionCallback.Invoke (e.Message);
+			}
+			finally{ 
+				CleanUp ();
+				MessageDelegatingHandler.ActiveHandler.PopActivity();
+			}
+		}
+
+		/// <summary>
+		/// Returns as soon as the request starts; completion is reported from continuations on
+		/// another thread.
+		/// </summary>
+		public static void DowloadFile(string url, string localPath,  Action<HttpResponseMessage> completeCallback, Action<string> exceptionCallback, CancellationToken cancellationToken)
+		{
+			Console.WriteLine ("[NETWORK]: Downloading " + url + "...");
+
+			try
+			{
+				var postTask = SharedClient.GetAsync(url, cancellationToken);
+				postTask.ContinueWith(reqTask=>
+					{
+						// A cancelled or failed request throws here inside the continuation,
+						// outside the try below, so exceptionCallback is never invoked for it.
+						var response = reqTask.Result;
+						Console.WriteLine("[NETWORK] Download " + url + " completed with response: " + response.StatusCode.ToString() + " message: " + response.ReasonPhrase);
+
+						if(response.IsSuccessStatusCode)
+						{
+							// The file is always overwritten. The callback fires after the copy
+							// ends whether or not it succeeded.
+							response.Content.ReadAsFileAsync(localPath, true ).ContinueWith(readTask=>
+								{
+									completeCallback.Invoke(response);
+								});
+						}
+						else{
+							// On a non-success status nothing is written, and the same callback
+							// receives the response so the caller can check the status code.
+							completeCallback.Invoke(response);	
+						}
+
+					});
+			}
+			catch(HttpRequestException e)
+			{
+				exceptionCallback.Invoke("Http Exception:" + e.Message);
+			}
+			catch(TaskCanceledException e)
+			{
+				exceptionCallback.Invoke ("Request Canceled Exception: " + e.Message);
+			}
+			catch(Exception e) { 
+				exceptionCallback.Invoke (e.Message);
+			}
+			finally{ 
+				// This runs right after the request starts, so it clears the shared headers while
+				// the download may still be pending.
+				CleanUp ();
+			}
+		}
+
+		/// <summary>
+		/// Returns the whole Set-Cookie value, attributes included, which Post, Put and Get then
+		/// send back as the Cookie header. Returns null if no auth cookie is present.
+		/// </summary>
+		public static string GetAuthTokenFromHeaders(HttpResponseMessage response)
+		{
+			IEnumerable<string> cookies;
+			if (!response.Headers.TryGetValues ("Set-Cookie", out cookies))
+			{
+				return null;
+			}
+			foreach(var cookie in cookies)
+			{
+				if(cookie.StartsWith(".ASPXAUTH"))
+				{
+					return cookie;
+				}
+			}
+			return null;
+		}
+
+		static void CleanUp()
+		{
+			SharedClient.DefaultRequestHeaders.Clear ();
+		}
+
+    }
+
+}

@@ -1,0 +1,11 @@
+namespace fitness_core
+{
+	/// <summary>
+	/// Values follow declaration order from 0.
+	/// </summary>
+	public enum GenderType{
+		Male,
+		Female,
+		Trans
+	};
+}

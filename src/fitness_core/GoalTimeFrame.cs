@@ -1,0 +1,12 @@
+namespace fitness_core
+{
+	/// <summary>
+	/// Values follow declaration order from 0.
+	/// </summary>
+	public enum GoalTimeFrame
+	{
+		Week,
+		Month,
+		Year
+	};
+}

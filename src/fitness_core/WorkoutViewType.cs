@@ -1,0 +1,11 @@
+namespace fitness_core
+{
+	/// <summary>
+	/// Returned by GetTopViewType.
+	/// </summary>
+	public enum WorkoutViewType {
+		Movement,
+		Rest,
+		DataEntry
+	}
+}
