@@ -20,6 +20,7 @@ namespace fitness_android
 		    { WorkoutSectionType.FatLoss, Color.Cyan },
 		    { WorkoutSectionType.GPP, Color.Green },
 			{ WorkoutSectionType.MaxStrength,  Color.Orange },
+		    { WorkoutSectionType.Warmup, Color.Blue },
 		    { WorkoutSectionType.Mobility, Color.Brown },
 		    { WorkoutSectionType.Strength, Color.Orange }
 		};

@@ -178,7 +178,7 @@ namespace fitness_core
 						Key        = remoteKeyCopy
 					};
 					
-					using (mS3Client.PutObject(request))
+					mS3Client.PutObject(request);
 					{
 						bucketResponse.Success = true;
 						bucketResponse.ErrorCode = 0;
@@ -235,7 +235,7 @@ namespace fitness_core
 					bucketResponse.Content = new List<S3Object>();
 
 					do {
-						using (ListObjectsResponse response = mS3Client.ListObjects (request)) {
+						ListObjectsResponse response = mS3Client.ListObjects (request); {
 							foreach (S3Object fileObj in response.S3Objects) {
 								bucketResponse.Content.Add (fileObj);
 							}

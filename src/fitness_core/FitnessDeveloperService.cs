@@ -16,8 +16,8 @@ namespace fitness_core
 			Action<int, string> errorCallback)
 		{
 			FitnessRestClient.Get(
-				url: "/exercise/getallexercises",
-				successCallback: async (HttpResponseMessage response) =>
+				uri: "/exercise/getallexercises",
+				completeCallback: async (HttpResponseMessage response) =>
 					{
 						// A non-success status reports its HTTP code. Read or parse failures
 						// report code 0, as transport errors do.
@@ -39,7 +39,7 @@ namespace fitness_core
 							errorCallback.Invoke((int)response.StatusCode, response.ReasonPhrase);
 						}
 					}, 
-				errorCallback: (string errorMsg) => 
+				exceptionCallback: (string errorMsg) => 
 					{
 						errorCallback.Invoke(0, errorMsg);
 					},

@@ -146,7 +146,7 @@ namespace fitness_core {
 		public void ResolveUser(){
 
 			// if the user is logged in and there is no connectivity, do not force sign-in;  allow offline usage
-			if (User.SharedUser.IsLoggedIn && Util.GetNetworkConnectionStatus() == fitness_core.NetworkConnectionStatus.NotReachable) {
+			if (User.SharedUser.IsLoggedIn && Util.GetNetworkConnectionStatus() == NetworkConnectionType.None) {
 				ShowMainHub(Tab);
 			}
 
@@ -281,7 +281,7 @@ namespace fitness_core {
 			ShowAlertHelper (title, text, positiveButtonText, Localization.Lookup ("cancel"), positiveAction, null);
 		}
 
-		public void ShowNoticePopup(string title, string text, string positiveButtonText, Action positiveAction) {
+		public void ShowNoticePopup(string title, string text, string positiveButtonText, Action positiveAction = null) {
 			IMainPlatformService service = ServiceContainer.Resolve<IMainPlatformService>();
 			service.ShowNoticePopup (title, text, positiveButtonText, positiveAction);
 

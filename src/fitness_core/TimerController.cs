@@ -16,7 +16,7 @@ namespace fitness_core
 		/// Clamped to at least 2 seconds because a value of 0 would re-enter the callback
 		/// endlessly.
 		/// </summary>
-		public TimerController(int seconds)
+		public TimerController(int seconds = 0)
 		{
 			// setting to 0 will cause crash, as 0 will reenter callback infintely
 			mTotalSeconds = Math.Max (seconds, 2);

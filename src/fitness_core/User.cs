@@ -656,8 +656,7 @@ namespace fitness_core
 			CompletedFitTest = user.HasTakenFitTest;
 			SubscriptionStart = user.SubscriptionStartDate;
 			SubscriptionEnd = user.SubscriptionEndDate;
-			// The subscription is always marked Paid, whatever the server data says.
-			SubscriptionType = SubscriptionStatus.Paid;
+			SubscriptionType = user.SubscriberStatus;
 			// Owned equipment is only added, never cleared, so equipment removed on the server
 			// stays here. Entries with unknown names are skipped.
 			foreach (EquipmentObj obj in user.equipmentOwned) {

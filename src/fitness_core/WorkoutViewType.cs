@@ -5,6 +5,7 @@ namespace fitness_core
 	/// </summary>
 	public enum WorkoutViewType {
 		Movement,
+		Instructional = Movement,
 		Rest,
 		DataEntry
 	}

@@ -643,6 +643,8 @@ namespace  fitness_core.Datacontracts
         public UserMovementObj()
         {}
 
+        public enum DifficultyRating { EASY = 1, MAYBE = 2, HARD = 3 }
+
         public int positionInWorkout { get; set; }
 
         public UserExerciseObj exercise { get; set; }

@@ -11,6 +11,7 @@ namespace fitness_core.Datacontracts
 		Mobility,
 		EnduranceStrength,
 		CoolDown,
-		MaxStrength
+		MaxStrength,
+		Warmup
 	}
 }
