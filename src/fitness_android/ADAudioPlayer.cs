@@ -87,6 +87,15 @@ namespace fitness_android
             }
         }
 
+        public override void UnloadSounds()
+        {
+            foreach (var player in mPlayers)
+            {
+                player.Release();
+            }
+            mPlayers.Clear();
+        }
+
         public override void PlaySound(string fileName)
         {
             MediaPlayer player = this.GetPlayer(fileName);

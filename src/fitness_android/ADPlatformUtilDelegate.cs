@@ -64,6 +64,18 @@ namespace fitness_android
 			return version;
 		}
 
+		public override string GetAppVersionString()
+		{
+			return FitnessApp.AppContext.PackageManager.GetPackageInfo(FitnessApp.AppContext.PackageName, 0).VersionName;
+		}
+
+		// Portrait sizes in pixels; landscape swaps them.
+		public override float ScreenWidth { get { return Math.Min(Metrics.WidthPixels, Metrics.HeightPixels); } }
+		public override float ScreenHeight { get { return Math.Max(Metrics.WidthPixels, Metrics.HeightPixels); } }
+		public override float ScreenWidthLandscape { get { return ScreenHeight; } }
+		public override float ScreenHeightLandscape { get { return ScreenWidth; } }
+		private Android.Util.DisplayMetrics Metrics { get { return FitnessApp.AppContext.Resources.DisplayMetrics; } }
+
 		public override void OpenUrl(string url)
 		{
 			Android.Net.Uri newUri = Android.Net.Uri.Parse (url);

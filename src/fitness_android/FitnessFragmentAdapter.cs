@@ -32,7 +32,7 @@ namespace fitness_android
         /// </summary>
         private int mCount = FitnessFragmentAdapter.Content.Length;
 
-        public FitnessFragmentAdapter(FragmentManager p0)
+        public FitnessFragmentAdapter(Android.Support.V4.App.FragmentManager p0)
             : base(p0)
         {
         }

@@ -126,7 +126,7 @@ namespace fitness_android
         public void ForgotPassword()
         {
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
-            transaction.Replace(Resource.Id.fitness_login_container, new LoginEmailFragment());
+            transaction.Replace(Resource.Id.fitness_login_container, new ForgotPasswordFragment());
 
             transaction.SetTransition(FragmentTransit.FragmentOpen);
             transaction.AddToBackStack(null);

@@ -77,7 +77,7 @@ namespace fitness_android
 			forgotPasswordButton.Click += (sender, e) =>
 			{
 				var trans = FragmentManager.BeginTransaction();
-				trans.Replace(Resource.Id.LoginFragContainer, new ForgotPasswordFragment());
+				trans.Replace(Resource.Id.fitness_login_container, new ForgotPasswordFragment());
 				trans.SetTransition(FragmentTransit.FragmentOpen);
 				// Back-stack entry lets the Back button return to this login form.
 				trans.AddToBackStack(null);

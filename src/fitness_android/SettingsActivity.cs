@@ -99,7 +99,7 @@ namespace fitness_android
 
 			LinearLayout units = FindViewById<LinearLayout> (Resource.Id.viewUnits);
 			units.FindViewById<TextView> (Resource.Id.settingTitle).Text = Localization.Lookup("settings_units_title");
-			units.FindViewById<TextView> (Resource.Id.settingText).Text = (User.SharedUser.UnitType == UnitType.Standard ? Localization.Lookup("units_english") : Localization.Lookup("units_metric"));
+			units.FindViewById<TextView> (Resource.Id.settingText).Text = (User.SharedUser.UnitType == UnitType.English ? Localization.Lookup("units_english") : Localization.Lookup("units_metric"));
 
 			string[] unitTypes = { Localization.Lookup("units_english"), Localization.Lookup("units_metric") };
 
@@ -112,7 +112,7 @@ namespace fitness_android
 
 				// Re-reads the shared user rather than the view model, so the label only changes
 				// if setting mViewModel.UnitType updates User.SharedUser.
-				units.FindViewById<TextView> (Resource.Id.settingText).Text = (User.SharedUser.UnitType == UnitType.Standard ? Localization.Lookup("units_english") : Localization.Lookup("units_metric"));
+				units.FindViewById<TextView> (Resource.Id.settingText).Text = (User.SharedUser.UnitType == UnitType.English ? Localization.Lookup("units_english") : Localization.Lookup("units_metric"));
 			};
 
 			units.Click += (sender, e) => {

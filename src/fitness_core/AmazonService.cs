@@ -96,6 +96,17 @@ namespace fitness_core
 			});
 		}
 
+		public string GetFileUrl(string remoteKey)
+		{
+			var request = new GetPreSignedUrlRequest { BucketName = cBaseBucket, Key = remoteKey, Expires = DateTime.Now.AddDays(1) };
+			// An endpoint set by the SDK's settings keeps its scheme; the request defaults to https.
+			if (mS3Client.Config.ServiceURL != null && mS3Client.Config.ServiceURL.StartsWith("http:"))
+			{
+				request.Protocol = Protocol.HTTP;
+			}
+			return mS3Client.GetPreSignedURL(request);
+		}
+
 		#region private methods
 
 		private void DownloadFileInternal(string remoteKey, string localFilename, Action<S3Response<Object>> completeCallback)

@@ -1,9 +1,40 @@
-// Stand-in for the ModernHttpClient library: its OkHttp-backed message handler.
+// Stand-in for the ModernHttpClient library: its OkHttp-backed message handler. Here it is a plain
+// HttpClientHandler that honours the device's hosts file, which points the addresses the app names
+// at the stand-in server on this machine.
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace ModernHttpClient
 {
 	public class OkHttpNetworkHandler : HttpClientHandler
 	{
+		/// host -> "127.0.0.1:port"; a request to https://host/path?query goes to http://127.0.0.1:port/path?query.
+		public static readonly Dictionary<string, string> Hosts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+		/// Reads lines of "host address:port" (blank lines and # comments skipped) into Hosts.
+		public static void LoadHosts(string path)
+		{
+			foreach (string line in File.ReadAllLines(path))
+			{
+				string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+				if (parts.Length >= 2 && !parts[0].StartsWith("#"))
+				{
+					Hosts[parts[0]] = parts[1];
+				}
+			}
+		}
+
+		protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+		{
+			if (Hosts.TryGetValue(request.RequestUri.Host, out string target))
+			{
+				request.RequestUri = new Uri("http://" + target + request.RequestUri.PathAndQuery);
+			}
+			return base.SendAsync(request, cancellationToken);
+		}
 	}
 }
