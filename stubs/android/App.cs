@@ -385,12 +385,21 @@ namespace Android.App
 			}
 			sStack.Add(activity);
 			activity.PerformCreate();
+			if (activity.mFinishing)
+			{
+				// Finished in OnCreate: it is destroyed without being started.
+				return;
+			}
 			activity.PerformStart();
 			activity.PerformPostCreate();
 			activity.PerformResume();
-			if (top != null && top.mStarted)
+			foreach (Activity below in sStack.Where(a => a != activity && a.mStarted).ToList())
 			{
-				top.PerformStop();
+				if (below.mResumed)
+				{
+					below.PerformPause();
+				}
+				below.PerformStop();
 			}
 		}
 

@@ -256,7 +256,7 @@ namespace Android.App
 		/// Taps item n of the top list dialog.
 		public static void PickItem(int n)
 		{
-			((AlertDialog)TopDialog).mItems[n].PerformClick();
+			((AlertDialog)TopDialog).mItems.RaiseItemClick(n);
 			RunPending();
 		}
 

@@ -57,7 +57,7 @@ namespace Android.App
 	public class AlertDialog : Dialog
 	{
 		private readonly Dictionary<int, Button> mButtons = new Dictionary<int, Button>();
-		internal readonly List<View> mItems = new List<View>();
+		internal ListView mItems;
 
 		internal AlertDialog(Context context) : base(context)
 		{
@@ -132,16 +132,15 @@ namespace Android.App
 						dialog.AddText(text);
 					}
 				}
-				for (int i = 0; mItems != null && i < mItems.Length; i++)
+				if (mItems != null)
 				{
-					int which = i;
-					TextView row = dialog.AddText(mItems[i]);
-					row.mDefaultClick = () =>
+					dialog.mItems = new ListView { Adapter = new ArrayAdapter<string>(mContext, Android.Resource.Layout.SimpleListItem1, mItems) };
+					dialog.mItems.ItemClick += (sender, e) =>
 					{
-						mItemsHandler?.Invoke(dialog, new DialogClickEventArgs(which));
+						mItemsHandler?.Invoke(dialog, new DialogClickEventArgs(e.Position));
 						dialog.Dismiss();
 					};
-					dialog.mItems.Add(row);
+					dialog.mRoot.AddView(dialog.mItems);
 				}
 				if (mView != null)
 				{
