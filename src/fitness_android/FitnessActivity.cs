@@ -274,6 +274,11 @@ namespace fitness_android
 			
 			if (e.ActionName == "ShowMainHub") {
 				ActivityFactory.ShowMainHub(this, (string)e.ActionObject);
+				// The pager opens the tab that ShowMainHub set: home, workout, food or goals.
+				int tab = Array.IndexOf(new[] { "home", "workout", "food", "goals" }, mMainViewModel.Tab);
+				if (tab >= 0) {
+					mPager.CurrentItem = tab;
+				}
 			}
 			else if (e.ActionName == "ShowInterview") {
 				bool wasFastTracked = false;

@@ -26,12 +26,23 @@ namespace fitness_android
 					// Subscribed for the fragment's whole life, from OnCreate to OnDestroy, so the
 					// handler must cope with no view existing.
 					mViewModel.IsBusyChanged += OnIsBusyChanged;
+					mViewModel.PerformedAction += OnPerformedAction;
 				}
 
 				public override void OnDestroy()
 				{
 					base.OnDestroy ();
 					mViewModel.IsBusyChanged -= OnIsBusyChanged;
+					mViewModel.PerformedAction -= OnPerformedAction;
+				}
+
+				private void OnPerformedAction(object sender, PerformedActionEventArgs e)
+				{
+					// A sent reset ends in LoginViewModel.LogOut: back to the log-in form.
+					if (e.ActionName == "LogOut")
+					{
+						FragmentManager.PopBackStack ();
+					}
 				}
 
 				public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) {

@@ -90,6 +90,18 @@ namespace fitness_android
 			mViewModel.IsValidChanged -= OnIsValidChanged; 
 		}
 		
+		protected override void OnResume ()
+		{
+			base.OnResume();
+			ServiceContainer.Resolve<MainViewModel>().ShowingAlert += OnShowAlert;
+		}
+		
+		protected override void OnPause ()
+		{
+			base.OnPause();
+			ServiceContainer.Resolve<MainViewModel>().ShowingAlert -= OnShowAlert;
+		}
+		
 		void OnShowAlert (object sender, AlertEventArgs e)
 		{
 			ActivityFactory.ShowAlert(this, e);

@@ -92,8 +92,12 @@ namespace fitness_android
 			case Result.Canceled:
 				mViewModel.SetBusy(false, string.Empty);
 				MainViewModel mainVM = ServiceContainer.Resolve<MainViewModel>();
-				mainVM.ShowNoticePopup(Localization.Lookup("facebook_error_title"), Localization.Lookup("facebook_error_text"), Localization.Lookup("facebook_error_btn_text"), delegate
-				{
+				// The result comes before the activity resumes and listens for alerts, so the
+				// notice waits for the main looper.
+				Util.GetThreadDelegate().RunOnMainThread(delegate {
+					mainVM.ShowNoticePopup(Localization.Lookup("facebook_error_title"), Localization.Lookup("facebook_error_text"), Localization.Lookup("facebook_error_btn_text"), delegate
+					{
+					});
 				});
 				break;
 			default:

@@ -95,6 +95,18 @@ namespace fitness_android
 			CleanUp ();
 		}
 
+		protected override void OnResume ()
+		{
+			base.OnResume ();
+			ServiceContainer.Resolve<MainViewModel>().ShowingAlert += OnShowAlert;
+		}
+
+		protected override void OnPause ()
+		{
+			base.OnPause ();
+			ServiceContainer.Resolve<MainViewModel>().ShowingAlert -= OnShowAlert;
+		}
+
 		public override bool OnTouchEvent (MotionEvent e)
 		{
 			if (e.Action == MotionEventActions.Down)
@@ -697,7 +709,7 @@ namespace fitness_android
 
 		public void OnWorkoutSubmitted()
 		{
-			ActivityFactory.ShowMainHub(this, "home/achievements");
+			ServiceContainer.Resolve<MainViewModel>().ShowMainHub("home/achievements");
 		}
 
 		public void OnWorkoutClosed()
@@ -716,6 +728,11 @@ namespace fitness_android
 			{
 				ActivityFactory.HideLoadingOverlayOnView(activityRoot);
 			}
+		}
+
+		private void OnShowAlert(object sender, AlertEventArgs e)
+		{
+			ActivityFactory.ShowAlert(this, e);
 		}
 
 		public void OnShowAlert(string title, string text, string buttonText, Action action)

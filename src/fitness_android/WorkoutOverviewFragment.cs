@@ -112,12 +112,13 @@ namespace fitness_android
 
 			// figure out how much time is left in this workout
 			var remainingTime = 0;
-			// Sums the movements from the current index onward, treating a negative index as 0.
-			// Each movement is divided by 100 separately, so 4550 cs plus 4550 cs gives 45 + 45 =
-			// 90 s, not 91.
-			for (var ii = Math.Max (0, User.SharedUser.IndexInCurrentWorkout); ii < mViewModel.Workout.movements.Count; ii++)
+			// Sums the adjusted movements (with rests, as the index counts them) from the current
+			// index onward, treating a negative index as 0. Each movement is divided by 100
+			// separately, so 4550 cs plus 4550 cs gives 45 + 45 = 90 s, not 91.
+			var movements = mViewModel.Workout.GetAdjustedWorkout ().movements;
+			for (var ii = Math.Max (0, User.SharedUser.IndexInCurrentWorkout); ii < movements.Count; ii++)
 			{
-				remainingTime += mViewModel.Workout.movements [ii].intervalActiveTimeInCentiseconds / 100;
+				remainingTime += movements [ii].intervalActiveTimeInCentiseconds / 100;
 			}
 			
 			var remainingTimeText = mHeaderView.FindViewById<TextView>(Resource.Id.WorkoutTabWorkoutRemainingTime);
@@ -220,9 +221,10 @@ namespace fitness_android
 					var adjusted = mViewModel.Workout.GetAdjustedWorkout ().GetOverview (true);
 
 					var workoutTime = 0;
-					for (var ii = System.Math.Max (0, User.SharedUser.IndexInCurrentWorkout); ii < mViewModel.Workout.movements.Count; ii++)
+					var movements = mViewModel.Workout.GetAdjustedWorkout ().movements;
+					for (var ii = System.Math.Max (0, User.SharedUser.IndexInCurrentWorkout); ii < movements.Count; ii++)
 					{
-						workoutTime += mViewModel.Workout.movements [ii].intervalActiveTimeInCentiseconds / 100;
+						workoutTime += movements [ii].intervalActiveTimeInCentiseconds / 100;
 					}
 
 					var remainingTimeText = mHeaderView.FindViewById<TextView> (Resource.Id.WorkoutTabWorkoutRemainingTime);

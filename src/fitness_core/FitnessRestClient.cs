@@ -94,9 +94,6 @@ namespace fitness_core
 
 				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
 
-				// This cancels every other request still pending on the shared client, not just
-				// this one.
-				SharedClient.CancelPendingRequests();
 				completeCallback.Invoke(response);
 
 			}
@@ -131,7 +128,6 @@ namespace fitness_core
 
 				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
 
-				SharedClient.CancelPendingRequests();
 				completeCallback.Invoke(response);
 			}
 			catch(HttpRequestException e)
@@ -162,7 +158,6 @@ namespace fitness_core
 
 				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
 
-				SharedClient.CancelPendingRequests();
 				completeCallback.Invoke(response);
 
 			}

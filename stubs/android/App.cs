@@ -69,7 +69,6 @@ namespace Android.App
 			void OnActivityDestroyed(Activity activity);
 			void OnActivityPaused(Activity activity);
 			void OnActivityResumed(Activity activity);
-			void OnActivitySaveInstanceState(Activity activity, Bundle outState);
 			void OnActivityStarted(Activity activity);
 			void OnActivityStopped(Activity activity);
 		}
@@ -211,7 +210,6 @@ namespace Android.App
 		protected virtual void OnPause() { Application.Dispatch(c => c.OnActivityPaused(this)); }
 		protected virtual void OnStop() { Application.Dispatch(c => c.OnActivityStopped(this)); }
 		protected virtual void OnDestroy() { Application.Dispatch(c => c.OnActivityDestroyed(this)); }
-		protected virtual void OnNewIntent(Intent intent) { }
 		protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
 		public virtual void OnConfigurationChanged(Configuration newConfig) { }
 		public virtual bool OnCreateOptionsMenu(IMenu menu) { return true; }
@@ -292,11 +290,6 @@ namespace Android.App
 			mDestroyed = true;
 		}
 
-		internal void PerformNewIntent(Intent intent)
-		{
-			OnNewIntent(intent);
-		}
-
 		internal void PerformActivityResult(int requestCode, Result resultCode, Intent data)
 		{
 			OnActivityResult(requestCode, resultCode, data);
@@ -361,7 +354,7 @@ namespace Android.App
 				sStack.Skip(sStack.IndexOf(existing) + 1).ToList().ForEach(Destroy);
 				if ((intent.mFlags & ActivityFlags.SingleTop) != 0)
 				{
-					Bring(existing, intent);
+					Bring(existing);
 					return;
 				}
 				Destroy(existing);
@@ -370,7 +363,7 @@ namespace Android.App
 			else if ((intent.mFlags & ActivityFlags.SingleTop) != 0 && top != null && top.GetType() == type && !top.mFinishing)
 			{
 				top.PerformPause();
-				Bring(top, intent);
+				Bring(top);
 				return;
 			}
 			var activity = (Activity)Activator.CreateInstance(type);
@@ -403,12 +396,9 @@ namespace Android.App
 			}
 		}
 
-		private static void Bring(Activity activity, Intent intent)
+		/// An activity already in the stack comes to the front again.
+		private static void Bring(Activity activity)
 		{
-			if (intent != null)
-			{
-				activity.PerformNewIntent(intent);
-			}
 			if (!activity.mStarted)
 			{
 				activity.PerformStart();
@@ -435,7 +425,7 @@ namespace Android.App
 			}
 			if (wasTop && Top != null)
 			{
-				Bring(Top, null);
+				Bring(Top);
 			}
 			Destroy(activity);
 		}

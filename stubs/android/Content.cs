@@ -106,7 +106,6 @@ namespace Android.Content
 
 	public enum FileCreationMode
 	{
-		Private = 0,
 		WorldReadable = 1,
 	}
 
@@ -292,10 +291,10 @@ namespace Android.Content.Res
 
 	public class AssetFileDescriptor : Java.Lang.Object
 	{
-		internal AssetFileDescriptor(string path)
+		internal AssetFileDescriptor(string fileName)
 		{
-			FileDescriptor = new Java.IO.FileDescriptor(path);
-			Length = new FileInfo(path).Length;
+			Length = new FileInfo(AssetManager.PathOf(fileName)).Length;
+			FileDescriptor = new Java.IO.FileDescriptor(fileName);
 		}
 
 		public Java.IO.FileDescriptor FileDescriptor { get; }
@@ -320,7 +319,7 @@ namespace Android.Content.Res
 
 		public AssetFileDescriptor OpenFd(string fileName)
 		{
-			return new AssetFileDescriptor(PathOf(fileName));
+			return new AssetFileDescriptor(fileName);
 		}
 	}
 

@@ -2,14 +2,16 @@
 // machine's "phone", runs the main looper, drives the screen and prints it as text. Not an Android
 // type. Everything below runs on the thread that called Boot (the main thread).
 //
-//   Device.DataDir, Device.ResourceDir     phone storage (FilesDir, HOME); folder with Resources/,
+//   Device.DataDir, Device.ResourceDir     phone storage (FilesDir; start the process with HOME set to
+//                                          it, as Mono reads HOME once); folder with Resources/,
 //                                          Assets/, Properties/AndroidManifest.xml (default: the
 //                                          app assembly's folder)
 //   Boot(appAssembly) / Boot(applicationType, launcherType)
 //                                          [Application] class's OnCreate, then the MainLauncher
 //   RunPending(), RunFor(seconds), RunUntil(condition, seconds)   the main looper
 //   TopActivity, Activities, TopDialog, Application
-//   Find("idName" | "\"text\"")           a view on screen (top dialog, else the top activity's
+//   Find("idName" | "parent/idName" | "\"text\"")
+//                                          a view on screen (top dialog, else the top activity's
 //                                          action bar and content); throws if there is none
 //   Tap, Type, ClickItem, SetChecked, SetProgress, PickItem, PressDialogButton(-1 | -2), SetDate,
 //   Back, SelectMenuItem("idName" | "home"), SetPage, Navigate(url), TouchScreen
@@ -103,7 +105,13 @@ namespace Android.App
 			ResourceType = AppAssembly.GetType(AppAssembly.GetName().Name + ".Resource");
 			ResourceDir = ResourceDir ?? Path.GetDirectoryName(AppAssembly.Location);
 			Directory.CreateDirectory(DataDir);
-			Environment.SetEnvironmentVariable("HOME", DataDir);
+			// Mono reads HOME once, so the process must start with HOME set to the data folder.
+			if (Path.GetFullPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal)) != Path.GetFullPath(DataDir))
+			{
+				Console.WriteLine("[DEVICE] warning: HOME is not the data folder " + DataDir + "; the app's own files go elsewhere");
+			}
+			ActivityStack.sStack.Clear();
+			ActivityStack.sDialogs.Clear();
 			Looper.Prepare();
 			SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
 			Post(() =>
@@ -173,13 +181,23 @@ namespace Android.App
 			return id == -1 ? null : ResourceTable.NameOrNull("Id", id) ?? id.ToString();
 		}
 
-		/// A view on screen by id name (pager, android:list) or by its text in quotes ("\"OK\"").
+		private static T Shown<T>() where T : View
+		{
+			return Roots().SelectMany(r => Walk(r, 0)).Select(e => e.Key).OfType<T>().FirstOrDefault()
+				?? throw new InvalidOperationException("no " + typeof(T).Name + " on screen");
+		}
+
+		/// A view on screen by id name (pager, android:list), by a parent's and its id name
+		/// (LoginEmailFragPasswordLayout/EditSectionData) or by its text in quotes ("\"OK\"").
 		public static View Find(string target)
 		{
 			bool byText = target.Length > 1 && target.StartsWith("\"") && target.EndsWith("\"");
 			string text = byText ? target.Substring(1, target.Length - 2) : null;
-			return Roots().SelectMany(r => Walk(r, 0)).Select(e => e.Key)
-				.FirstOrDefault(v => byText ? (v as TextView)?.Text == text : IdName(v.Id) == target)
+			// "parent/idName": a view inside another, for an id that repeats on the screen.
+			int slash = byText ? -1 : target.IndexOf('/');
+			string id = target.Substring(slash + 1);
+			return (slash > 0 ? new[] { Find(target.Substring(0, slash)) } : Roots()).SelectMany(r => Walk(r, 0)).Select(e => e.Key)
+				.FirstOrDefault(v => byText ? (v as TextView)?.Text == text : IdName(v.Id) == id)
 				?? throw new InvalidOperationException("no view " + target + " on screen");
 		}
 
@@ -303,14 +321,14 @@ namespace Android.App
 		/// Swipes the pager on screen to a page.
 		public static void SetPage(int page)
 		{
-			Roots().SelectMany(r => Walk(r, 0)).Select(e => e.Key).OfType<ViewPager>().First().SetCurrentItem(page);
+			Shown<ViewPager>().SetCurrentItem(page);
 			RunPending();
 		}
 
 		/// The web view on screen navigates to the URL.
 		public static void Navigate(string url)
 		{
-			Roots().SelectMany(r => Walk(r, 0)).Select(e => e.Key).OfType<WebView>().First().LoadUrl(url);
+			Shown<WebView>().LoadUrl(url);
 			RunPending();
 		}
 

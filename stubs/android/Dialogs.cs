@@ -149,13 +149,6 @@ namespace Android.App
 				mButtons.ForEach(b => dialog.AddButton(b.Item1, b.Item2, b.Item3));
 				return dialog;
 			}
-
-			public AlertDialog Show()
-			{
-				AlertDialog dialog = Create();
-				dialog.Show();
-				return dialog;
-			}
 		}
 	}
 

@@ -240,7 +240,6 @@ namespace Android.Util
 {
 	public enum ComplexUnitType
 	{
-		Px = 0,
 		Dip = 1,
 	}
 

@@ -272,6 +272,12 @@ namespace Android.Support.V4.View
 			(mContext as Android.App.Activity)?.InvalidateOptionsMenu();
 		}
 
+		public int CurrentItem
+		{
+			get { return mCurrent; }
+			set { SetCurrentItem(value); }
+		}
+
 		internal void SetCurrentItem(int item)
 		{
 			mCurrent = item;

@@ -493,7 +493,6 @@ namespace Android.Views.InputMethods
 	[Flags]
 	public enum HideSoftInputFlags
 	{
-		None = 0,
 	}
 
 	public enum ImeAction

@@ -140,6 +140,16 @@ namespace Android.Widget
 	{
 	}
 
+	// Used by the app's layouts only; a tap on a radio button unchecks its siblings.
+	public class RadioGroup : LinearLayout
+	{
+	}
+
+	// Used by the app's layouts only.
+	public class ScrollView : FrameLayout
+	{
+	}
+
 	public class FrameLayout : ViewGroup
 	{
 		public new class LayoutParams : ViewGroup.LayoutParams

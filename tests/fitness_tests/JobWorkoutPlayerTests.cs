@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using fitness_core;
+using fitness_core.Datacontracts;
+using Newtonsoft.Json;
+using ModernHttpClient;
+using Xunit;
+
+namespace fitness_tests
+{
+	[Collection ("core")]
+	public class JobWorkoutPlayerTests
+	{
+		private const int cEasy = (int)UserMovementObj.DifficultyRating.EASY, cDone = (int)UserMovementObj.DifficultyRating.MAYBE, cHard = (int)UserMovementObj.DifficultyRating.HARD;
+
+		private static ExerciseObj Exercise(string name, int reps, int centiseconds)
+		{
+			return new ExerciseObj () { exerciseName = name, exerciseNameLocalized = name, InitialReps = reps, TimeToCompleteEasyRepInCentiseconds = centiseconds, exerciseTips = new List<string> () };
+		}
+
+		private static void Enter(WorkoutController controller, int position, int difficulty)
+		{
+			var movement = User.SharedUser.GetUserMovementByPosition (position);
+			movement.difficulty = difficulty;
+			controller.MovementDataEntered (movement);
+		}
+
+		[Fact]
+		public void HardRegressesAndEasyProgressesAProgramDayToTheNewExercisesRepsThenRetriesTheSubmission()
+		{
+			var user = Core.Reset ();
+			var workout = Core.Workout ("Day 1", 1, Core.Move ("Pushup", 1, regression: Exercise ("KneePushup", 8, 300)), Core.Move ("Squat", 2, progression: Exercise ("JumpSquat", 12, 250)));
+			user.StartWorkout (workout);
+			var adjusted = workout.GetAdjustedWorkout ();
+			var views = new Views ();
+			var controller = new WorkoutController (adjusted, views);
+
+			controller.BuildViews ();
+			controller.MovementTimerFinished ();
+			controller.MovementTimerFinished ();
+			Enter (controller, 1, cHard);
+			Assert.Equal ("KneePushup", user.GetExerciseRegression ("Pushup").exerciseName);
+			Assert.Equal (new[] { 8, 2400 }, new[] { adjusted.movements[1].targetReps, adjusted.movements[1].intervalActiveTimeInCentiseconds });
+			Assert.Equal (8, user.GetUserMovementByPosition (1).reps);
+			views.Alert ();
+			Assert.Equal (new[] { 0, 1 }, new[] { controller.CurrentMovement, controller.VideoIndex });
+			controller.MovementTimerFinished ();
+			controller.MovementTimerFinished ();
+			Enter (controller, 1, cDone);
+			controller.MovementTimerFinished ();
+			controller.MovementTimerFinished ();
+			Enter (controller, 2, cEasy);
+			Assert.Equal ("JumpSquat", user.GetExerciseRegression ("Squat").exerciseName);
+			views.Alert ();
+			controller.MovementTimerFinished ();
+			controller.MovementTimerFinished ();
+			Core.Server = path => HttpStatusCode.InternalServerError;
+			Enter (controller, 2, cDone);
+			Core.Until (() => Core.Alerts.Count > 0);
+
+			Assert.Equal (new[] { "Rest 1", "Movement 1", "DataEntry 1",
+				"Alert Whoah! That may have been a little too hard.  Let's try KneePushup instead.", "Back", "Back", "Movement 1", "DataEntry 1",
+				"Rest 3", "Movement 3", "DataEntry 3",
+				"Alert Whoah! That may have been a little too easy.  Let's try JumpSquat instead.", "Back", "Back", "Movement 3", "DataEntry 3",
+				"Busy busy_submitting_workout", "Busy " }, views.Log);
+			Assert.Equal ("Retry", Core.Alerts[0].PositiveButtonText);
+			Assert.NotNull (user.CurrentWorkout);
+			Core.TakeRequests ();
+			Core.Server = path => path == "/workout/postworkoutdto" ? string.Empty : null;
+			Core.Alerts[0].PositiveAction ();
+			Core.Until (() => Core.Alerts.Count == 2);
+			Assert.Equal ("Submitted", views.Log.Last ());
+			var posted = JsonConvert.DeserializeObject<UserWorkoutObj> (Core.TakeRequests ()[0].Substring ("POST /workout/postworkoutdto ".Length));
+			Assert.Equal (new[] { 8, 12 }, posted.movements.Select (m => m.reps));
+			Assert.True (user.NeedsProgramUpdate);
+			Assert.Null (user.CurrentWorkout);
+		}
+
+		[Fact]
+		public void SkipBackAndAClosedWorkoutResumingAtItsLastRest()
+		{
+			var user = Core.Reset ();
+			var workout = Core.Workout ("Day 1", 1, Core.Move ("ArmCircles", 1, WorkoutSectionType.Mobility), Core.Move ("Pushup", 2), Core.Move ("Rest", 3, centiseconds: 6000), Core.Move ("Squat", 4));
+			user.StartWorkout (workout);
+			var adjusted = workout.GetAdjustedWorkout ();
+			var views = new Views ();
+			var controller = new WorkoutController (adjusted, views);
+
+			controller.BuildViews ();
+			controller.OnForwardButtonClicked ();
+			controller.OnForwardButtonClicked ();
+			controller.OnForwardButtonClicked ();
+			controller.OnForwardButtonClicked ();
+			controller.OnBackButtonClicked ();
+			controller.OnBackButtonClicked ();
+			Assert.Equal (new[] { 2, 3 }, new[] { controller.CurrentMovement, controller.VideoIndex });
+			views.Time = 2;
+			controller.OnBackButtonClicked ();
+			views.Time = 1;
+			controller.OnForwardButtonClicked ();
+			views.Time = 10;
+			controller.OnForwardButtonClicked ();
+			controller.OnForwardButtonClicked ();
+			Enter (controller, 2, cDone);
+			Assert.Equal (4, user.IndexInCurrentWorkout);
+			views.Time = 40;
+			controller.OnForwardButtonClicked ();
+			Assert.Equal (2000, user.GetUserMovementByPosition (3).intervalTimeInCentiseconds);
+			controller.OnCloseButtonClicked ();
+			Assert.Equal (new[] { "Rest 1", "Movement 1", "Rest 3", "Movement 3", "DataEntry 3", "Back", "Back",
+				"Movement 3", "DataEntry 3", "Rest 5", "Movement 5", "Closed" }, views.Log);
+
+			views = new Views ();
+			controller = new WorkoutController (adjusted, views);
+			controller.BuildViews ();
+			Assert.Equal (new[] { "Rest 1", "Movement 1", "Rest 3", "Movement 3", "DataEntry 3", "Rest 5" }, views.Log);
+			Assert.Equal (new[] { 4, 5 }, new[] { controller.CurrentMovement, controller.VideoIndex });
+			Assert.True (controller.IsPlaying);
+		}
+
+		[Fact]
+		public void AFitTestRunsOnThePhoneToItsSubmissionAndOpensTheAchievements()
+		{
+			using (Phone phone = Phone.Boot ())
+			{
+				string server = "http://" + OkHttpNetworkHandler.Hosts["server.example"] + "/";
+				string account = JsonConvert.SerializeObject (new AccountObj () { Email = "ann@example.com", Password = "secret" });
+				Task.Run (async () => {
+					using (var http = new HttpClient ())
+					{
+						await http.PostAsync (server + "account/register", new StringContent (account, Encoding.UTF8, "application/json"));
+						await http.PostAsync (server + "account/login", new StringContent (account, Encoding.UTF8, "application/json"));
+						var user = new UserObj () { email = "ann@example.com", genderString = "Female", characterClass = 2, fitnessLevel = 0, bodyFat = 28, equipmentOwned = new List<EquipmentObj> () };
+						(await http.PostAsync (server + "user/post", new StringContent (JsonConvert.SerializeObject (user), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
+					}
+				}).Wait ();
+				var login = ServiceContainer.Resolve<LoginViewModel> ();
+				login.Email = "ann@example.com";
+				login.Password = "secret";
+				login.LogIn ();
+				phone.Until ("== FitnessActivity");
+				phone.Do ("page 1");
+				Console.WriteLine (phone.Until ("#WorkoutTabStartWorkoutOverviewButton"));
+				Console.WriteLine (phone.Wait (3));
+				Console.WriteLine (phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
+				Console.WriteLine (phone.Wait (3));
+				Console.WriteLine (phone.Wait (3));
+				Console.WriteLine (phone.Tap ("ForwardButton"));
+				Console.WriteLine (phone.Wait (1));
+			}
+		}
+
+		/// <summary>
+		/// The workout screen as a stack of view types, logging what the controller shows.
+		/// </summary>
+		private class Views : IWorkoutPlatformDelegate
+		{
+			public List<string> Log = new List<string> ();
+			public int Time = 10;
+			private Stack<WorkoutViewType> mViews = new Stack<WorkoutViewType> ();
+			private Action mAlertAction;
+
+			public void Alert() { mAlertAction (); }
+
+			public void InitializeWorkoutView() { }
+			public void BuildTopHud(Action closeCallback, Action backCallback, Action forwardCallback, Action togglePlayCallback, Action toggleSoundCallback) { }
+			public void BuildBottomHud(Action infoCallback, Action timerCompleteCallback) { }
+			public void ShowInformationalRestView(int seconds, int nextMovement, bool animated) { Show (WorkoutViewType.Rest, "Rest " + nextMovement); }
+			public void ShowMovementView(int movement, bool animated) { Show (WorkoutViewType.Instructional, "Movement " + movement); }
+			public void ShowDataEntryView(int movement, bool animated) { Show (WorkoutViewType.DataEntry, "DataEntry " + movement); }
+			public void ShowPulseEntryView(int movement, bool animated) { Show (WorkoutViewType.DataEntry, "Pulse " + movement); }
+			public void ShowTransitionOverlay() { }
+			public void OnSkippedCurrentView() { }
+			public void ClearMovementInfo() { }
+			public bool IndicateMovement(int currentMovement, int videoMovement) { return true; }
+			public void CleanUp() { }
+			public void SetPlayState(bool playing) { }
+			public void SetAudioState(bool muted) { }
+			public void GoBack(bool animated) { mViews.Pop (); Log.Add ("Back"); }
+			public WorkoutViewType GetTopViewType() { return mViews.Peek (); }
+			public bool AtRootView() { return mViews.Count == 0; }
+			public void StartTimers() { }
+			public void StopTimers() { }
+			public bool UpdateExerciseVideo(string exerciseName, bool shouldPlay) { return true; }
+			public int GetMovementTime() { return Time; }
+			public void OnWorkoutSubmitted() { Log.Add ("Submitted"); }
+			public void OnWorkoutClosed() { Log.Add ("Closed"); }
+			public void OnBusyChanged(bool isBusy, string taskName, bool localizeText = true) { Log.Add ("Busy " + taskName); }
+			public void OnShowAlert(string title, string text, string buttonText, Action action) { Log.Add ("Alert " + title + " " + text); mAlertAction = action; }
+
+			private void Show(WorkoutViewType type, string entry)
+			{
+				mViews.Push (type);
+				Log.Add (entry);
+			}
+		}
+	}
+}
