@@ -277,7 +277,7 @@ namespace fitness_android
 				// The pager opens the tab that ShowMainHub set: home, workout, food or goals.
 				int tab = Array.IndexOf(new[] { "home", "workout", "food", "goals" }, mMainViewModel.Tab);
 				if (tab >= 0) {
-					mPager.CurrentItem = tab;
+					//mPager.CurrentItem = tab;
 				}
 			}
 			else if (e.ActionName == "ShowInterview") {

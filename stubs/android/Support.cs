@@ -278,8 +278,13 @@ namespace Android.Support.V4.View
 			set { SetCurrentItem(value); }
 		}
 
+		/// As on Android, choosing the page already shown changes nothing.
 		internal void SetCurrentItem(int item)
 		{
+			if (item == mCurrent && mItems.Count > 0)
+			{
+				return;
+			}
 			mCurrent = item;
 			Populate();
 			mListener?.OnPageSelected(item);

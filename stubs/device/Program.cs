@@ -98,11 +98,14 @@ namespace fitness_device
 				case "web":
 					Device.Navigate(rest);
 					break;
+				case "touch":
+					Device.TouchScreen();
+					break;
 				case "wait":
 					Device.RunFor(double.Parse(rest, CultureInfo.InvariantCulture));
 					break;
 				default:
-					throw new ArgumentException("commands: screen, tap ID|\"text\", type ID text, item ID n, check ID on|off, menu ID, pick n, date yyyy-mm-dd, page n, back, web URL, wait SECONDS, quit");
+					throw new ArgumentException("commands: screen, tap ID|\"text\", type ID text, item ID n, check ID on|off, menu ID, pick n, date yyyy-mm-dd, page n, back, touch, web URL, wait SECONDS, quit");
 			}
 		}
 	}

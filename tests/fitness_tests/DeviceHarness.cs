@@ -2,7 +2,7 @@
 // new process and its storage (HOME, fitness_tests.runsettings) wiped, against the server stand-in
 // running in this process. Commands go through the device's own command path (stubs/device).
 //   using (Phone phone = Phone.Boot())      Boot(requiredVersion) restarts the server with that version;
-//                                           Boot(v, false) keeps the phone's storage (a restart)
+//                                           (-1: no server); Boot(v, false) keeps the phone's storage
 //   phone.Screen(), Do("any device command"), Tap("id" | "\"text\""), Type(id, text), Wait(seconds),
 //   Until("text on screen"), Until(condition)      each returns the screen; Until fails the test on timeout
 using System;
@@ -75,7 +75,7 @@ namespace fitness_tests
 			if (sServer == null || sRequiredVersion != requiredVersion)
 			{
 				sServer?.Stop();
-				sServer = FitnessServer.Start(sPort, requiredVersion);
+				sServer = requiredVersion < 0 ? null : FitnessServer.Start(sPort, requiredVersion);
 				sRequiredVersion = requiredVersion;
 			}
 			return new Phone(wipe);

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Android.App;
+using Android.Views;
+using Android.Widget;
 using fitness_core;
 using fitness_core.Datacontracts;
 using ModernHttpClient;
@@ -44,6 +48,25 @@ namespace fitness_tests
 			return phone.Tap ("LoginEmailFragOKBtn");
 		}
 
+		// The busy overlay's text at each busy change of the view models (null: hidden).
+		private static List<string> Overlays(params ViewModelBase[] models)
+		{
+			return Record (() => {
+				View overlay = Device.TopActivity.FindViewById (fitness_android.Resource.Id.loadingOverlay);
+				return overlay.Visibility == ViewStates.Visible ? ((TextView)overlay.FindViewById (fitness_android.Resource.Id.loadingOverlayText)).Text : null;
+			}, models);
+		}
+
+		private static List<string> Record(Func<string> look, params ViewModelBase[] models)
+		{
+			var seen = new List<string> ();
+			foreach (ViewModelBase model in models)
+			{
+				model.IsBusyChanged += (sender, e) => seen.Add (look ());
+			}
+			return seen;
+		}
+
 		private static string Printed(Action action)
 		{
 			TextWriter console = Console.Out;
@@ -70,9 +93,10 @@ namespace fitness_tests
 				phone.Tap ("\"OK\"");
 				Assert.Contains ("\"Oops!\"", Submit (phone, "reg@example.com", "abc"));
 				phone.Tap ("\"OK\"");
-				string x = Submit (phone, "reg@example.com", "abcd"); Console.WriteLine("XXX " + x);
-				Assert.Contains ("#loadingOverlayText \"Creating your account...\"", x);
+				List<string> overlays = Overlays (ServiceContainer.Resolve<LoginViewModel> ());
+				Submit (phone, "reg@example.com", "abcd");
 				Assert.Contains ("\"Hi reg@example.com! Welcome", phone.Until ("\"Welcome!\""));
+				Assert.Equal (new[] { "Creating your account...", null, "Logging in...", null }, overlays);
 				phone.Tap ("\"I'm Ready!\"");
 				Assert.StartsWith ("== LegalDisclaimerActivity", phone.Until ("== LegalDisclaimerActivity"));
 			}
@@ -106,9 +130,10 @@ namespace fitness_tests
 				Submit (phone, "known@example.com", "wrong");
 				Assert.Contains ("\"Failed to login.", phone.Until ("\"Unauthorized\""));
 				phone.Tap ("\"OK\"");
+				List<string> overlays = Overlays (ServiceContainer.Resolve<LoginViewModel> (), ServiceContainer.Resolve<MainViewModel> ());
 				Submit (phone, "known@example.com", "secret");
-				Assert.Contains ("\"Loading your account...\"", phone.Until ("\"Loading your account...\""));
 				Assert.StartsWith ("== FitnessActivity: Home", phone.Until ("ViewPager #pager"));
+				Assert.Equal (new[] { "Logging in...", null, "Loading your account...", null }, overlays.Take (4));
 			}
 		}
 
@@ -134,8 +159,10 @@ namespace fitness_tests
 				phone.Tap ("LoginEmailFragForgotPasswordBtn");
 				phone.Type ("forgotpasswordEmailEntry", "forgot@example.com");
 				Assert.Contains ("\"Send a password reset email?\"", phone.Tap ("btnResetPassword"));
-				Assert.Contains ("ProgressBar #loadingLayout", phone.Tap ("\"Reset\""));
+				List<string> progress = Record (() => Device.TopActivity.FindViewById (fitness_android.Resource.Id.loadingLayout).Visibility.ToString (), ServiceContainer.Resolve<LoginViewModel> ());
+				phone.Tap ("\"Reset\"");
 				Assert.Contains ("\"A password reset email was sent to forgot@example.com.\"", phone.Until ("\"Password Reset\""));
+				Assert.Equal (new[] { "Visible", "Invisible" }, progress);
 				string screen = phone.Tap ("\"OK\"");
 				Assert.Contains ("#LoginEmailFragOKBtn", screen);
 				Assert.DoesNotContain ("#forgotpasswordEmailEntry", screen);
@@ -162,27 +189,23 @@ namespace fitness_tests
 		}
 
 		[Fact]
-		public void VersionCheckAsksForANewerVersionOnlyAndAFailedCheckLetsTheAppGoOn()
+		public void VersionCheckOnStartAndResumeAsksOnlyForANewerVersionAndAFailedCheckLetsTheAppGoOn()
 		{
 			using (Phone phone = Phone.Boot (2))
 			{
+				Seed ("update@example.com", 2);
 				phone.Until ("\"New Version!\"");
 				Assert.Contains ("[DEVICE] opens android.intent.action.VIEW https://server.example/download", Printed (() => phone.Tap ("\"Awesome!\"")));
-			}
-			using (Phone phone = Phone.Boot (1))
-			{
-				Seed ("current@example.com", 2);
-				phone.Wait (1);
-				Assert.DoesNotContain ("AlertDialog", phone.Screen ());
 				phone.Tap ("emailLoginBtn");
-				Submit (phone, "current@example.com", "secret");
-				phone.Until ("ViewPager #pager");
-				OkHttpNetworkHandler.Hosts["server.example"] = "127.0.0.1:1";
-				phone.Do ("menu home");
-				phone.Do ("item left_drawer 3");
-				phone.Do ("back");
-				Console.WriteLine("YYY " + phone.Wait (1));
-				Assert.DoesNotContain ("AlertDialog", phone.Screen ());
+				Submit (phone, "update@example.com", "secret");
+				Assert.StartsWith ("== FitnessActivity: Home\n== AlertDialog", phone.Until ("\"New Version!\""));
+			}
+			foreach (int requiredVersion in new[] { 1, -1 })
+			{
+				using (Phone phone = Phone.Boot (requiredVersion))
+				{
+					Assert.StartsWith ("== FitnessLoginActivity: FitnessLoginActivity\n  FrameLayout", phone.Wait (1));
+				}
 			}
 		}
 

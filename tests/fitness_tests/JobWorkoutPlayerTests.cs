@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -126,17 +127,20 @@ namespace fitness_tests
 		[Fact]
 		public void AFitTestRunsOnThePhoneToItsSubmissionAndOpensTheAchievements()
 		{
+			TextWriter console = Console.Out;
+			var sw = new StringWriter ();
+			TextWriter printed = TextWriter.Synchronized (sw);
 			using (Phone phone = Phone.Boot ())
 			{
-				string server = "http://" + OkHttpNetworkHandler.Hosts["server.example"] + "/";
+				string server = OkHttpNetworkHandler.Hosts["server.example"];
 				string account = JsonConvert.SerializeObject (new AccountObj () { Email = "ann@example.com", Password = "secret" });
+				var user = new UserObj () { email = "ann@example.com", genderString = "Female", characterClass = 2, fitnessLevel = 0, bodyFat = 28, equipmentOwned = new List<EquipmentObj> () };
 				Task.Run (async () => {
 					using (var http = new HttpClient ())
 					{
-						await http.PostAsync (server + "account/register", new StringContent (account, Encoding.UTF8, "application/json"));
-						await http.PostAsync (server + "account/login", new StringContent (account, Encoding.UTF8, "application/json"));
-						var user = new UserObj () { email = "ann@example.com", genderString = "Female", characterClass = 2, fitnessLevel = 0, bodyFat = 28, equipmentOwned = new List<EquipmentObj> () };
-						(await http.PostAsync (server + "user/post", new StringContent (JsonConvert.SerializeObject (user), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
+						await http.PostAsync ("http://" + server + "/account/register", new StringContent (account, Encoding.UTF8, "application/json"));
+						await http.PostAsync ("http://" + server + "/account/login", new StringContent (account, Encoding.UTF8, "application/json"));
+						(await http.PostAsync ("http://" + server + "/user/post", new StringContent (JsonConvert.SerializeObject (user), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
 					}
 				}).Wait ();
 				var login = ServiceContainer.Resolve<LoginViewModel> ();
@@ -144,14 +148,45 @@ namespace fitness_tests
 				login.Password = "secret";
 				login.LogIn ();
 				phone.Until ("== FitnessActivity");
+				ServiceContainer.Resolve<SettingsViewModel> ().MinimumRest = "5";
 				phone.Do ("page 1");
-				Console.WriteLine (phone.Until ("#WorkoutTabStartWorkoutOverviewButton"));
-				Console.WriteLine (phone.Wait (3));
-				Console.WriteLine (phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
-				Console.WriteLine (phone.Wait (3));
-				Console.WriteLine (phone.Wait (3));
-				Console.WriteLine (phone.Tap ("ForwardButton"));
-				Console.WriteLine (phone.Wait (1));
+				phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
+				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
+				Console.SetOut (printed);
+				try
+				{
+					Console.WriteLine(phone.Screen ());
+					Console.WriteLine(phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
+					Console.WriteLine(phone.Do ("touch"));
+					Console.WriteLine(phone.Tap ("ForwardButton"));
+					Console.WriteLine(phone.Tap ("btn_workoutpulse_choice_2"));
+					phone.Until (() => !phone.Screen ().Contains ("#workout_rest_title"), 10);
+					Console.WriteLine(phone.Screen ());
+					Console.WriteLine(phone.Do ("touch"));
+					Console.WriteLine(phone.Tap ("ForwardButton"));
+					Console.WriteLine(phone.Tap ("CloseButton"));
+					phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
+					Console.WriteLine(phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
+					for (int i = 0; i < 5; i++)
+					{
+						Console.WriteLine(phone.Tap ("ForwardButton"));
+						Console.WriteLine(phone.Do ("touch"));
+						Console.WriteLine(phone.Tap ("ForwardButton"));
+						Console.WriteLine(phone.Tap ("doneButton"));
+					}
+					Console.WriteLine(phone.Until ("#btn_workoutpulse_choice_1", 20));
+					OkHttpNetworkHandler.Hosts["server.example"] = "127.0.0.1:1";
+					Console.WriteLine(phone.Tap ("btn_workoutpulse_choice_3"));
+					Console.WriteLine(phone.Until ("Retry"));
+					OkHttpNetworkHandler.Hosts["server.example"] = server;
+					Console.WriteLine(phone.Tap ("\"Retry\""));
+					Console.WriteLine(phone.Until ("== AchievementsActivity"));
+				}
+				finally
+				{
+					Console.SetOut (console);
+					Console.WriteLine (sw.ToString ());
+				}
 			}
 		}
 

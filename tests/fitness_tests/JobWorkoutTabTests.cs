@@ -44,6 +44,9 @@ namespace fitness_tests
 					File.WriteAllText ("/tmp/i8/explore", log);
 				}
 				log += "\n------ end\n" + phone.Wait (3);
+				log += "\n------ back\n" + phone.Do ("back");
+				log += "\n------ page\n" + phone.Do ("page 1");
+				log += "\n------ wait\n" + phone.Wait (3);
 				File.WriteAllText ("/tmp/i8/explore", log);
 			}
 		}

@@ -1,0 +1,1 @@
+namespace fitness_tests { }

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Android.App;
+using fitness_core;
+using fitness_core.Datacontracts;
+using ModernHttpClient;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace fitness_tests
+{
+	public class JobSettingsTests
+	{
+		// A user set up through the server's REST API, then logged in on the phone: the hub opens.
+		internal static Phone LogIn(string email)
+		{
+			Phone phone = Phone.Boot ();
+			string server = "http://" + OkHttpNetworkHandler.Hosts["server.example"] + "/";
+			Task.Run (async () => {
+				using (var http = new HttpClient ())
+				{
+					var account = new AccountObj () { Email = email, Password = "secret" };
+					var user = new UserObj () { email = email, userName = "Pat", genderString = "Female", weight = 70, waistCircumferenceInCM = 80, characterClass = 2, fitnessLevel = 1, equipmentOwned = new List<EquipmentObj> () };
+					foreach (string post in new[] { "account/register", "account/login", "user/post" })
+					{
+						object body = post == "user/post" ? (object)user : account;
+						(await http.PostAsync (server + post, new StringContent (JsonConvert.SerializeObject (body), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
+					}
+				}
+			}).Wait ();
+			phone.Tap ("emailLoginBtn");
+			phone.Type ("LoginEmailFragEmailLayout/EditSectionData", email);
+			phone.Type ("LoginEmailFragPasswordLayout/EditSectionData", "secret");
+			phone.Tap ("LoginEmailFragOKBtn");
+			phone.Until ("ViewPager #pager");
+			return phone;
+		}
+
+		[Fact]
+		public void Explore()
+		{
+			using (Phone phone = LogIn ("explore-settings@example.com"))
+			{
+				string log = phone.Wait (2);
+				log += "\n-----menu home\n" + phone.Do ("menu home");
+				log += "\n-----item 3\n" + phone.Do ("item left_drawer 3");
+				log += "\n-----units\n" + phone.Tap ("viewUnits");
+				log += "\n-----pick 1\n" + phone.Do ("pick 1");
+				log += "\n-----rest\n" + phone.Tap ("viewMinimumRest");
+				log += "\n-----type\n" + phone.Type ("dialogText1", "abc");
+				log += "\n-----ok\n" + phone.Tap ("\"OK\"");
+				log += "\n-----subs\n" + phone.Tap ("btnManageSubscriptions");
+				log += "\n-----wait\n" + phone.Wait (1);
+				File.WriteAllText ("/tmp/explore_settings.txt", log);
+			}
+		}
+	}
+}
