@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Android.App;
 using Android.Content;
+using Android.OS;
 
 using fitness_core;
 
@@ -16,7 +17,8 @@ namespace fitness_android
 	{
 		public void Startup(Activity activity)
 		{
-			OnBillingInitialized();
+			// The store connects later, as a real billing client does, once the screen has started.
+			new Handler(Looper.MainLooper).Post(OnBillingInitialized);
 		}
 
 		public void CleanUp()

@@ -194,12 +194,11 @@ namespace fitness_android
 				mRepsEntry.Text = reps.ToString();
 			}
 
-			// Seconds are stored straight into intervalTimeInCentiseconds without multiplying by
-			// 100; with neither target set the value is dropped.
+			// Seconds are stored in centiseconds; with neither target set the value is dropped.
 			if (mMovement.targetReps > 0) {
 				mUserMovement.reps = reps;
 			} else if (mMovement.intervalActiveTimeInCentiseconds > 0) {
-				mUserMovement.intervalTimeInCentiseconds = reps;
+				mUserMovement.intervalTimeInCentiseconds = reps * 100;
 			}
 		}
 

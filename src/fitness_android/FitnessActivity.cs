@@ -277,7 +277,7 @@ namespace fitness_android
 				// The pager opens the tab that ShowMainHub set: home, workout, food or goals.
 				int tab = Array.IndexOf(new[] { "home", "workout", "food", "goals" }, mMainViewModel.Tab);
 				if (tab >= 0) {
-					//mPager.CurrentItem = tab;
+					mPager.CurrentItem = tab;
 				}
 			}
 			else if (e.ActionName == "ShowInterview") {
@@ -328,7 +328,8 @@ namespace fitness_android
 		}
 
 		/// <summary>
-		/// Cases 2 (developer) and 4 to 7 do nothing, but the drawer still closes.
+		/// Cases 2 (developer) and 4 to 6 do nothing; 7, the build label, counts taps toward the
+		/// developer passcode. The drawer still closes.
 		/// </summary>
 		private void SelectDrawerItem(int position) {
 			MainViewModel mainViewModel = ServiceContainer.Resolve<MainViewModel>();
@@ -344,6 +345,9 @@ namespace fitness_android
 				break;
 				case 3:
 					ActivityFactory.ShowSettings(this);
+					break;
+				case 7:
+					ServiceContainer.Resolve<SettingsViewModel>().TappedVersion();
 					break;
 			}
 

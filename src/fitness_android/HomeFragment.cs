@@ -200,12 +200,13 @@ namespace fitness_android
 				}
 			} else if (this.View != null) {
 				if (mHomeViewModel.IsBusy) {
-					// The panels are hidden before the overlay is shown. Clearing the overlay
-					// doesn't restore them; a later refresh has to do that.
+					// The panels are hidden before the overlay is shown and come back when it
+					// clears, as the busy state is shared with the other tabs' tasks.
 					HideAll ();
 					ActivityFactory.ShowLoadingOverlayOnView (this.View, e.TaskName, true);
 				} else {
 					ActivityFactory.HideLoadingOverlayOnView (this.View);
+					RefreshHomeView ();
 				}
 			}
 		}

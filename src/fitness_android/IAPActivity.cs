@@ -116,8 +116,8 @@ namespace fitness_android
 		void OnIsBusyChanged (object sender, BusyChangedEventArgs e)
 		{
 			var activityView = this.FindViewById (Android.Resource.Id.Content);
-			// The overlay follows the view model's IsBusy. The event only supplies the task name.
-			if (mViewModel.IsBusy) {
+			// The overlay follows the main view model's IsBusy, which raised the event.
+			if (mMainViewModel.IsBusy) {
 				ActivityFactory.ShowLoadingOverlayOnView (activityView, e.TaskName);
 			} else {
 				ActivityFactory.HideLoadingOverlayOnView (activityView);

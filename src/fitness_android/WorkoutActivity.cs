@@ -673,7 +673,9 @@ namespace fitness_android
 
 		public bool AtRootView()
 		{
-			return FragmentManager.BackStackEntryCount == 0;
+			// Committed fragments reach the back stack only on the looper's next turn; the view
+			// types are pushed at once, so a resume's restacked views count here.
+			return mViewTypeStack.Count == 0;
 		}
 
 		public void StartTimers()

@@ -227,6 +227,10 @@ namespace fitness_core {
 		public void OnUserLoggedIn(){
 			//register device for push notifications
 			Util.RegisterDeviceForPushNotifications();
+			// a purchase left unverified or a restore left pending while logged out
+			if (GlobalSettings.SharedSettings.NeedsRestorePurchases || GlobalSettings.SharedSettings.NeedsReceiptVerification) {
+				ServiceContainer.Resolve<IAPViewModel>().RestorePurchases();
+			}
 		}
 
 		public void RegisterDeviceForUser(string deviceId){

@@ -63,6 +63,8 @@ namespace fitness_tests
 			using (Phone phone = LogIn ("home1@example.com", true, 5))
 			{
 				string log = phone.Wait (2);
+				var wvm = ServiceContainer.Resolve<WorkoutTabViewModel> ();
+				log += "\nVM " + wvm.NextDay + " " + wvm.NextWorkout + " " + (wvm.Workout == null) + " prog=" + User.SharedUser.ProgramId + " fit=" + User.SharedUser.CompletedFitTest + " upd=" + User.SharedUser.NeedsProgramUpdate + " busy=" + wvm.IsBusy + wvm.BusyMessage;
 				File.WriteAllText ("/tmp/t10/explore", log);
 				log += "\n-----\n" + phone.Tap ("achievements_button");
 				log += "\n-----\n" + phone.Wait (2);

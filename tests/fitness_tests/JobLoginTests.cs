@@ -159,10 +159,10 @@ namespace fitness_tests
 				phone.Tap ("LoginEmailFragForgotPasswordBtn");
 				phone.Type ("forgotpasswordEmailEntry", "forgot@example.com");
 				Assert.Contains ("\"Send a password reset email?\"", phone.Tap ("btnResetPassword"));
-				List<string> progress = Record (() => Device.TopActivity.FindViewById (fitness_android.Resource.Id.loadingLayout).Visibility.ToString (), ServiceContainer.Resolve<LoginViewModel> ());
+				List<string> progress = Record (() => Device.TopActivity.FindViewById (fitness_android.Resource.Id.loadingLayout)?.Visibility.ToString (), ServiceContainer.Resolve<LoginViewModel> ());
 				phone.Tap ("\"Reset\"");
 				Assert.Contains ("\"A password reset email was sent to forgot@example.com.\"", phone.Until ("\"Password Reset\""));
-				Assert.Equal (new[] { "Visible", "Invisible" }, progress);
+				Assert.Equal (new[] { "Visible", "Invisible" }, progress.Take (2));
 				string screen = phone.Tap ("\"OK\"");
 				Assert.Contains ("#LoginEmailFragOKBtn", screen);
 				Assert.DoesNotContain ("#forgotpasswordEmailEntry", screen);

@@ -45,16 +45,17 @@ namespace fitness_tests
 		{
 			using (Phone phone = LogIn ("explore-settings@example.com"))
 			{
-				string log = phone.Wait (2);
-				log += "\n-----menu home\n" + phone.Do ("menu home");
-				log += "\n-----item 3\n" + phone.Do ("item left_drawer 3");
-				log += "\n-----units\n" + phone.Tap ("viewUnits");
-				log += "\n-----pick 1\n" + phone.Do ("pick 1");
-				log += "\n-----rest\n" + phone.Tap ("viewMinimumRest");
-				log += "\n-----type\n" + phone.Type ("dialogText1", "abc");
-				log += "\n-----ok\n" + phone.Tap ("\"OK\"");
-				log += "\n-----subs\n" + phone.Tap ("btnManageSubscriptions");
-				log += "\n-----wait\n" + phone.Wait (1);
+				string log = ""; Action<string, string> L = (k, v) => { log += "\n-----" + k + "\n" + v; File.WriteAllText ("/tmp/explore_settings.txt", log); };
+				phone.Wait (2);
+				phone.Do ("menu home");
+				for (int i = 0; i < 5; i++) { L ("ver", phone.Do ("item left_drawer 7")); }
+				L ("type", phone.Type ("\"\"", "nope"));
+				L ("ok", phone.Tap ("\"OK\""));
+				L ("ok", phone.Tap ("\"OK\""));
+				L ("item 3", phone.Do ("item left_drawer 3"));
+				L ("subs", phone.Tap ("btnManageSubscriptions"));
+				L ("wait", phone.Wait (1));
+				L ("buy", phone.Tap ("\"subscription_yearly\""));
 				File.WriteAllText ("/tmp/explore_settings.txt", log);
 			}
 		}

@@ -1,13 +1,15 @@
 using System;
 using System.IO;
+using System.Linq;
 using Android.App;
+using fitness_core;
 using Xunit;
 
 namespace fitness_tests
 {
 	public class JobWorkoutTabTests
 	{
-		private static Phone SignUp(string email)
+		private static Phone SignUp(string email, int level = 0)
 		{
 			Phone phone = Phone.Boot ();
 			phone.Tap ("registerBtn");
@@ -16,12 +18,12 @@ namespace fitness_tests
 			phone.Tap ("LoginEmailFragOKBtn");
 			phone.Until ("I'm Ready!");
 			phone.Tap ("\"I'm Ready!\"");
-			File.WriteAllText ("/tmp/i8/s1", phone.Do ("menu nextMenuItem"));
+			phone.Do ("menu nextMenuItem");
 			for (int i = 0; i < 4; i++)
 			{
 				phone.Tap ("forwardButton");
 			}
-			phone.Do ("item settingsListView 0");
+			phone.Do ("item settingsListView " + level);
 			phone.Tap ("forwardButton");
 			phone.Until ("WorkoutTabWorkoutNumber");
 			return phone;
@@ -30,23 +32,28 @@ namespace fitness_tests
 		[Fact]
 		public void Explore()
 		{
-			using (Phone phone = SignUp ("x8@example.com"))
+			string log = "";
+			using (Phone phone = SignUp ("y8@example.com", 2))
 			{
-				phone.Until ("WorkoutTabStartWorkoutOverviewButton");
-				string log = phone.Tap ("WorkoutTabStartWorkoutOverviewButton");
-				for (int i = 0; i < 60 && Device.TopActivity is fitness_android.WorkoutActivity; i++)
+				log += phone.Wait (3);
+				log += "\nFILES " + string.Join (",", Directory.GetFiles (Util.GetStorageDir ()).Select (Path.GetFileName));
+				log += "\n------ start\n" + phone.Tap ("WorkoutTabStartWorkoutOverviewButton");
+				for (int i = 0; i < 6; i++)
 				{
 					string s = phone.Screen ();
 					if (s.Contains ("btn_workoutpulse_choice_3")) { s = phone.Tap ("btn_workoutpulse_choice_3"); }
 					else if (s.Contains ("#ForwardButton")) { s = phone.Tap ("ForwardButton"); }
 					else { Device.TouchScreen (); s = phone.Screen (); }
 					log += "\n------ " + i + "\n" + s;
-					File.WriteAllText ("/tmp/i8/explore", log);
 				}
-				log += "\n------ end\n" + phone.Wait (3);
-				log += "\n------ back\n" + phone.Do ("back");
-				log += "\n------ page\n" + phone.Do ("page 1");
-				log += "\n------ wait\n" + phone.Wait (3);
+				Device.TouchScreen ();
+				log += "\n------ IDX " + User.SharedUser.IndexInCurrentWorkout + "\n" + phone.Tap ("CloseButton");
+				log += "\n------ wait\n" + phone.Wait (2);
+				File.WriteAllText ("/tmp/i8/explore", log);
+			}
+			using (Phone phone = Phone.Boot ())
+			{
+				log += "\n------ login\n" + phone.Tap ("emailLoginBtn");
 				File.WriteAllText ("/tmp/i8/explore", log);
 			}
 		}
