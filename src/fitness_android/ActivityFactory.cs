@@ -22,6 +22,11 @@ namespace fitness_android
 		/// </summary>
 		public static AlertDialog ShowAlert(Context context, AlertEventArgs alertArgs)
 		{	
+			// A text entry is ADMainPlatformService's dialog, which has the text field.
+			if (alertArgs.TextEnteredAction != null)
+			{
+				return null;
+			}
 			AlertDialog.Builder builder = new AlertDialog.Builder (context);
 		
 			builder.SetTitle (alertArgs.Title);

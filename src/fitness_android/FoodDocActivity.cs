@@ -59,9 +59,10 @@ namespace fitness_android
 			mName = this.Intent.Extras.GetString("Name");
 
 			// Only PDF links are loaded, through the Google Docs viewer so the WebView can render
-			// them. Other URLs leave the view blank.
+			// them; the link is escaped so its own query (the signature) stays in it. Other URLs
+			// leave the view blank.
 			if (mURL.Contains (".pdf")) {
-				documentView.LoadUrl ( "http://docs.google.com/gview?embedded=true&url=" + mURL);
+				documentView.LoadUrl ( "http://docs.google.com/gview?embedded=true&url=" + System.Uri.EscapeDataString (mURL));
 			}
 		}
 

@@ -226,6 +226,8 @@ namespace fitness_android
 				case "subscribe":
 					break;
 				}
+				// Handled once: the next resume (back from the screen it opened) must not ask again.
+				mMainViewModel.SubURI = string.Empty;
 			}
 		}
 

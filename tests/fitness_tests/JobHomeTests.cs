@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -19,9 +18,9 @@ namespace fitness_tests
 			return new UserMovementObj () { exercise = new UserExerciseObj () { exerciseName = name }, reps = reps, intervalTimeInCentiseconds = centiseconds };
 		}
 
-		// A user who did the interview on another phone and, when asked, the fit test (push-ups and
-		// a plank) and the program's first workout, days ago; then logs in on this phone.
-		private static Phone LogIn(string email, bool fitTest, int workoutDaysAgo = -1)
+		// A user who did the interview on another phone and, if asked, the fit test now and the
+		// program's first workout some days ago, as the workout player posts them; then logs in here.
+		private static Phone LogIn(string email, bool fitTest = true, int workoutDaysAgo = 5)
 		{
 			Phone phone = Phone.Boot ();
 			string server = "http://" + OkHttpNetworkHandler.Hosts["server.example"] + "/";
@@ -57,22 +56,73 @@ namespace fitness_tests
 			return phone;
 		}
 
-		[Fact]
-		public void Explore()
+		[Theory]
+		[InlineData (false, -1, "#intro_instruction_text \"Take the fit test on the Workout tab.\"")]
+		[InlineData (true, -1, "#day_text \"Day 1\"\n* #next_workout_text \"Your next workout is today.\"")]
+		[InlineData (true, 0, "#day_text \"Day 2\"\n* #next_workout_text \"Your next workout is on {0}.\"")]
+		[InlineData (true, 5, "#day_text \"Day 2\"\n* #next_workout_text \"Your last workout was 3 days ago.")]
+		public void HomeShowsTheTrainerTheNewsAndTheUsersStateOrNextWorkout(bool fitTest, int workoutDaysAgo, string expected)
 		{
-			using (Phone phone = LogIn ("home1@example.com", true, 5))
+			using (Phone phone = LogIn ("home" + fitTest + workoutDaysAgo + "@example.com", fitTest, workoutDaysAgo))
 			{
-				string log = phone.Wait (2);
-				var wvm = ServiceContainer.Resolve<WorkoutTabViewModel> ();
-				log += "\nVM " + wvm.NextDay + " " + wvm.NextWorkout + " " + (wvm.Workout == null) + " prog=" + User.SharedUser.ProgramId + " fit=" + User.SharedUser.CompletedFitTest + " upd=" + User.SharedUser.NeedsProgramUpdate + " busy=" + wvm.IsBusy + wvm.BusyMessage;
-				File.WriteAllText ("/tmp/t10/explore", log);
-				log += "\n-----\n" + phone.Tap ("achievements_button");
-				log += "\n-----\n" + phone.Wait (2);
-				log += "\n-----\n" + phone.Do ("back");
-				log += "\n-----\n" + phone.Tap ("workouts_button");
-				log += "\n-----\n" + phone.Wait (2);
-				log += "\n-----\n" + phone.Do ("item prevWorkoutsList 0");
-				File.WriteAllText ("/tmp/t10/explore", log);
+				string screen = phone.Until (fitTest ? "#streak_content" : "#intro_content");
+				Assert.Contains ("#trainer_text \"Welcome back!\"", screen);
+				Assert.Contains ("WebView #webView1 url=http://news-site.example/index_android_small.html", screen);
+				string[] lines = string.Format (expected, DateTime.Today.AddDays (2).ToShortDateString ()).Split (new[] { "\n* " }, StringSplitOptions.None);
+				Assert.All (lines, line => Assert.Contains (line, screen));
+			}
+		}
+
+		[Fact]
+		public void AchievementsShowEachExercisesBestRepsOrTimeAndAServerErrorOffersRetry()
+		{
+			using (Phone phone = LogIn ("achiever@example.com"))
+			{
+				phone.Until ("#achievements_button");
+				string server = OkHttpNetworkHandler.Hosts["server.example"];
+				OkHttpNetworkHandler.Hosts["server.example"] = "127.0.0.1:1";
+				phone.Tap ("achievements_button");
+				Assert.Contains ("\"Failed to get user achievements from the server.", phone.Until ("\"Retry\""));
+				OkHttpNetworkHandler.Hosts["server.example"] = server;
+				phone.Tap ("\"Retry\"");
+				string screen = phone.Until ("== AchievementsActivity");
+				Assert.Contains ("[0] LinearLayout\n          TextView #achievement_title \"Push-up\"\n          TextView #achievement_value \"14 Reps\"", screen);
+				Assert.Contains ("#achievement_title \"Squat\"\n          TextView #achievement_value \"15 Reps\"", screen);
+				Assert.Contains ("#achievement_title \"Plank\"\n          TextView #achievement_value \"45 Sec.\"", screen);
+			}
+		}
+
+		[Fact]
+		public void PreviousWorkoutsListTheirDatesAndASummaryLeavesTheRestsOut()
+		{
+			using (Phone phone = LogIn ("veteran@example.com"))
+			{
+				phone.Until ("#workouts_button");
+				phone.Tap ("workouts_button");
+				string screen = phone.Until ("== PrevWorkoutsActivity");
+				Assert.Contains ("[0] LinearLayout\n          TextView #cellHeaderText \"Completed on\"\n          TextView #cellText \"" + DateTime.Today.AddDays (-5).ToShortDateString () + "\"", screen);
+				Assert.Contains ("[1] LinearLayout\n          TextView #cellHeaderText \"Completed on\"\n          TextView #cellText \"" + DateTime.Today.ToShortDateString () + "\"", screen);
+				screen = phone.Do ("item prevWorkoutsList 0");
+				Assert.StartsWith ("== WorkoutSummaryActivity", screen);
+				Assert.Contains ("#cellHeaderText \"Squat\"\n          TextView #cellText \"15 reps\"", screen);
+				Assert.Contains ("#cellHeaderText \"Push-up\"\n          TextView #cellText \"14 reps\"", screen);
+				Assert.DoesNotContain ("Rest", screen);
+			}
+		}
+
+		[Fact]
+		public void HomeSubAddressesOpenTheirScreenOnce()
+		{
+			using (Phone phone = LogIn ("addressed@example.com"))
+			{
+				phone.Until ("#achievements_button");
+				ServiceContainer.Resolve<MainViewModel> ().ShowMainHub ("home/workouts");
+				phone.Until ("== PrevWorkoutsActivity");
+				phone.Do ("back");
+				ServiceContainer.Resolve<MainViewModel> ().ShowMainHub ("home/achievements");
+				phone.Until ("== AchievementsActivity");
+				phone.Do ("back");
+				Assert.StartsWith ("== FitnessActivity: Home", phone.Wait (2));
 			}
 		}
 	}

@@ -128,23 +128,23 @@ namespace fitness_tests
 		public void AFitTestRunsOnThePhoneToItsSubmissionAndOpensTheAchievements()
 		{
 			TextWriter console = Console.Out;
-			var sw = new StringWriter ();
-			TextWriter printed = TextWriter.Synchronized (sw);
+			var printed = new StringWriter ();
 			using (Phone phone = Phone.Boot ())
 			{
 				string server = OkHttpNetworkHandler.Hosts["server.example"];
-				string account = JsonConvert.SerializeObject (new AccountObj () { Email = "ann@example.com", Password = "secret" });
-				var user = new UserObj () { email = "ann@example.com", genderString = "Female", characterClass = 2, fitnessLevel = 0, bodyFat = 28, equipmentOwned = new List<EquipmentObj> () };
+				var user = new UserObj () { email = "fit@example.com", genderString = "Female", characterClass = 2, fitnessLevel = 0, bodyFat = 28, equipmentOwned = new List<EquipmentObj> () };
 				Task.Run (async () => {
 					using (var http = new HttpClient ())
 					{
-						await http.PostAsync ("http://" + server + "/account/register", new StringContent (account, Encoding.UTF8, "application/json"));
-						await http.PostAsync ("http://" + server + "/account/login", new StringContent (account, Encoding.UTF8, "application/json"));
-						(await http.PostAsync ("http://" + server + "/user/post", new StringContent (JsonConvert.SerializeObject (user), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
+						foreach (string post in new[] { "account/register", "account/login", "user/post" })
+						{
+							object body = post == "user/post" ? (object)user : new AccountObj () { Email = user.email, Password = "secret" };
+							(await http.PostAsync ("http://" + server + "/" + post, new StringContent (JsonConvert.SerializeObject (body), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
+						}
 					}
 				}).Wait ();
 				var login = ServiceContainer.Resolve<LoginViewModel> ();
-				login.Email = "ann@example.com";
+				login.Email = user.email;
 				login.Password = "secret";
 				login.LogIn ();
 				phone.Until ("== FitnessActivity");
@@ -152,40 +152,48 @@ namespace fitness_tests
 				phone.Do ("page 1");
 				phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
 				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
-				Console.SetOut (printed);
+				Console.SetOut (TextWriter.Synchronized (printed));
 				try
 				{
-					Console.WriteLine(phone.Screen ());
-					Console.WriteLine(phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
-					Console.WriteLine(phone.Do ("touch"));
-					Console.WriteLine(phone.Tap ("ForwardButton"));
-					Console.WriteLine(phone.Tap ("btn_workoutpulse_choice_2"));
-					phone.Until (() => !phone.Screen ().Contains ("#workout_rest_title"), 10);
-					Console.WriteLine(phone.Screen ());
-					Console.WriteLine(phone.Do ("touch"));
-					Console.WriteLine(phone.Tap ("ForwardButton"));
-					Console.WriteLine(phone.Tap ("CloseButton"));
+					Assert.Contains ("TakePulse.mp4", phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
+					Assert.Contains ("#Circuit \"Fit Test: Conditioning\"", phone.Do ("touch"));
+					string screen = phone.Tap ("ForwardButton");
+					Assert.Contains ("\"Gasping for air\"", screen);
+					Assert.Contains ("\"A little winded\"", screen);
+					screen = phone.Tap ("btn_workoutpulse_choice_2");
+					Assert.Contains ("\"Rest for 5 Seconds\"", screen);
+					Assert.Contains ("\"Knee Push-up Test, 60 sec\"", screen);
+					Assert.Contains ("\"Keep a straight line from knees to head.\"", screen);
+					Assert.Contains ("KneePushup.mp4", phone.Until ("#MovementTimerMinimalHUD \"01:00\"", 10));
+					phone.Do ("touch");
+					Assert.Contains ("#repsSecondsLabel \"seconds\"", phone.Tap ("ForwardButton"));
+					phone.Type ("repsEntry", "45");
+					Assert.Contains ("Chair Squat Test", phone.Tap ("doneButton"));
+					Assert.Contains ("[Workout]", phone.Tap ("CloseButton"));
 					phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
-					Console.WriteLine(phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
-					for (int i = 0; i < 5; i++)
+					Assert.Contains ("\"Chair Squat Test, 60 sec\"", phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
+					for (int i = 0; i < 4; i++)
 					{
-						Console.WriteLine(phone.Tap ("ForwardButton"));
-						Console.WriteLine(phone.Do ("touch"));
-						Console.WriteLine(phone.Tap ("ForwardButton"));
-						Console.WriteLine(phone.Tap ("doneButton"));
+						phone.Tap ("ForwardButton");
+						phone.Do ("touch");
+						phone.Tap ("ForwardButton");
+						phone.Tap ("doneButton");
 					}
-					Console.WriteLine(phone.Until ("#btn_workoutpulse_choice_1", 20));
+					phone.Until ("#btn_workoutpulse_choice_1", 20);
 					OkHttpNetworkHandler.Hosts["server.example"] = "127.0.0.1:1";
-					Console.WriteLine(phone.Tap ("btn_workoutpulse_choice_3"));
-					Console.WriteLine(phone.Until ("Retry"));
+					phone.Tap ("btn_workoutpulse_choice_3");
+					phone.Until ("\"Failed to submit workout to server.  Please try again later.\"");
 					OkHttpNetworkHandler.Hosts["server.example"] = server;
-					Console.WriteLine(phone.Tap ("\"Retry\""));
-					Console.WriteLine(phone.Until ("== AchievementsActivity"));
+					phone.Tap ("\"Retry\"");
+					Assert.Contains ("#achievement_value \"45 Sec.\"", phone.Until ("== AchievementsActivity"));
 				}
 				finally
 				{
 					Console.SetOut (console);
-					Console.WriteLine (sw.ToString ());
+				}
+				foreach (string cue in new[] { "5_seconds", "ready", "go", "10_seconds", "workout_complete" })
+				{
+					Assert.Contains ("[DEVICE] plays sounds/cues/" + cue + ".ogg", printed.ToString ());
 				}
 			}
 		}
