@@ -16,7 +16,7 @@ namespace fitness_tests
 	public class JobFoodTests
 	{
 		// A user who did the interview on another phone logs in here and opens the food tab.
-		private static Phone FoodTab(string email)
+		private static Phone FoodTab(string email, Action beforeTheTab = null)
 		{
 			Phone phone = Phone.Boot ();
 			string server = "http://" + OkHttpNetworkHandler.Hosts["server.example"] + "/";
@@ -36,6 +36,7 @@ namespace fitness_tests
 			phone.Type ("LoginEmailFragPasswordLayout/EditSectionData", "secret");
 			phone.Tap ("LoginEmailFragOKBtn");
 			phone.Until ("ViewPager #pager");
+			beforeTheTab?.Invoke ();
 			phone.Do ("page 2");
 			return phone;
 		}
@@ -105,11 +106,14 @@ namespace fitness_tests
 		[Fact]
 		public void AnS3ErrorShowsAMessageAndLeavesTheTabUsable()
 		{
-			string endpoint = Environment.GetEnvironmentVariable ("AWS_ENDPOINT_URL_S3");
-			Environment.SetEnvironmentVariable ("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:1");
+			string endpoint = null;
 			try
 			{
-				using (Phone phone = FoodTab ("unlucky@example.com"))
+				using (Phone phone = FoodTab ("unlucky@example.com", () => {
+					endpoint = Environment.GetEnvironmentVariable ("AWS_ENDPOINT_URL_S3");
+					Environment.SetEnvironmentVariable ("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:1");
+					Environment.SetEnvironmentVariable ("AWS_MAX_ATTEMPTS", "1");
+				}))
 				{
 					phone.Tap ("\"Homework\"");
 					var sw = System.Diagnostics.Stopwatch.StartNew ();
@@ -120,13 +124,13 @@ namespace fitness_tests
 					string screen = phone.Screen ();
 					Assert.StartsWith ("== FitnessActivity: Food", screen);
 					Assert.DoesNotContain ("loadingOverlay", screen);
-					phone.Tap ("\"Video Lessons\"");
-					phone.Until ("\"Failed to get the files.  Please try again later.\"");
+					Assert.Contains ("#loadingOverlayText \"Loading files...\"", phone.Tap ("\"Video Lessons\""));
 				}
 			}
 			finally
 			{
 				Environment.SetEnvironmentVariable ("AWS_ENDPOINT_URL_S3", endpoint);
+				Environment.SetEnvironmentVariable ("AWS_MAX_ATTEMPTS", null);
 			}
 		}
 

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Linq;
 using Android.App;
 using fitness_core;
 using fitness_core.Datacontracts;
@@ -11,19 +8,46 @@ namespace fitness_tests
 	public class JobIAPTests
 	{
 		[Fact]
-		public void Explore()
+		public void LogInRunsThePendingRestoreAndTheTabsFollowTheUnpaidStatus()
 		{
-			using (Phone phone = JobSettingsTests.LogIn ("explore-iap@example.com", true))
+			Phone phone = null;
+			string printed = JobSettingsTests.Printed (() => phone = JobSettingsTests.LogIn ("unpaid@example.com", true));
+			using (phone)
 			{
-				string log = ""; Action<string, string> L = (k, v) => { log += "\n-----" + k + "\n" + v; File.WriteAllText ("/tmp/explore_iap.txt", log); };
-				L ("page1", phone.Do ("page 1"));
-				L ("wait", phone.Wait (2));
-				L ("footer", ServiceContainer.Resolve<HomeTabViewModel> ().SubscribeFooterText);
-				ServiceContainer.Resolve<WorkoutTabViewModel> ().UpdateSubscribedStatus (true);
-				L ("paid", phone.Screen ());
-				ServiceContainer.Resolve<WorkoutTabViewModel> ().UpdateSubscribedStatus (false);
-				L ("upgrade", phone.Tap ("WorkoutTabUpgradeButton"));
-				L ("wait", phone.Wait (1));
+				Assert.Contains ("[APPLE] Restoring purchases", printed);
+				Assert.Equal (SubscriptionStatus.UnPaid, User.SharedUser.SubscriptionType);
+				Assert.Equal ("Subscribe to unlock all workouts.", ServiceContainer.Resolve<HomeTabViewModel> ().SubscribeFooterText);
+				phone.Do ("page 1");
+				phone.Until ("Day 1");
+				Assert.DoesNotContain ("#WorkoutTabStartWorkoutOverviewButton", phone.Screen ());
+				var workoutTab = ServiceContainer.Resolve<WorkoutTabViewModel> ();
+				workoutTab.UpdateSubscribedStatus (true);
+				Assert.Contains ("#WorkoutTabStartWorkoutOverviewButton \"Start Workout\"", phone.Screen ());
+				workoutTab.UpdateSubscribedStatus (false);
+				Assert.DoesNotContain ("#WorkoutTabStartWorkoutOverviewButton", phone.Screen ());
+			}
+		}
+
+		[Fact]
+		public void TheScreenListsTheProductsAndAPurchaseFailsUnpaid()
+		{
+			using (Phone phone = JobSettingsTests.LogIn ("buyer@example.com", true))
+			{
+				phone.Do ("page 1");
+				phone.Until ("Day 1");
+				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
+				Assert.Contains ("#loadingOverlayText \"Loading products...\"", phone.Tap ("WorkoutTabUpgradeButton"));
+				string screen = phone.Until ("subscription_yearly");
+				Assert.Contains ("#product_titleView \"subscription_monthly\"\n            TextView #product_priceView \"$4.99\"", screen);
+				Assert.DoesNotContain ("#loadingOverlay", screen);
+				screen = phone.Tap ("\"subscription_monthly\"");
+				Assert.Contains ("\"Purchase Failed\"\n    TextView \"The purchase was not paid.\"", screen);
+				phone.Tap ("\"OK\"");
+				screen = phone.Tap ("restore_button");
+				Assert.DoesNotContain ("AlertDialog", screen);
+				Assert.DoesNotContain ("#loadingOverlay", screen);
+				Assert.False (User.SharedUser.IsSubscribed);
+				Assert.True (GlobalSettings.SharedSettings.NeedsRestorePurchases);
 			}
 		}
 	}

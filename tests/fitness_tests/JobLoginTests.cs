@@ -29,13 +29,10 @@ namespace fitness_tests
 			Task.Run (async () => {
 				using (var http = new HttpClient ())
 				{
-					foreach (var post in new[] { facebookId == null ? "account/register" : null, facebookId == null ? "account/login" : "account/loginfacebook", "user/post" })
+					foreach (string post in facebookId == null ? new[] { "account/register", "account/login", "user/post" } : new[] { "account/loginfacebook", "user/post" })
 					{
-						if (post != null)
-						{
-							object body = post == "user/post" ? (object)user : account;
-							(await http.PostAsync (server + post, new StringContent (JsonConvert.SerializeObject (body), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
-						}
+						object body = post == "user/post" ? (object)user : account;
+						(await http.PostAsync (server + post, new StringContent (JsonConvert.SerializeObject (body), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode ();
 					}
 				}
 			}).Wait ();
