@@ -32,12 +32,6 @@ namespace fitness_tests
 		private static int sRequiredVersion;
 		private readonly Dictionary<FieldInfo, object> mSaved;
 
-		static Phone()
-		{
-			Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:" + sPort);
-			Environment.SetEnvironmentVariable("AWS_REGION", "us-east-1");
-		}
-
 		private Phone(bool wipe)
 		{
 			// A restart of the app's process: every static of the core, the app and the stand-in
@@ -64,6 +58,9 @@ namespace fitness_tests
 			{
 				OkHttpNetworkHandler.Hosts[host] = "127.0.0.1:" + sPort;
 			}
+			// On every start, as a core test may have pointed the S3 client elsewhere.
+			Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:" + sPort);
+			Environment.SetEnvironmentVariable("AWS_REGION", "us-east-1");
 			Device.DataDir = home;
 			Device.Boot(typeof(fitness_android.FitnessApp).Assembly);
 			// The start's requests (the version check) answered, so a test's first request does not race them.

@@ -106,31 +106,17 @@ namespace fitness_tests
 		[Fact]
 		public void AnS3ErrorShowsAMessageAndLeavesTheTabUsable()
 		{
-			string endpoint = null;
-			try
+			// A bucket the endpoint does not have: S3 answers NotFound (the next boot points it back).
+			using (Phone phone = FoodTab ("unlucky@example.com", () => Environment.SetEnvironmentVariable ("AWS_ENDPOINT_URL_S3", Environment.GetEnvironmentVariable ("AWS_ENDPOINT_URL_S3") + "/elsewhere")))
 			{
-				using (Phone phone = FoodTab ("unlucky@example.com", () => {
-					endpoint = Environment.GetEnvironmentVariable ("AWS_ENDPOINT_URL_S3");
-					Environment.SetEnvironmentVariable ("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:1");
-					Environment.SetEnvironmentVariable ("AWS_MAX_ATTEMPTS", "1");
-				}))
-				{
-					phone.Tap ("\"Homework\"");
-					var sw = System.Diagnostics.Stopwatch.StartNew ();
-					phone.Until ("\"Failed to get the files.  Please try again later.\"", 300);
-					File.WriteAllText ("/tmp/t10/s3time", sw.Elapsed + "\n" + phone.Screen ());
-					phone.Tap ("\"OK\"");
-					phone.Until (() => !ServiceContainer.Resolve<NutritionTabViewModel> ().IsBusy);
-					string screen = phone.Screen ();
-					Assert.StartsWith ("== FitnessActivity: Food", screen);
-					Assert.DoesNotContain ("loadingOverlay", screen);
-					Assert.Contains ("#loadingOverlayText \"Loading files...\"", phone.Tap ("\"Video Lessons\""));
-				}
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable ("AWS_ENDPOINT_URL_S3", endpoint);
-				Environment.SetEnvironmentVariable ("AWS_MAX_ATTEMPTS", null);
+				phone.Tap ("\"Homework\"");
+				phone.Until ("\"Failed to get the files.  Please try again later.\"");
+				phone.Tap ("\"OK\"");
+				phone.Until (() => !ServiceContainer.Resolve<NutritionTabViewModel> ().IsBusy);
+				string screen = phone.Screen ();
+				Assert.StartsWith ("== FitnessActivity: Food", screen);
+				Assert.DoesNotContain ("loadingOverlay", screen);
+				Assert.Contains ("#loadingOverlayText \"Loading files...\"", phone.Tap ("\"Video Lessons\""));
 			}
 		}
 
@@ -163,6 +149,7 @@ namespace fitness_tests
 			using (Phone phone = FoodTab ("water@example.com"))
 			{
 				User user = User.SharedUser;
+				user.ResetWater ();
 				user.WaterConsumed[2].Amount = 16;
 				user.LastAppOpenTime = DateTime.Now.AddDays (-1);
 				User.Save ();
