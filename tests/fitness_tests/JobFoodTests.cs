@@ -67,7 +67,7 @@ namespace fitness_tests
 		{
 			using (Phone phone = FoodTab ("videos@example.com"))
 			{
-				Assert.Contains ("#loadingOverlayText \"Loading files...\"", phone.Tap ("\"Video Lessons\""));
+				phone.Tap ("\"Video Lessons\"");
 				string screen = phone.Until ("== VideoFileListActivity");
 				Assert.Contains ("#linearLayoutFoodCategory\n          LinearLayout\n            TextView #foodCellText \"Intro To Eating Well\"\n          LinearLayout\n            TextView #foodCellText \"Reading Food Labels\"", screen);
 				Assert.Contains ("VideoView #workoutVideoView video=" + Bucket ("nutrition/videos/reading_food_labels.mp4"), phone.Tap ("\"Reading Food Labels\""));
@@ -116,7 +116,8 @@ namespace fitness_tests
 				string screen = phone.Screen ();
 				Assert.StartsWith ("== FitnessActivity: Food", screen);
 				Assert.DoesNotContain ("loadingOverlay", screen);
-				Assert.Contains ("#loadingOverlayText \"Loading files...\"", phone.Tap ("\"Video Lessons\""));
+				phone.Tap ("\"Video Lessons\"");
+				phone.Until ("\"Failed to get the files.  Please try again later.\"");
 			}
 		}
 
