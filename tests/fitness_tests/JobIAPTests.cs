@@ -1,4 +1,6 @@
+using System;
 using Android.App;
+using Android.OS;
 using fitness_core;
 using fitness_core.Datacontracts;
 using Xunit;
@@ -35,8 +37,14 @@ namespace fitness_tests
 			{
 				phone.Do ("page 1");
 				phone.Until ("Day 1");
-				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
-				Assert.Contains ("#loadingOverlayText \"Loading products...\"", phone.Tap ("WorkoutTabUpgradeButton"));
+				// The screen right after the first busy change, before any answer comes back.
+				var main = ServiceContainer.Resolve<MainViewModel> ();
+				string busy = null;
+				EventHandler<BusyChangedEventArgs> look = (s, e) => new Handler (Looper.MainLooper).Post (() => busy = busy ?? phone.Screen ());
+				main.IsBusyChanged += look;
+				phone.Tap ("WorkoutTabUpgradeButton");
+				main.IsBusyChanged -= look;
+				Assert.Contains ("#loadingOverlayText \"Loading products...\"", busy);
 				string screen = phone.Until ("subscription_yearly");
 				Assert.Contains ("#product_titleView \"subscription_monthly\"\n            TextView #product_priceView \"$4.99\"", screen);
 				Assert.DoesNotContain ("#loadingOverlay", screen);

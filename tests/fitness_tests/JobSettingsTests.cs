@@ -26,7 +26,7 @@ namespace fitness_tests
 				using (var http = new HttpClient ())
 				{
 					var account = new AccountObj () { Email = email, Password = "secret" };
-					var user = new UserObj () { email = email, userName = "Pat", genderString = "Female", weight = 70, waistCircumferenceInCM = 80, characterClass = 2, fitnessLevel = 1, HasTakenFitTest = fitTestTaken, equipmentOwned = new List<EquipmentObj> () };
+					var user = new UserObj () { email = email, genderString = "Female", weight = 70, waistCircumferenceInCM = 80, characterClass = 2, fitnessLevel = 1, HasTakenFitTest = fitTestTaken, equipmentOwned = new List<EquipmentObj> () };
 					var posts = new List<KeyValuePair<string, object>> () { new KeyValuePair<string, object> ("account/register", account),
 						new KeyValuePair<string, object> ("account/login", account), new KeyValuePair<string, object> ("user/post", user) };
 					foreach (UserHistoryObj entry in history)

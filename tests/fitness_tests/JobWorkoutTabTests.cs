@@ -76,6 +76,7 @@ namespace fitness_tests
 			using (Phone phone = Phone.Boot ())
 			{
 				SignUp (phone, "tab2@example.com");
+				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
 				phone.Tap ("WorkoutTabStartWorkoutOverviewButton");
 				for (int i = 0; i < 60 && Device.TopActivity is fitness_android.WorkoutActivity; i++)
 				{
@@ -84,7 +85,9 @@ namespace fitness_tests
 					else if (screen.Contains ("#ForwardButton")) { phone.Tap ("ForwardButton"); }
 					else { Device.TouchScreen (); }
 				}
-				phone.Until (() => User.SharedUser.ProgramId > 0 && !ServiceContainer.Resolve<WorkoutTabViewModel> ().Workout.IsFitTest);
+				// The program's first day shows and its downloads end before the phone is put away.
+				var tab = ServiceContainer.Resolve<WorkoutTabViewModel> ();
+				phone.Until (() => User.SharedUser.ProgramId > 0 && !tab.Workout.IsFitTest && !tab.IsBusy && tab.FilesDownloaded >= tab.TotalFilesToDownload);
 			}
 			using (Phone phone = Phone.Boot ())
 			{
@@ -92,10 +95,13 @@ namespace fitness_tests
 				phone.Type ("EditSectionData", "tab2@example.com");
 				phone.Type ("\"\"", "secret8");
 				phone.Tap ("LoginEmailFragOKBtn");
+				Console.WriteLine ("T8 login " + DateTime.Now.ToString ("ss.fff"));
 				string screen = phone.Until ("#day_text \"Day 1\"");
+				Console.WriteLine ("T8 home " + DateTime.Now.ToString ("ss.fff"));
 				Assert.Contains ("#next_workout_text \"Your next workout is today.\"", screen);
 				phone.Do ("page 1");
 				screen = phone.Until ("#WorkoutTabWorkoutNumber \"Day 1\"");
+				Console.WriteLine ("T8 end " + DateTime.Now.ToString ("ss.fff"));
 				// Unsubscribed: the program's days don't start.
 				Assert.DoesNotContain ("menu: menu_workout_start", screen);
 				Assert.DoesNotContain ("#WorkoutTabStartWorkoutOverviewButton", screen);
