@@ -95,13 +95,10 @@ namespace fitness_tests
 				phone.Type ("EditSectionData", "tab2@example.com");
 				phone.Type ("\"\"", "secret8");
 				phone.Tap ("LoginEmailFragOKBtn");
-				Console.WriteLine ("T8 login " + DateTime.Now.ToString ("ss.fff"));
 				string screen = phone.Until ("#day_text \"Day 1\"");
-				Console.WriteLine ("T8 home " + DateTime.Now.ToString ("ss.fff"));
 				Assert.Contains ("#next_workout_text \"Your next workout is today.\"", screen);
 				phone.Do ("page 1");
 				screen = phone.Until ("#WorkoutTabWorkoutNumber \"Day 1\"");
-				Console.WriteLine ("T8 end " + DateTime.Now.ToString ("ss.fff"));
 				// Unsubscribed: the program's days don't start.
 				Assert.DoesNotContain ("menu: menu_workout_start", screen);
 				Assert.DoesNotContain ("#WorkoutTabStartWorkoutOverviewButton", screen);
