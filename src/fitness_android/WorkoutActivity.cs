@@ -87,6 +87,8 @@ namespace fitness_android
 		{
 			base.OnDestroy ();
 			LocalBroadcastManager.GetInstance(this).UnregisterReceiver(mAssetNotificationReceiver);
+			// A broadcast sent before the unregister still arrives: it finds nothing pending.
+			mPendingAssetDownloads.Clear();
 		}
 
 		protected override void OnStop ()
@@ -502,7 +504,8 @@ namespace fitness_android
 				// of movements to assets, wait for both assets before updating the exercise video.
 				// It doesn't matter which asset definitively triggers the update, though we'll use the
 				// video to impose the order.
-				if (mPendingAssetDownloads.Count == 0)
+				// Not past the last movement: a download asked for by an earlier movement can end then.
+				if (mPendingAssetDownloads.Count == 0 && mWorkoutController.VideoIndex < mWorkout.movements.Count)
 				{
 					// Remove the busy spinner and refresh the exercise video
 					OnBusyChanged(false, string.Empty);

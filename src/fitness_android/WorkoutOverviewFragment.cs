@@ -75,6 +75,7 @@ namespace fitness_android
 
 		public override void OnStop()
 		{
+			Console.WriteLine("[DIAG] OnStop " + GetHashCode());//DIAG
 			base.OnStop();
 			// Mirrors the subscriptions made in OnStart. Clearing the adapter marks the list as
 			// needing a rebuild on the next resume.
@@ -87,6 +88,7 @@ namespace fitness_android
 		
 		public override void OnStart()
 		{
+			Console.WriteLine("[DIAG] OnStart " + GetHashCode() + " vm=" + mViewModel.GetHashCode() + " cur=" + ServiceContainer.Resolve<WorkoutTabViewModel>().GetHashCode());//DIAG
 			base.OnStart();
 			mViewModel.PropertyChanged += OnPropertyChanged;
 			mViewModel.IsBusyChanged += OnIsBusyChanged;
@@ -156,6 +158,7 @@ namespace fitness_android
 
 		public override void OnActivityCreated (Bundle savedInstanceState)
 		{
+			Console.WriteLine("[DIAG] OnActivityCreated " + GetHashCode() + " header=" + (mHeaderView?.GetHashCode()) + " valid=" + mViewModel.IsValid);//DIAG
 			base.OnActivityCreated (savedInstanceState);
 			ListView.AddHeaderView (mHeaderView);
 
@@ -291,6 +294,7 @@ namespace fitness_android
 		
 		public void OnIsValidChanged(object sender, EventArgs e)
 		{
+			Console.WriteLine("[DIAG] OnIsValidChanged " + GetHashCode() + " valid=" + mViewModel.IsValid + " header=" + (mHeaderView?.GetHashCode()));//DIAG
 			if (mStartWorkoutMenuItem != null)
 			{
 				mStartWorkoutMenuItem.SetVisible (mViewModel.IsValid);

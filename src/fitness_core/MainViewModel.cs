@@ -254,8 +254,11 @@ namespace fitness_core {
 			if (success != null) {
 				SetBusy(true, "busy_checking_version");
 			}
+			// Only a check that set the busy state clears it, as another task may have set it since.
 			mVersionService.GetRequiredVersion(versionObj => {
-				SetBusy(false, string.Empty);
+				if (success != null) {
+					SetBusy(false, string.Empty);
+				}
 				int requiredVersion = mPlatformService.GetServiceVersion(versionObj);
 				int currentVersion = Util.GetVersionCode();
 				// A newer required version blocks the callback; the user only gets the update
@@ -269,9 +272,9 @@ namespace fitness_core {
 				}
 			},
             (statusCode, errorMsg) =>  {
-				SetBusy(false, string.Empty);
 				// A failed version check never blocks the app; the callback still runs.
 				if (success != null) {
+					SetBusy(false, string.Empty);
 					success();
 				}
 			});

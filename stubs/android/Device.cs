@@ -10,6 +10,8 @@
 //                                          [Application] class's OnCreate, then the MainLauncher
 //   RunPending(), RunFor(seconds), RunUntil(condition, seconds)   the main looper
 //   TopActivity, Activities, TopDialog, Application
+//   Gone                                   on a thread of an earlier boot, whose process is gone:
+//                                          what it posts to the looper is dropped
 //   Find("idName" | "parent/idName" | "\"text\"")
 //                                          a view on screen (top dialog, else the top activity's
 //                                          action bar and content); throws if there is none
@@ -42,23 +44,26 @@ namespace Android.App
 {
 	public static class Device
 	{
+		// The boot's own looper, so an await of an earlier boot comes back to that boot's queue.
 		private sealed class MainThreadContext : SynchronizationContext
 		{
+			private readonly Looper mLooper = Looper.MainLooper;
+
 			public override void Post(SendOrPostCallback d, object state)
 			{
-				Device.Post(() => d(state));
+				mLooper.Post(() => d(state), 0);
 			}
 
 			public override void Send(SendOrPostCallback d, object state)
 			{
-				if (Thread.CurrentThread == Looper.MainLooper.mThread)
+				if (Thread.CurrentThread == mLooper.mThread)
 				{
 					d(state);
 					return;
 				}
 				using (var done = new ManualResetEventSlim())
 				{
-					Device.Post(() =>
+					mLooper.Post(() =>
 					{
 						try
 						{
@@ -68,7 +73,7 @@ namespace Android.App
 						{
 							done.Set();
 						}
-					});
+					}, 0);
 					done.Wait();
 				}
 			}
@@ -89,6 +94,7 @@ namespace Android.App
 		public static Activity TopActivity { get { return ActivityStack.Top; } }
 		public static IReadOnlyList<Activity> Activities { get { return ActivityStack.sStack; } }
 		public static Dialog TopDialog { get { return ActivityStack.sDialogs.LastOrDefault(d => d.mOwner == ActivityStack.Top); } }
+		public static bool Gone { get { return Looper.Gone; } }
 
 		/// Boots the app in the assembly: its [Application] class (or a plain Application) and its
 		/// [Activity(MainLauncher = true)].

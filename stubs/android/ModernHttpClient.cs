@@ -28,13 +28,19 @@ namespace ModernHttpClient
 			}
 		}
 
-		protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
 		{
 			if (Hosts.TryGetValue(request.RequestUri.Host, out string target))
 			{
 				request.RequestUri = new Uri("http://" + target + request.RequestUri.PathAndQuery);
 			}
-			return base.SendAsync(request, cancellationToken);
+			HttpResponseMessage response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
+			// The answer to a process that is gone (an earlier boot's) reaches nobody.
+			if (Android.OS.Looper.Gone)
+			{
+				throw new TaskCanceledException();
+			}
+			return response;
 		}
 	}
 }

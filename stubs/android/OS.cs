@@ -2,6 +2,7 @@
 // Handler, Bundle), Android.Net.Uri, Android.Runtime, Android.Util, Android.Text, Android.Graphics.
 using System;
 using System.Collections.Generic;
+using System.Runtime.Remoting.Messaging;
 using System.Threading;
 
 namespace Java.Lang
@@ -133,9 +134,10 @@ namespace Android.OS
 	}
 
 	/// The device's main message queue: timed actions run one at a time on the thread that booted
-	/// the device. Any thread may post.
+	/// the device. Any thread may post, but one of an earlier boot's (its process gone) posts nothing.
 	public sealed class Looper
 	{
+		private const string cBoot = "Android.OS.Looper";
 		private static Looper sMainLooper;
 		private readonly List<KeyValuePair<DateTime, Action>> mQueue = new List<KeyValuePair<DateTime, Action>>();
 		internal readonly Thread mThread;
@@ -150,13 +152,26 @@ namespace Android.OS
 			get { return sMainLooper; }
 		}
 
+		// The boot a thread works for rides in its logical call context into its tasks and
+		// continuations (Mono's timers don't carry it).
+		internal static bool Gone
+		{
+			get { return CallContext.LogicalGetData(cBoot) is Looper boot && boot != sMainLooper; }
+		}
+
 		internal static void Prepare()
 		{
 			sMainLooper = new Looper(Thread.CurrentThread);
+			CallContext.LogicalSetData(cBoot, sMainLooper);
 		}
 
 		internal void Post(Action action, long delayMillis)
 		{
+			if (Gone)
+			{
+				System.IO.File.AppendAllText("/tmp/gone.log", "DROP " + DateTime.Now.ToString("HH:mm:ss.fff") + "\n" + Environment.StackTrace + "\n");//DIAG
+				return;
+			}
 			DateTime due = DateTime.UtcNow.AddMilliseconds(delayMillis);
 			lock (mQueue)
 			{

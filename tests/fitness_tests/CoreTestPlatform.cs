@@ -24,15 +24,16 @@ namespace fitness_tests
 	}
 
 	/// <summary>
-	/// The platform under the core: the main thread runs callbacks at once, and REST requests are
-	/// answered by Core.Server as the server would (null = 404, an HttpStatusCode = that status,
-	/// a string = that body, anything else = its JSON).
+	/// The platform under the core: the main thread runs callbacks at once, one at a time (Until
+	/// checks between them), and REST requests are answered by Core.Server as the server would
+	/// (null = 404, an HttpStatusCode = that status, a string = that body, anything else = its JSON).
 	/// </summary>
 	public static class Core
 	{
 		public static Func<string, object> Server;
 		public static List<string> Requests = new List<string> ();
 		public static List<AlertEventArgs> Alerts = new List<AlertEventArgs> ();
+		private static readonly object sMainThread = new object ();
 
 		public static string Home { get { return Environment.GetFolderPath (Environment.SpecialFolder.Personal); } }
 		public static string StorageDir { get { return Path.Combine (Home, "storage"); } }
@@ -48,6 +49,7 @@ namespace fitness_tests
 		/// </summary>
 		public static User Reset()
 		{
+			File.AppendAllText("/tmp/gone.log", "CORERESET " + DateTime.Now.ToString("HH:mm:ss.fff") + " mark=" + System.Runtime.Remoting.Messaging.CallContext.LogicalGetData("Android.OS.Looper") + "\n");//DIAG
 			Directory.CreateDirectory (Home);
 			if (Directory.Exists (StorageDir)) { Directory.Delete (StorageDir, true); }
 			Directory.CreateDirectory (StorageDir);
@@ -72,7 +74,7 @@ namespace fitness_tests
 
 		public static void Until(Func<bool> condition)
 		{
-			Assert.True (SpinWait.SpinUntil (condition, 10000), "timed out");
+			Assert.True (SpinWait.SpinUntil (() => { lock (sMainThread) { return condition (); } }, 10000), "timed out");
 		}
 
 		public static MovementObj Move(string name, int position, WorkoutSectionType section = WorkoutSectionType.GPP, int centiseconds = 3000, ExerciseObj regression = null, ExerciseObj progression = null)
@@ -116,7 +118,8 @@ namespace fitness_tests
 
 		private class MainThread : ThreadDelegate
 		{
-			public override void RunOnMainThread(Action action) { action (); }
+			// A phone's thread left from a job test (its process gone) runs nothing here.
+			public override void RunOnMainThread(Action action) { if (!Android.App.Device.Gone) { lock (sMainThread) { action (); } } else { System.IO.File.AppendAllText("/tmp/gone.log", "COREDROP " + DateTime.Now.ToString("HH:mm:ss.fff") + "\n" + Environment.StackTrace + "\n"); } }
 		}
 
 		private class TestPlatform : PlatformUtilDelegate

@@ -98,10 +98,12 @@ namespace fitness_tests
 			Core.Server = path => path == "/videos/exercises/Squat.mp4" ? "video" : path == "/sounds/exercises/Pushup.ogg" ? (object)HttpStatusCode.InternalServerError : null;
 			var vm = ServiceContainer.Resolve<WorkoutTabViewModel> ();
 			var counts = new List<int> ();
-			vm.PropertyChanged += (s, e) => { if (e.PropertyName == "FilesDownloaded") { counts.Add (vm.FilesDownloaded); } };
+			string busy = null;
+			// The busy message as the downloads start: they may all be done before the call returns.
+			vm.PropertyChanged += (s, e) => { if (e.PropertyName == "FilesDownloaded") { busy = busy ?? vm.BusyMessage; counts.Add (vm.FilesDownloaded); } };
 
 			vm.DownloadWorkoutAssets (Core.Workout ("Day 1", 1, Core.Move ("Squat_Eval", 1), Core.Move ("Rest", 2)));
-			Assert.Equal ("busy_loading_assets", vm.BusyMessage);
+			Assert.Equal ("busy_loading_assets", busy);
 			Core.Until (() => !vm.IsBusy);
 			Assert.Equal (new[] { 0, 1, 2, 3, 4, 4 }, counts);
 			Assert.Equal ("4 of 4", vm.CurrentDownloadText);

@@ -31,6 +31,7 @@ namespace fitness_tests
 		private static FitnessServer sServer;
 		private static int sRequiredVersion;
 		private readonly Dictionary<FieldInfo, object> mSaved;
+		static Phone() { Console.SetOut(TextWriter.Synchronized(new StreamWriter("/tmp/diag_console.log", true) { AutoFlush = true })); }//DIAG
 
 		private Phone(bool wipe)
 		{
@@ -61,6 +62,8 @@ namespace fitness_tests
 			// On every start, as a core test may have pointed the S3 client elsewhere.
 			Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:" + sPort);
 			Environment.SetEnvironmentVariable("AWS_REGION", "us-east-1");
+			Console.WriteLine("=== BOOT " + DateTime.Now.ToString("HH:mm:ss.fff") + " " + new System.Diagnostics.StackTrace().ToString().Split('\n').FirstOrDefault(l => l.Contains("Tests.")));//DIAG
+			File.AppendAllText("/tmp/gone.log", "BOOT " + DateTime.Now.ToString("HH:mm:ss.fff") + " " + new System.Diagnostics.StackTrace().ToString().Split('\n').FirstOrDefault(l => l.Contains("Tests."))+ "\n");//DIAG
 			Device.DataDir = home;
 			Device.Boot(typeof(fitness_android.FitnessApp).Assembly);
 			// The start's requests (the version check) answered, so a test's first request does not race them.
@@ -126,6 +129,7 @@ namespace fitness_tests
 
 		public void Dispose()
 		{
+			File.AppendAllText("/tmp/gone.log", "DISPOSE " + DateTime.Now.ToString("HH:mm:ss.fff") + "\n");//DIAG
 			foreach (KeyValuePair<FieldInfo, object> saved in mSaved)
 			{
 				saved.Key.SetValue(null, saved.Value);

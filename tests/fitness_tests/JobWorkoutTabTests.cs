@@ -34,6 +34,8 @@ namespace fitness_tests
 		/// Starts the fit test (the workout opens on its first movement), takes the pulse and closes the workout at the rest after it (index 1).
 		private static string CloseAfterThePulse(Phone phone)
 		{
+			// Its video is there once the downloads end.
+			phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
 			string screen = phone.Tap ("WorkoutTabStartWorkoutOverviewButton");
 			Assert.StartsWith ("== WorkoutActivity", screen);
 			Assert.Contains ("video=" + Util.GetStorageDir () + "/TakePulse.mp4", screen);
