@@ -75,7 +75,6 @@ namespace fitness_android
 
 		public override void OnStop()
 		{
-			Console.WriteLine("[DIAG] OnStop " + GetHashCode());//DIAG
 			base.OnStop();
 			// Mirrors the subscriptions made in OnStart. Clearing the adapter marks the list as
 			// needing a rebuild on the next resume.
@@ -88,7 +87,6 @@ namespace fitness_android
 		
 		public override void OnStart()
 		{
-			Console.WriteLine("[DIAG] OnStart " + GetHashCode() + " vm=" + mViewModel.GetHashCode() + " cur=" + ServiceContainer.Resolve<WorkoutTabViewModel>().GetHashCode());//DIAG
 			base.OnStart();
 			mViewModel.PropertyChanged += OnPropertyChanged;
 			mViewModel.IsBusyChanged += OnIsBusyChanged;
@@ -101,6 +99,8 @@ namespace fitness_android
 				// The header stays hidden until a "Workout" change fills it in.
 				mHeaderView.Visibility = ViewStates.Invisible;
 			}
+			// A validity change while stopped went unseen (the log-in's fetch can end before the hub starts).
+			OnIsValidChanged (this, EventArgs.Empty);
 		}
 
 		private void ResetWorkoutDay()
@@ -158,7 +158,6 @@ namespace fitness_android
 
 		public override void OnActivityCreated (Bundle savedInstanceState)
 		{
-			Console.WriteLine("[DIAG] OnActivityCreated " + GetHashCode() + " header=" + (mHeaderView?.GetHashCode()) + " valid=" + mViewModel.IsValid);//DIAG
 			base.OnActivityCreated (savedInstanceState);
 			ListView.AddHeaderView (mHeaderView);
 
@@ -294,7 +293,6 @@ namespace fitness_android
 		
 		public void OnIsValidChanged(object sender, EventArgs e)
 		{
-			Console.WriteLine("[DIAG] OnIsValidChanged " + GetHashCode() + " valid=" + mViewModel.IsValid + " header=" + (mHeaderView?.GetHashCode()));//DIAG
 			if (mStartWorkoutMenuItem != null)
 			{
 				mStartWorkoutMenuItem.SetVisible (mViewModel.IsValid);

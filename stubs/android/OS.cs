@@ -169,7 +169,6 @@ namespace Android.OS
 		{
 			if (Gone)
 			{
-				System.IO.File.AppendAllText("/tmp/gone.log", "DROP " + DateTime.Now.ToString("HH:mm:ss.fff") + "\n" + Environment.StackTrace + "\n");//DIAG
 				return;
 			}
 			DateTime due = DateTime.UtcNow.AddMilliseconds(delayMillis);

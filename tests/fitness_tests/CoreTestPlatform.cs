@@ -49,7 +49,6 @@ namespace fitness_tests
 		/// </summary>
 		public static User Reset()
 		{
-			File.AppendAllText("/tmp/gone.log", "CORERESET " + DateTime.Now.ToString("HH:mm:ss.fff") + " mark=" + System.Runtime.Remoting.Messaging.CallContext.LogicalGetData("Android.OS.Looper") + "\n");//DIAG
 			Directory.CreateDirectory (Home);
 			if (Directory.Exists (StorageDir)) { Directory.Delete (StorageDir, true); }
 			Directory.CreateDirectory (StorageDir);
@@ -119,7 +118,7 @@ namespace fitness_tests
 		private class MainThread : ThreadDelegate
 		{
 			// A phone's thread left from a job test (its process gone) runs nothing here.
-			public override void RunOnMainThread(Action action) { if (!Android.App.Device.Gone) { lock (sMainThread) { action (); } } else { System.IO.File.AppendAllText("/tmp/gone.log", "COREDROP " + DateTime.Now.ToString("HH:mm:ss.fff") + "\n" + Environment.StackTrace + "\n"); } }
+			public override void RunOnMainThread(Action action) { if (!Android.App.Device.Gone) { lock (sMainThread) { action (); } } }
 		}
 
 		private class TestPlatform : PlatformUtilDelegate

@@ -1,6 +1,7 @@
 // The phone for the job tests: the app booted fresh on the stand-in device, its static state as in a
 // new process and its storage (HOME, fitness_tests.runsettings) wiped, against the server stand-in
-// running in this process. Commands go through the device's own command path (stubs/device).
+// running in this process. Commands go through the device's own command path (stubs/device). Once
+// disposed, the phone's process is gone: what its threads still post reaches nothing (Device.Gone).
 //   using (Phone phone = Phone.Boot())      Boot(requiredVersion) restarts the server with that version;
 //                                           (-1: no server); Boot(v, false) keeps the phone's storage
 //   phone.Screen(), Do("any device command"), Tap("id" | "\"text\""), Type(id, text), Wait(seconds),
@@ -31,7 +32,6 @@ namespace fitness_tests
 		private static FitnessServer sServer;
 		private static int sRequiredVersion;
 		private readonly Dictionary<FieldInfo, object> mSaved;
-		static Phone() { Console.SetOut(TextWriter.Synchronized(new StreamWriter("/tmp/diag_console.log", true) { AutoFlush = true })); }//DIAG
 
 		private Phone(bool wipe)
 		{
@@ -62,8 +62,6 @@ namespace fitness_tests
 			// On every start, as a core test may have pointed the S3 client elsewhere.
 			Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:" + sPort);
 			Environment.SetEnvironmentVariable("AWS_REGION", "us-east-1");
-			Console.WriteLine("=== BOOT " + DateTime.Now.ToString("HH:mm:ss.fff") + " " + new System.Diagnostics.StackTrace().ToString().Split('\n').FirstOrDefault(l => l.Contains("Tests.")));//DIAG
-			File.AppendAllText("/tmp/gone.log", "BOOT " + DateTime.Now.ToString("HH:mm:ss.fff") + " " + new System.Diagnostics.StackTrace().ToString().Split('\n').FirstOrDefault(l => l.Contains("Tests."))+ "\n");//DIAG
 			Device.DataDir = home;
 			Device.Boot(typeof(fitness_android.FitnessApp).Assembly);
 			// The start's requests (the version check) answered, so a test's first request does not race them.
@@ -129,7 +127,6 @@ namespace fitness_tests
 
 		public void Dispose()
 		{
-			File.AppendAllText("/tmp/gone.log", "DISPOSE " + DateTime.Now.ToString("HH:mm:ss.fff") + "\n");//DIAG
 			foreach (KeyValuePair<FieldInfo, object> saved in mSaved)
 			{
 				saved.Key.SetValue(null, saved.Value);
