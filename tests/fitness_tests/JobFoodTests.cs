@@ -46,22 +46,6 @@ namespace fitness_tests
 			return Environment.GetEnvironmentVariable ("AWS_ENDPOINT_URL_S3") + "/example-fitness-bucket/" + key + "?";
 		}
 
-		private static string Printed(Action action)
-		{
-			TextWriter console = Console.Out;
-			var printed = new StringWriter ();
-			Console.SetOut (printed);
-			try
-			{
-				action ();
-			}
-			finally
-			{
-				Console.SetOut (console);
-			}
-			return printed.ToString ();
-		}
-
 		[Fact]
 		public void VideoLessonsListTheBucketsVideosAndOneOpensInThePlayer()
 		{
@@ -85,7 +69,7 @@ namespace fitness_tests
 				screen = phone.Tap ("\"Shopping List Week 1\"");
 				Assert.StartsWith ("== FoodDocActivity", screen);
 				Assert.Contains ("#DocumentView url=http://docs.google.com/gview?embedded=true&url=" + Uri.EscapeDataString (Bucket ("nutrition/guides/shopping_list_week_1.pdf")), screen);
-				string mail = Printed (() => phone.Do ("menu foodDocEmailToSelfButton"));
+				string mail = JobSettingsTests.Printed (() => phone.Do ("menu foodDocEmailToSelfButton"));
 				Assert.Contains ("[DEVICE] opens android.intent.action.SEND type=message/rfc822 android.intent.extra.EMAIL=guides@example.com", mail);
 				Assert.Contains ("Here is a link to your Shopping List Week 1 document: <a href='" + Bucket ("nutrition/guides/shopping_list_week_1.pdf"), mail);
 			}

@@ -64,22 +64,6 @@ namespace fitness_tests
 			return seen;
 		}
 
-		private static string Printed(Action action)
-		{
-			TextWriter console = Console.Out;
-			var printed = new StringWriter ();
-			Console.SetOut (printed);
-			try
-			{
-				action ();
-			}
-			finally
-			{
-				Console.SetOut (console);
-			}
-			return printed.ToString ();
-		}
-
 		[Fact]
 		public void RegisterRefusesBadInputThenWelcomesTheNewUserIntoTheInterview()
 		{
@@ -192,7 +176,7 @@ namespace fitness_tests
 			{
 				Seed ("update@example.com", 2);
 				phone.Until ("\"New Version!\"");
-				Assert.Contains ("[DEVICE] opens android.intent.action.VIEW https://server.example/download", Printed (() => phone.Tap ("\"Awesome!\"")));
+				Assert.Contains ("[DEVICE] opens android.intent.action.VIEW https://server.example/download", JobSettingsTests.Printed (() => phone.Tap ("\"Awesome!\"")));
 				phone.Tap ("emailLoginBtn");
 				Submit (phone, "update@example.com", "secret");
 				Assert.StartsWith ("== FitnessActivity: Home\n== AlertDialog", phone.Until ("\"New Version!\""));
