@@ -60,7 +60,7 @@ namespace fitness_tests
 		[InlineData (false, -1, "#intro_instruction_text \"Take the fit test on the Workout tab.\"")]
 		[InlineData (true, -1, "#day_text \"Day 1\"\n* #next_workout_text \"Your next workout is today.\"")]
 		[InlineData (true, 0, "#day_text \"Day 2\"\n* #next_workout_text \"Your next workout is on {0}.\"")]
-		[InlineData (true, 5, "#day_text \"Day 2\"\n* #next_workout_text \"Your last workout was 3 days ago.")]
+		[InlineData (true, 5, "#day_text \"Day 2\"\n* #next_workout_text \"Your next workout was due 3 days ago.")]
 		public void HomeShowsTheTrainerTheNewsAndTheUsersStateOrNextWorkout(bool fitTest, int workoutDaysAgo, string expected)
 		{
 			using (Phone phone = LogIn ("home" + fitTest + workoutDaysAgo + "@example.com", fitTest, workoutDaysAgo))
