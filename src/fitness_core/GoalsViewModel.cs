@@ -177,12 +177,13 @@ namespace fitness_core
 
 		public void ConvertLogEntries(UnitType newUnits)
 		{
-			if (newUnits == mEntryUnits) { return; }
+			// Entries already in newUnits, as read back in kg and cm, are only rounded.
+			bool convert = newUnits != mEntryUnits;
 			bool toMetric = newUnits == UnitType.Metric;
 			foreach (var entry in mEntries)
 			{
-				entry.Weight = (float)Math.Round (toMetric ? Units.PoundsToKG (entry.Weight) : Units.KGToPounds (entry.Weight), 1);
-				entry.WaistAtBellyButton = (float)Math.Round (toMetric ? Units.InchesToCM (entry.WaistAtBellyButton) : Units.CMToInches (entry.WaistAtBellyButton), 1);
+				entry.Weight = (float)Math.Round (!convert ? entry.Weight : toMetric ? Units.PoundsToKG (entry.Weight) : Units.KGToPounds (entry.Weight), 1);
+				entry.WaistAtBellyButton = (float)Math.Round (!convert ? entry.WaistAtBellyButton : toMetric ? Units.InchesToCM (entry.WaistAtBellyButton) : Units.CMToInches (entry.WaistAtBellyButton), 1);
 			}
 			mEntryUnits = newUnits;
 			OnPropertyChanged ("SelectedEntries");

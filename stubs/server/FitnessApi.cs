@@ -132,7 +132,10 @@ namespace fitness_server
 					{
 						return Status(response, 404);
 					}
-					record.History.Add(JsonConvert.DeserializeObject<UserHistoryObj>(body));
+					// One entry a day: a post for a day that has one replaces it.
+					UserHistoryObj history = JsonConvert.DeserializeObject<UserHistoryObj>(body);
+					record.History.RemoveAll(h => h.EffectiveDate.Date == history.EffectiveDate.Date);
+					record.History.Add(history);
 					return Status(response, 200);
 				case "workout/postworkoutdto":
 					UserWorkoutObj workout = JsonConvert.DeserializeObject<UserWorkoutObj>(body);

@@ -36,13 +36,25 @@ namespace fitness_tests
 				Assert.Contains ("#graphWeightStartLbl \"176.4 Lbs.\"", screen);
 				Assert.Contains ("#graphWeightEndLbl \"150 Lbs.\"", screen);
 				Assert.Contains ("#graphWaistEndLbl \"32 In.\"", screen);
+				// Editing the day replaces its entry; then metric.
+				phone.Tap ("goalsBtn");
+				phone.Type ("weightLog", "175");
+				phone.Type ("waistLog", "34");
+				phone.Tap ("saveButton");
+				phone.Until ("#graphWeightEndLbl \"175 Lbs.\"");
+				phone.Do ("menu home");
+				phone.Do ("item left_drawer 3");
+				phone.Tap ("viewUnits");
+				phone.Do ("pick 1");
+				phone.Do ("back");
 			}
-			// Saved in kg and cm: the next start reads it back in the user's units.
+			// Saved in kg and cm: the next start reads it back in the user's units, one point a day.
 			using (Phone phone = Phone.Boot (0, false))
 			{
 				phone.Until ("ViewPager #pager");
 				phone.Do ("page 3");
-				Assert.Contains ("#goalWaistLbl \"Waist: 32 In.\"", phone.Until ("#goalWeightLbl \"Weight: 150 Lbs.\""));
+				Assert.Contains ("#goalWaistLbl \"Waist: 86.4 cm\"", phone.Until ("#goalWeightLbl \"Weight: 79.4 kg\""));
+				Assert.Equal (new[] { 80, 79.4 }, Plotted ().Select (y => Math.Round (y, 1)));
 			}
 		}
 
