@@ -24,6 +24,8 @@ namespace fitness_core
 		private int mFilesDownloaded;
 		private int mTotalFilesToDownload;
 		private CancellationTokenSource mDownloadCancel;
+		private string mResolvingFor;
+		private bool mResolveAgain;
 
 		public WorkoutTabViewModel()
 		{
@@ -49,12 +51,18 @@ namespace fitness_core
 
 		public void ResolveWorkout(bool showAnimation)
 		{
-			if (IsBusy && BusyMessage == "busy_getting_program") { return; }
 			User user = User.SharedUser;
 			mIsSubscribed = user.IsSubscribed;
+			// One fetch at a time, for the user state it began with: a call while it runs (a log-in,
+			// a submitted workout) is taken up when it ends if that state has changed since.
+			string resolveFor = user.UUID + user.CompletedFitTest + (user.ProgramId <= 0 || user.NeedsProgramUpdate);
+			if (mResolvingFor != null) { mResolveAgain |= resolveFor != mResolvingFor; return; }
+			mResolvingFor = resolveFor;
 			SetBusy (true, "busy_getting_program");
 			Action<HttpStatusCode, string> failed = (statusCode, errorMsg) => Util.GetThreadDelegate ().RunOnMainThread (() => {
 				SetBusy (false, string.Empty);
+				mResolvingFor = null;
+				mResolveAgain = false;
 				mMainViewModel.ShowCancellableAlertPopup ("Error: " + errorMsg, "Failed to get your workout from the server.  Please try again later.", "Retry", () => { ResolveWorkout (showAnimation); });
 			});
 			if (!user.CompletedFitTest)
@@ -63,6 +71,7 @@ namespace fitness_core
 					SetBusy (false, string.Empty);
 					User.SharedUser.FitTest = fitTest;
 					SetWorkout (fitTest);
+					EndResolve ();
 				}), failed);
 			}
 			else if (user.ProgramId <= 0 || user.NeedsProgramUpdate)
@@ -157,7 +166,18 @@ namespace fitness_core
 				User.Save ();
 				// No next workout means the program is complete.
 				SetWorkout (user.GetNextWorkout ());
+				EndResolve ();
 			});
+		}
+
+		private void EndResolve()
+		{
+			mResolvingFor = null;
+			if (mResolveAgain)
+			{
+				mResolveAgain = false;
+				ResolveWorkout (false);
+			}
 		}
 
 		private void SetWorkout(WorkoutObj workout)

@@ -60,6 +60,7 @@ namespace fitness_tests
 				Assert.Contains ("#WorkoutTabWorkoutRemainingTime \"Time remaining: 08:20\"", screen);
 				Assert.Contains ("#WorkoutTabResetWorkoutHeaderButton \"Reset Day\"", screen);
 				Assert.Contains ("#WorkoutTabStartWorkoutOverviewButton \"Start Workout\"", screen);
+				Assert.DoesNotContain ("#WorkoutTabStartWorkoutButton", screen);
 				// The meter has a part per section.
 				Assert.Contains ("#WorkoutMeterLayout\n" + string.Concat (Enumerable.Repeat ("                        TextView\n", 3)) + "                      LinearLayout #WorkoutMeterBaseline", screen);
 				Assert.Contains ("#titleText \"Fit Test: Strength\"\n"
@@ -80,16 +81,20 @@ namespace fitness_tests
 				SignUp (phone, "tab2@example.com");
 				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
 				phone.Tap ("WorkoutTabStartWorkoutOverviewButton");
-				for (int i = 0; i < 60 && Device.TopActivity is fitness_android.WorkoutActivity; i++)
-				{
-					string screen = phone.Screen ();
-					if (screen.Contains ("#btn_workoutpulse_choice_3")) { phone.Tap ("btn_workoutpulse_choice_3"); }
-					else if (screen.Contains ("#ForwardButton")) { phone.Tap ("ForwardButton"); }
-					else { Device.TouchScreen (); }
-				}
-				// The program's first day shows and its downloads end before the phone is put away.
 				var tab = ServiceContainer.Resolve<WorkoutTabViewModel> ();
-				phone.Until (() => User.SharedUser.ProgramId > 0 && !tab.Workout.IsFitTest && !tab.IsBusy && tab.FilesDownloaded >= tab.TotalFilesToDownload);
+				string printed = JobSettingsTests.Printed (() => {
+					for (int i = 0; i < 60 && Device.TopActivity is fitness_android.WorkoutActivity; i++)
+					{
+						string screen = phone.Screen ();
+						if (screen.Contains ("#btn_workoutpulse_choice_3")) { phone.Tap ("btn_workoutpulse_choice_3"); }
+						else if (screen.Contains ("#ForwardButton")) { phone.Tap ("ForwardButton"); }
+						else { Device.TouchScreen (); }
+					}
+					// The program's first day shows and its downloads end before the phone is put away.
+					phone.Until (() => User.SharedUser.ProgramId > 0 && !tab.Workout.IsFitTest && !tab.IsBusy && tab.FilesDownloaded >= tab.TotalFilesToDownload);
+				});
+				// Generated once, though the home tab's achievements fetch overlaps it.
+				Assert.Single (printed.Split ('\n'), line => line.Contains ("GET /program/generateprogram/"));
 			}
 			using (Phone phone = Phone.Boot ())
 			{
@@ -104,6 +109,14 @@ namespace fitness_tests
 				// Unsubscribed: the program's days don't start.
 				Assert.DoesNotContain ("menu: menu_workout_start", screen);
 				Assert.DoesNotContain ("#WorkoutTabStartWorkoutOverviewButton", screen);
+				// A log-in's refresh (the fit test done) asked for while the fit test is fetched follows that fetch.
+				var tab = ServiceContainer.Resolve<WorkoutTabViewModel> ();
+				tab.Clear ();
+				User.SharedUser.CompletedFitTest = false;
+				tab.ResolveWorkout (false);
+				User.SharedUser.CompletedFitTest = true;
+				tab.ResolveWorkout (false);
+				phone.Until (() => tab.Workout != null && !tab.Workout.IsFitTest, 10);
 			}
 		}
 
