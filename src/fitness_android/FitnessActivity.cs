@@ -236,19 +236,19 @@ namespace fitness_android
 			// The flag is static, so it lives for the whole process. The full user check runs
 			// once, and later resumes only re-resolve the user if they are logged out.
 			if (sFirstLaunch) {
-				mainViewModel.CheckVersion(null);
 				mainViewModel.ResolveUser();
 				sFirstLaunch = false;
 			} else {
 				// Sets the busy state to its current value again so the overlay is redrawn on the
 				// visible view after the screen returns.
 				mMainViewModel.SetBusy(mMainViewModel.IsBusy, string.Empty);
-				mainViewModel.CheckVersion(null);
 
 				if (!User.SharedUser.IsLoggedIn) {
 					mMainViewModel.ResolveUser();
 				}
 			}
+			// After the user is resolved: a log-in screen it opens is up before the answer comes.
+			mainViewModel.CheckVersion(null);
 		}
 
 		protected override void OnPause() {
@@ -336,7 +336,7 @@ namespace fitness_android
 			
 			switch (position) {
 				case 0:
-					ActivityFactory.ShowMainHub(this, "home");
+					mainViewModel.ShowMainHub("home");
 					break;
 				case 1:
 					mainViewModel.LogOut();

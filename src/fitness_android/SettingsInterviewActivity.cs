@@ -41,6 +41,8 @@ namespace fitness_android
 			mPage = Intent.GetIntExtra("INTERVIEW_PAGE", 1);
 			mMainViewModel = ServiceContainer.Resolve<MainViewModel>();
 			mLevelViewModel = ServiceContainer.Resolve<FitnessLevelInterviewViewModel>();
+			// Made once per process: validate this user's level, not the last one's before a log-out.
+			mLevelViewModel.FitnessLevel = User.SharedUser.Level;
 
 			SetContentView(Resource.Layout.SettingsInterview);
 			FindViewById<TextView>(Resource.Id.titleText).Text = sTitles[mPage - 1];

@@ -90,6 +90,23 @@ namespace fitness_tests
 				Assert.Contains ("#settingText \"Female\"", screen);
 				Assert.Contains ("#settingText \"Intermediate\"", screen);
 				Assert.Contains ("#settingText \"English (lbs, in)\"", screen);
+
+				// A second user in the same run, no level chosen: nothing is sent.
+				phone.Do ("back");
+				phone.Do ("menu home");
+				phone.Do ("item left_drawer 1");
+				phone.Tap ("registerBtn");
+				phone.Type ("LoginEmailFragEmailLayout/EditSectionData", "second@example.com");
+				phone.Type ("LoginEmailFragPasswordLayout/EditSectionData", "secret");
+				phone.Tap ("LoginEmailFragOKBtn");
+				phone.Until ("\"Welcome!\"");
+				phone.Tap ("\"I'm Ready!\"");
+				phone.Do ("menu nextMenuItem");
+				for (int page = 1; page < 5; page++)
+				{
+					phone.Tap ("forwardButton");
+				}
+				Assert.DoesNotContain ("loadingOverlayText", phone.Tap ("forwardButton"));
 			}
 		}
 

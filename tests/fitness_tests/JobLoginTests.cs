@@ -175,7 +175,7 @@ namespace fitness_tests
 			using (Phone phone = Phone.Boot (2))
 			{
 				Seed ("update@example.com", 2);
-				phone.Until ("\"New Version!\"");
+				Assert.StartsWith ("== FitnessLoginActivity: FitnessLoginActivity\n== AlertDialog", phone.Until ("\"New Version!\""));
 				Assert.Contains ("[DEVICE] opens android.intent.action.VIEW https://server.example/download", JobSettingsTests.Printed (() => phone.Tap ("\"Awesome!\"")));
 				phone.Tap ("emailLoginBtn");
 				Submit (phone, "update@example.com", "secret");

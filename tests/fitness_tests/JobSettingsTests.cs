@@ -180,7 +180,7 @@ namespace fitness_tests
 				{
 					phone.Do ("menu home");
 					string screen = phone.Do ("item left_drawer " + item);
-					Assert.StartsWith ("== FitnessActivity: Goals", screen);
+					Assert.StartsWith ("== FitnessActivity: " + (item == 0 ? "Home" : "Goals"), screen);
 					Assert.DoesNotContain ("#left_drawer", screen);
 				}
 				Assert.StartsWith ("== SettingsActivity", OpenSettings (phone));
