@@ -166,11 +166,15 @@ namespace fitness_android
 		{
 			// An empty field takes the stored load so the parse below has a number.
 			if (mWeightEntry.Text == string.Empty) {
-				mWeightEntry.Text = mUserMovement.load.ToString ();
+				mWeightEntry.Text = (User.SharedUser.UseMetric ? Units.PoundsToKG (mUserMovement.load) : mUserMovement.load).ToString ();
 			}
 			float load = 0;
 			try {
 				load = (float)System.Convert.ToDouble (mWeightEntry.Text);
+				// A metric entry is in kilograms; the load is stored in pounds.
+				if (User.SharedUser.UseMetric) {
+					load = Units.KGToPounds (load);
+				}
 			} catch (Exception ex) {
 				System.Console.WriteLine(ex.Message);
 				// Unparseable text keeps the previous load and writes it back into the field.

@@ -54,11 +54,12 @@ namespace fitness_server
 				CatalogueEntry entry = Pick(family, user);
 				if (entry != null)
 				{
-					// Evaluations are done for as many reps (or as long) as the user can.
+					// Evaluations are done for as many reps (or as long) as the user can; a rep test
+					// carries the catalogue's reps as its target.
 					ExerciseObj exercise = Plain(entry);
 					exercise.exerciseName += "_Eval";
 					exercise.exerciseNameLocalized += " Test";
-					movements.Add(Movement(exercise, 0, entry.timed ? 12000 : 6000, family == "cardio" ? WorkoutSectionType.Conditioning : WorkoutSectionType.Strength, CircuitType.None, "Fit Test", 1));
+					movements.Add(Movement(exercise, entry.timed ? 0 : entry.reps, entry.timed ? 12000 : 6000, family == "cardio" ? WorkoutSectionType.Conditioning : WorkoutSectionType.Strength, CircuitType.None, "Fit Test", 1));
 				}
 			}
 			movements.Add(Pulse());
@@ -109,7 +110,8 @@ namespace fitness_server
 				movements.Add(Pulse());
 				workouts.Add(Workout(n, "Workout " + n, movements));
 			}
-			return new UserProgramObj { ProgramId = programId, daysInProgram = 28, nextWorkoutNumber = 1, nextWorkoutDay = DateTime.Today, templateWorkouts = workouts };
+			// The next day follows the program's days done since the latest fit test.
+			return new UserProgramObj { ProgramId = programId, daysInProgram = 28, nextWorkoutNumber = history.Reverse().TakeWhile(w => w.workoutNumber != 0).Select(w => w.workoutNumber).Distinct().Count() + 1, nextWorkoutDay = DateTime.Today, templateWorkouts = workouts };
 		}
 
 		// Best reps and best time per exercise (fit test results count for their exercise), with the

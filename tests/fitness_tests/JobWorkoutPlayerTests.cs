@@ -162,16 +162,16 @@ namespace fitness_tests
 					Assert.Contains ("\"A little winded\"", screen);
 					screen = phone.Tap ("btn_workoutpulse_choice_2");
 					Assert.Contains ("\"Rest for 5 Seconds\"", screen);
-					Assert.Contains ("\"Knee Push-up Test, 60 sec\"", screen);
+					Assert.Contains ("\"Knee Push-up Test, 8 reps, 60 sec\"", screen);
 					Assert.Contains ("\"Keep a straight line from knees to head.\"", screen);
 					Assert.Contains ("KneePushup.mp4", phone.Until ("#MovementTimerMinimalHUD \"01:00\"", 10));
 					phone.Do ("touch");
-					Assert.Contains ("#repsSecondsLabel \"seconds\"", phone.Tap ("ForwardButton"));
-					phone.Type ("repsEntry", "45");
+					Assert.Contains ("#repsSecondsLabel \"reps\"", phone.Tap ("ForwardButton"));
+					phone.Type ("repsEntry", "30");
 					Assert.Contains ("Chair Squat Test", phone.Tap ("doneButton"));
 					Assert.Contains ("[Workout]", phone.Tap ("CloseButton"));
 					phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
-					Assert.Contains ("\"Chair Squat Test, 60 sec\"", phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
+					Assert.Contains ("\"Chair Squat Test, 10 reps, 60 sec\"", phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
 					for (int i = 0; i < 4; i++)
 					{
 						phone.Tap ("ForwardButton");
@@ -185,7 +185,11 @@ namespace fitness_tests
 					phone.Until ("\"Failed to submit workout to server.  Please try again later.\"");
 					OkHttpNetworkHandler.Hosts["server.example"] = server;
 					phone.Tap ("\"Retry\"");
-					Assert.Contains ("#achievement_value \"45 Sec.\"", phone.Until ("== AchievementsActivity"));
+					Assert.Contains ("#achievement_value \"30 Reps\"", phone.Until ("== AchievementsActivity"));
+					// The program's first day follows the test: two thirds of its 30 reps.
+					phone.Do ("back");
+					phone.Do ("page 1");
+					phone.Until ("#OverviewCellDetail \"20 Reps, 60 Sec.\"");
 				}
 				finally
 				{
@@ -195,6 +199,44 @@ namespace fitness_tests
 				{
 					Assert.Contains ("[DEVICE] plays sounds/cues/" + cue + ".ogg", printed.ToString ());
 				}
+			}
+		}
+
+		[Fact]
+		public void AMetricProgramDayStoresItsLoadInPoundsPlaysTheProgressionAndOffersTheNextDay()
+		{
+			using (Phone phone = JobSettingsTests.LogIn ("day@example.com", true))
+			{
+				User.SharedUser.UnitType = UnitType.Metric;
+				phone.Do ("page 1");
+				phone.Until ("#WorkoutTabWorkoutNumber \"Day 1\"");
+				ServiceContainer.Resolve<WorkoutTabViewModel> ().UpdateSubscribedStatus (true);
+				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
+				phone.Tap ("WorkoutTabStartWorkoutOverviewButton");
+				// 24 kg on Push-up, too easy: the day goes on with Decline Push-up.
+				string declined = null;
+				for (int i = 0; i < 200 && Android.App.Device.TopActivity is fitness_android.WorkoutActivity; i++)
+				{
+					string screen = phone.Screen ();
+					declined = declined ?? (screen.Contains ("\"Enter data for Decline Push-up\"") ? screen : null);
+					if (screen.Contains ("\"Enter data for Push-up\"")) { phone.Type ("weightEntry", "24"); phone.Tap ("easyButton"); }
+					else if (screen.Contains ("\"Got it!\"")) { phone.Tap ("\"Got it!\""); }
+					else if (screen.Contains ("#btn_workoutpulse_choice_3")) { phone.Tap ("btn_workoutpulse_choice_3"); }
+					else if (screen.Contains ("#doneButton")) { phone.Tap ("doneButton"); }
+					else if (screen.Contains ("#ForwardButton")) { phone.Tap ("ForwardButton"); }
+					else { Android.App.Device.TouchScreen (); }
+				}
+				Assert.Contains ("video=" + Util.GetStorageDir () + "/DeclinePushup.mp4", declined);
+				Assert.Contains ("#weightEntry \"24\"", declined);
+				// The server has the load in pounds, and the tab then offers the next day.
+				phone.Until ("== AchievementsActivity");
+				List<UserWorkoutObj> posted = null;
+				ServiceContainer.Resolve<IUserService> ().GetUserWorkouts (User.SharedUser.UUID, w => posted = w, (c, m) => { });
+				phone.Until (() => posted != null);
+				Assert.Equal (52.9, posted[0].movements.Max (m => m.load), 1);
+				phone.Do ("back");
+				phone.Do ("page 1");
+				phone.Until ("#WorkoutTabWorkoutNumber \"Day 2\"");
 			}
 		}
 

@@ -66,7 +66,7 @@ namespace fitness_tests
 				Assert.Contains ("#titleText \"Fit Test: Strength\"\n"
 					+ "                  [4] LinearLayout\n"
 					+ "                    TextView #OverviewCellTitle \"Knee Push-up Test\"\n"
-					+ "                    TextView #OverviewCellDetail \"60 Sec.\"\n"
+					+ "                    TextView #OverviewCellDetail \"8 Reps, 60 Sec.\"\n"
 					+ "                    TextView #OverviewCellReps \"1 Set\"", screen);
 				Assert.Contains ("#titleText \"Fit Test: Conditioning\"\n                  [9] LinearLayout\n"
 					+ "                    TextView #OverviewCellTitle \"Jumping Jacks Test\"", screen);
@@ -125,14 +125,14 @@ namespace fitness_tests
 		{
 			using (Phone phone = Phone.Boot ())
 			{
-				// The advanced fit test has a Decline Push-up, which the asset host lacks.
+				// The advanced fit test has a Decline Push-up, whose files the asset host holds too.
 				SignUp (phone, "tab3@example.com", 2);
 				phone.Until ("#WorkoutDownloadingText \"6 of 12\"");
 				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
 				string[] files = Directory.GetFiles (Util.GetStorageDir (), "*.*").Select (Path.GetFileName).ToArray ();
-				Assert.Equal (10, files.Count (f => f.EndsWith (".mp4") || f.EndsWith (".ogg")));
+				Assert.Equal (12, files.Count (f => f.EndsWith (".mp4") || f.EndsWith (".ogg")));
 				Assert.Contains ("Burpee.ogg", files);
-				Assert.DoesNotContain ("DeclinePushup.mp4", files);
+				Assert.Contains ("DeclinePushup.mp4", files);
 				Assert.Null (Device.TopDialog);
 			}
 			var free = new TcpListener (IPAddress.Loopback, 0);
@@ -144,7 +144,8 @@ namespace fitness_tests
 			host.Start ();
 			int requests = 0;
 			Action answer = null;
-			answer = () => host.BeginGetContext (r => { try { var c = host.EndGetContext (r); requests++; c.Response.StatusCode = 503; c.Response.Close (); answer (); } catch (Exception) { } }, null);
+			// This host lacks the first file (skipped) and fails the second.
+			answer = () => host.BeginGetContext (r => { try { var c = host.EndGetContext (r); requests++; c.Response.StatusCode = requests == 1 ? 404 : 503; c.Response.Close (); answer (); } catch (Exception) { } }, null);
 			answer ();
 			using (Phone phone = Phone.Boot ())
 			{
@@ -154,7 +155,7 @@ namespace fitness_tests
 				Assert.Contains ("Error: Service Unavailable", screen);
 				phone.Tap ("\"OK\"");
 				Assert.DoesNotContain ("#WorkoutDownloadingOverlay", phone.Wait (1));
-				Assert.Equal (1, requests);
+				Assert.Equal (2, requests);
 			}
 			host.Stop ();
 		}
