@@ -127,7 +127,7 @@ namespace fitness_tests
 			fitTest.IsFitTest = true;
 			user.FitTest = fitTest;
 			user.StartWorkout (fitTest);
-			var views = new TestWorkoutView ();
+			var views = new JobWorkoutPlayerTests.Views () { Time = 0 };
 			var controller = new WorkoutController (fitTest.GetAdjustedWorkout (), views);
 
 			controller.BuildViews ();
@@ -142,7 +142,7 @@ namespace fitness_tests
 			controller.MovementDataEntered (new UserMovementObj () { positionInWorkout = 2, totalBeats = 120, difficulty = (int)UserMovementObj.DifficultyRating.MAYBE });
 
 			Core.Until (() => ServiceContainer.Resolve<WorkoutTabViewModel> ().Workout != null);
-			Assert.Equal (new[] { "Rest 1", "Movement 1", "DataEntry 1", "Alert", "Back", "Back", "Movement 1", "DataEntry 1", "Movement 2", "Pulse 2", "Busy busy_submitting_workout", "Busy ", "Submitted" }, views.Log);
+			Assert.Equal (new[] { "Rest 1", "Movement 1", "DataEntry 1", "Alert Whoah! That may have been a little too hard.  Let's try Knee Squat instead.", "Back", "Back", "Movement 1", "DataEntry 1", "Movement 2", "Pulse 2", "Busy busy_submitting_workout", "Busy ", "Submitted" }, views.Log);
 			var requests = Core.TakeRequests ();
 			Assert.Equal ("GET /program/generateprogram/42", requests[1]);
 			var posted = JsonConvert.DeserializeObject<UserWorkoutObj> (requests[0].Substring ("POST /workout/postworkoutdto ".Length));
@@ -172,50 +172,6 @@ namespace fitness_tests
 			Assert.Equal (new[] { 1, 2 }, posted.movements.Select (m => m.positionInWorkout));
 			Assert.All (posted.movements, m => Assert.Equal (2, m.difficulty));
 			Assert.All (posted.movements, m => Assert.Equal (180, m.totalBeats));
-		}
-
-		/// <summary>
-		/// The workout screen as a stack of view types, logging what the controller shows.
-		/// </summary>
-		private class TestWorkoutView : IWorkoutPlatformDelegate
-		{
-			public List<string> Log = new List<string> ();
-			private Stack<WorkoutViewType> mViews = new Stack<WorkoutViewType> ();
-			private Action mAlertAction;
-
-			public void Alert() { mAlertAction (); }
-
-			public void InitializeWorkoutView() { }
-			public void BuildTopHud(Action closeCallback, Action backCallback, Action forwardCallback, Action togglePlayCallback, Action toggleSoundCallback) { }
-			public void BuildBottomHud(Action infoCallback, Action timerCompleteCallback) { }
-			public void ShowInformationalRestView(int seconds, int nextMovement, bool animated) { Show (WorkoutViewType.Rest, "Rest " + nextMovement); }
-			public void ShowMovementView(int movement, bool animated) { Show (WorkoutViewType.Instructional, "Movement " + movement); }
-			public void ShowDataEntryView(int movement, bool animated) { Show (WorkoutViewType.DataEntry, "DataEntry " + movement); }
-			public void ShowPulseEntryView(int movement, bool animated) { Show (WorkoutViewType.DataEntry, "Pulse " + movement); }
-			public void ShowTransitionOverlay() { }
-			public void OnSkippedCurrentView() { }
-			public void ClearMovementInfo() { }
-			public bool IndicateMovement(int currentMovement, int videoMovement) { return true; }
-			public void CleanUp() { }
-			public void SetPlayState(bool playing) { }
-			public void SetAudioState(bool muted) { }
-			public void GoBack(bool animated) { mViews.Pop (); Log.Add ("Back"); }
-			public WorkoutViewType GetTopViewType() { return mViews.Peek (); }
-			public bool AtRootView() { return mViews.Count == 0; }
-			public void StartTimers() { }
-			public void StopTimers() { }
-			public bool UpdateExerciseVideo(string exerciseName, bool shouldPlay) { return true; }
-			public int GetMovementTime() { return 0; }
-			public void OnWorkoutSubmitted() { Log.Add ("Submitted"); }
-			public void OnWorkoutClosed() { }
-			public void OnBusyChanged(bool isBusy, string taskName, bool localizeText = true) { Log.Add ("Busy " + taskName); }
-			public void OnShowAlert(string title, string text, string buttonText, Action action) { Log.Add ("Alert"); mAlertAction = action; }
-
-			private void Show(WorkoutViewType type, string entry)
-			{
-				mViews.Push (type);
-				Log.Add (entry);
-			}
 		}
 	}
 }

@@ -42,8 +42,7 @@ namespace fitness_tests
 				phone.Type ("waistLog", "34");
 				phone.Tap ("saveButton");
 				phone.Until ("#graphWeightEndLbl \"175 Lbs.\"");
-				phone.Do ("menu home");
-				phone.Do ("item left_drawer 3");
+				JobSettingsTests.OpenSettings (phone);
 				phone.Tap ("viewUnits");
 				phone.Do ("pick 1");
 				phone.Do ("back");

@@ -95,17 +95,7 @@ namespace fitness_tests
 				phone.Do ("back");
 				phone.Do ("menu home");
 				phone.Do ("item left_drawer 1");
-				phone.Tap ("registerBtn");
-				phone.Type ("LoginEmailFragEmailLayout/EditSectionData", "second@example.com");
-				phone.Type ("LoginEmailFragPasswordLayout/EditSectionData", "secret");
-				phone.Tap ("LoginEmailFragOKBtn");
-				phone.Until ("\"Welcome!\"");
-				phone.Tap ("\"I'm Ready!\"");
-				phone.Do ("menu nextMenuItem");
-				for (int page = 1; page < 5; page++)
-				{
-					phone.Tap ("forwardButton");
-				}
+				JobWorkoutTabTests.Register (phone, "second@example.com");
 				Assert.DoesNotContain ("loadingOverlayText", phone.Tap ("forwardButton"));
 			}
 		}

@@ -63,7 +63,7 @@ namespace fitness_tests
 			return printed.ToString ();
 		}
 
-		private static string OpenSettings(Phone phone)
+		internal static string OpenSettings(Phone phone)
 		{
 			phone.Do ("menu home");
 			return phone.Do ("item left_drawer 3");

@@ -243,7 +243,7 @@ namespace fitness_tests
 		/// <summary>
 		/// The workout screen as a stack of view types, logging what the controller shows.
 		/// </summary>
-		private class Views : IWorkoutPlatformDelegate
+		internal class Views : IWorkoutPlatformDelegate
 		{
 			public List<string> Log = new List<string> ();
 			public int Time = 10;

@@ -12,8 +12,8 @@ namespace fitness_tests
 {
 	public class JobWorkoutTabTests
 	{
-		/// Registers and answers the interview (no equipment; level 0 beginner, 2 advanced): the workout tab opens.
-		private static void SignUp(Phone phone, string email, int level = 0)
+		/// Registers and answers the interview up to its level page (no equipment).
+		internal static void Register(Phone phone, string email)
 		{
 			phone.Tap ("registerBtn");
 			phone.Type ("EditSectionData", email);
@@ -26,6 +26,12 @@ namespace fitness_tests
 			{
 				phone.Tap ("forwardButton");
 			}
+		}
+
+		/// Registers and answers the interview (level 0 beginner, 2 advanced): the workout tab opens.
+		private static void SignUp(Phone phone, string email, int level = 0)
+		{
+			Register (phone, email);
 			phone.Do ("item settingsListView " + level);
 			phone.Tap ("forwardButton");
 			phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
