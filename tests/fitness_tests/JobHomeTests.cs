@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Android.App;
 using fitness_core;
 using fitness_core.Datacontracts;
 using ModernHttpClient;
@@ -84,8 +85,13 @@ namespace fitness_tests
 				phone.Tap ("achievements_button");
 				Assert.Contains ("\"Failed to get user achievements from the server.", phone.Until ("\"Retry\""));
 				OkHttpNetworkHandler.Hosts["server.example"] = server;
-				phone.Tap ("\"Retry\"");
-				string screen = phone.Until ("== AchievementsActivity");
+				// A tap's down and up may each fail and leave an alert: retry until the screen opens.
+				string screen = phone.Tap ("\"Retry\"");
+				while (!screen.StartsWith ("== AchievementsActivity"))
+				{
+					phone.Until (() => Device.DumpScreen ().StartsWith ("== AchievementsActivity") || Device.DumpScreen ().Contains ("\"Retry\""));
+					screen = Device.DumpScreen ().Contains ("\"Retry\"") ? phone.Tap ("\"Retry\"") : Device.DumpScreen ();
+				}
 				Assert.Contains ("[0] LinearLayout\n          TextView #achievement_title \"Push-up\"\n          TextView #achievement_value \"14 Reps\"", screen);
 				Assert.Contains ("#achievement_title \"Squat\"\n          TextView #achievement_value \"15 Reps\"", screen);
 				Assert.Contains ("#achievement_title \"Plank\"\n          TextView #achievement_value \"45 Sec.\"", screen);

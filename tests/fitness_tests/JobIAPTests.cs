@@ -37,10 +37,13 @@ namespace fitness_tests
 			{
 				phone.Do ("page 1");
 				phone.Until ("Day 1");
-				// The screen right after the first busy change, before any answer comes back.
+				// The screen right after the products are asked for, before any answer comes back.
 				var main = ServiceContainer.Resolve<MainViewModel> ();
 				string busy = null;
-				EventHandler<BusyChangedEventArgs> look = (s, e) => new Handler (Looper.MainLooper).Post (() => busy = busy ?? phone.Screen ());
+				EventHandler<BusyChangedEventArgs> look = (s, e) => {
+					if (e.TaskName == "busy_getting_product_ids")
+						new Handler (Looper.MainLooper).Post (() => busy = busy ?? phone.Screen ());
+				};
 				main.IsBusyChanged += look;
 				phone.Tap ("WorkoutTabUpgradeButton");
 				main.IsBusyChanged -= look;
