@@ -177,13 +177,17 @@ namespace fitness_core
 
 		public void ConvertLogEntries(UnitType newUnits)
 		{
-			// Entries already in newUnits, as read back in kg and cm, are only rounded.
-			bool convert = newUnits != mEntryUnits;
 			bool toMetric = newUnits == UnitType.Metric;
 			foreach (var entry in mEntries)
 			{
-				entry.Weight = (float)Math.Round (!convert ? entry.Weight : toMetric ? Units.PoundsToKG (entry.Weight) : Units.KGToPounds (entry.Weight), 1);
-				entry.WaistAtBellyButton = (float)Math.Round (!convert ? entry.WaistAtBellyButton : toMetric ? Units.InchesToCM (entry.WaistAtBellyButton) : Units.CMToInches (entry.WaistAtBellyButton), 1);
+				// Entries already in newUnits, as read back in kg and cm, are only rounded.
+				if (newUnits != mEntryUnits)
+				{
+					entry.Weight = toMetric ? Units.PoundsToKG (entry.Weight) : Units.KGToPounds (entry.Weight);
+					entry.WaistAtBellyButton = toMetric ? Units.InchesToCM (entry.WaistAtBellyButton) : Units.CMToInches (entry.WaistAtBellyButton);
+				}
+				entry.Weight = (float)Math.Round (entry.Weight, 1);
+				entry.WaistAtBellyButton = (float)Math.Round (entry.WaistAtBellyButton, 1);
 			}
 			mEntryUnits = newUnits;
 			OnPropertyChanged ("SelectedEntries");

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using Android.App;
 using fitness_core;
 using fitness_core.Datacontracts;
 using ModernHttpClient;
@@ -89,8 +88,8 @@ namespace fitness_tests
 				string screen = phone.Tap ("\"Retry\"");
 				while (!screen.StartsWith ("== AchievementsActivity"))
 				{
-					phone.Until (() => Device.DumpScreen ().StartsWith ("== AchievementsActivity") || Device.DumpScreen ().Contains ("\"Retry\""));
-					screen = Device.DumpScreen ().Contains ("\"Retry\"") ? phone.Tap ("\"Retry\"") : Device.DumpScreen ();
+					phone.Until (() => (screen = phone.Screen ()).StartsWith ("== AchievementsActivity") || screen.Contains ("\"Retry\""));
+					if (screen.Contains ("\"Retry\"")) { screen = phone.Tap ("\"Retry\""); }
 				}
 				Assert.Contains ("[0] LinearLayout\n          TextView #achievement_title \"Push-up\"\n          TextView #achievement_value \"14 Reps\"", screen);
 				Assert.Contains ("#achievement_title \"Squat\"\n          TextView #achievement_value \"15 Reps\"", screen);
