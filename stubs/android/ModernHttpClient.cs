@@ -34,11 +34,22 @@ namespace ModernHttpClient
 			{
 				request.RequestUri = new Uri("http://" + target + request.RequestUri.PathAndQuery);
 			}
+			// A request sent on the main thread is answered on a later turn of its looper: a phone's
+			// network never answers before the call that sent the request has returned, though this
+			// machine's server on loopback can.
+			Android.OS.Looper looper = Android.OS.Looper.MainLooper;
+			bool onMain = looper != null && Thread.CurrentThread == looper.mThread;
 			HttpResponseMessage response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
 			// The answer to a process that is gone (an earlier boot's) reaches nobody.
 			if (Android.OS.Looper.Gone)
 			{
 				throw new TaskCanceledException();
+			}
+			if (onMain)
+			{
+				var answered = new TaskCompletionSource<HttpResponseMessage>();
+				looper.Post(() => answered.SetResult(response), 0);
+				response = await answered.Task.ConfigureAwait(false);
 			}
 			return response;
 		}

@@ -124,6 +124,9 @@ namespace fitness_tests
 				ServiceContainer.Resolve<MainViewModel> ().ShowMainHub ("home/workouts");
 				phone.Until ("== PrevWorkoutsActivity");
 				phone.Do ("back");
+				// The tab drops a sub-address while another of its tasks (the refreshed program's
+				// assets) holds the busy state that the tabs share.
+				phone.Until (() => !ServiceContainer.Resolve<HomeTabViewModel> ().IsBusy);
 				ServiceContainer.Resolve<MainViewModel> ().ShowMainHub ("home/achievements");
 				phone.Until ("== AchievementsActivity");
 				phone.Do ("back");
