@@ -121,6 +121,8 @@ namespace fitness_android
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                // A sound that cannot be prepared never completes, so the queue moves on now.
+                this.PlayNextSoundInQueue();
             }
 
             player.Prepared += (sender, e) =>

@@ -13,15 +13,15 @@ namespace fitness_core
 	/// </summary>
 	public class AmazonService
 	{
-		private const string cAccessKey = "YOUR_AWS_ACCESS_KEY";
-		private const string cSecretKey = "YOUR_AWS_SECRET_KEY";
 		private const string cBaseBucket = "example-fitness-bucket";
 
 		private AmazonS3Client mS3Client;
 
 		public AmazonService ()
 		{
-			mS3Client = new AmazonS3Client (cAccessKey, cSecretKey);
+			// The keys come from the AWS settings (AWS_ACCESS_KEY_ID, AWS_SECRET_ACCESS_KEY), not
+			// from the app.
+			mS3Client = new AmazonS3Client ();
 		}
 
 		public void ListBucketFiles(string prefix, Action<List<S3Object>> successCallback, Action<int, string> errorCallback)

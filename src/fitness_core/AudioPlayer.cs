@@ -21,6 +21,7 @@ namespace fitness_core
 
 		protected AudioResource mAudioResource;
 		protected Queue<string> mSoundQueue = new Queue<string>();
+		private bool mIsPlayingQueuedSound;
 
 		public AudioPlayer ()
 		{			
@@ -88,20 +89,22 @@ namespace fitness_core
 			{
 				foreach (AudioAsset soundFile in cue.AudioAssets)
 				{
-					// All of a cue's files are queued, then the next one plays at once even if a
-					// sound is already playing.
+					// All of a cue's files are queued; the first plays once the current sound ends.
 					mSoundQueue.Enqueue(soundFile.FilePath);
 				}
-				PlayNextSoundInQueue();
+				if (!mIsPlayingQueuedSound)
+				{
+					PlayNextSoundInQueue();
+				}
 			}
 		}
 					
 		public virtual void QueueSound(string fileName)
 		{
 			mSoundQueue.Enqueue(fileName);
-			// Playback starts only when this is the sole item; otherwise it waits for the current
-			// sound to finish.
-			if (mSoundQueue.Count == 1)
+			// Playback starts only when no queued sound is playing; otherwise it waits for the
+			// current sound to finish.
+			if (!mIsPlayingQueuedSound)
 			{
 				PlayNextSoundInQueue();
 			}
@@ -109,6 +112,7 @@ namespace fitness_core
 					
 		protected void PlayNextSoundInQueue()
 		{
+			mIsPlayingQueuedSound = mSoundQueue.Count > 0;
 			if (mSoundQueue.Count > 0)
 			{
 				// The sound is removed from the queue as it starts, so an empty queue means only

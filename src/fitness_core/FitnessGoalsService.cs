@@ -17,17 +17,21 @@ namespace fitness_core
 
 		/// <summary>
 		/// On success, the callback receives the list deserialized from the response body; a
-		/// transport failure reports status 0 with the error message.
+		/// transport failure or an unreadable body reports status 0 with the error message.
 		/// </summary>
 		public void GetLogEntries(Action<List<UserHistoryObj>> successCallback, Action<HttpStatusCode, string> errorCallback) 
 		{
 			FitnessRestClient.Get ("/user/getuserhistorybyid/" + User.SharedUser.UUID, 
 				async(response) => {
 					if (response.IsSuccessStatusCode) {
-					string json = await response.Content.ReadAsStringAsync ();
-					var logEntries = JsonConvert.DeserializeObject<List<UserHistoryObj>> (json);
+						try {
+							string json = await response.Content.ReadAsStringAsync ();
+							var logEntries = JsonConvert.DeserializeObject<List<UserHistoryObj>> (json);
 
-					successCallback (logEntries);
+							successCallback (logEntries);
+						} catch (Exception e) {
+							errorCallback (0, e.Message);
+						}
 					} else {
 						errorCallback (response.StatusCode, response.ReasonPhrase);
 					}},

@@ -96,9 +96,8 @@ namespace fitness_core
         /// <param name="errorCallback">Error callback.</param>
         public void ResetPassword (string email, Action successCallback, Action<int, string> errorCallback)
         {
-            // The email goes into the query string exactly as given, with no URL encoding. A plus
-            // sign or ampersand would change the request.
-            FitnessRestClient.Get("/account/resetuserpassword?email=" + email, (response) => 
+            // The email is encoded, so a plus sign or ampersand reaches the server as typed.
+            FitnessRestClient.Get("/account/resetuserpassword?email=" + Uri.EscapeDataString(email), (response) => 
                 {
 
                     if(response.IsSuccessStatusCode)

@@ -2,6 +2,7 @@ using System;
 using System.Net.Http;
 using System.Net;
 using System.Net.Http.Headers;
+using System.Net.Http.Formatting;
 using Newtonsoft.Json;
 using fitness_core.Datacontracts;
 using System.Threading.Tasks;
@@ -11,8 +12,8 @@ using System.Threading;
 namespace fitness_core
 {
 	/// <summary>
-	/// All requests share one HttpClient, so headers and the base address set here apply to every
-	/// call in flight.
+	/// All requests share one HttpClient and its base address; each request carries its own auth
+	/// cookie.
 	/// </summary>
 	public static class FitnessRestClient
 	{
@@ -32,7 +33,8 @@ namespace fitness_core
 		{
 			get{ 
 				// The client is created on first use and takes whatever sActiveServerURL holds at
-				// that moment; later changes go through ActiveServerURL.
+				// that moment; ActiveServerURL drops it, so the next use makes one for the new
+				// address.
 				if (sSharedClient == null)
 				{
 					sSharedClient = Util.GetHttpClient ();
@@ -59,8 +61,10 @@ namespace fitness_core
 					try
 					{
 						// The Uri constructor throws on a malformed string before sActiveServerURL
-						// changes; the catch then restores the old value and shows a popup.
-						SharedClient.BaseAddress = new Uri (value);	
+						// changes; the catch then restores the old value and shows a popup. A client
+						// that has sent a request can't change its address, so a new one is made.
+						new Uri (value);
+						sSharedClient = null;
 						sActiveServerURL = value;
 						// The login cookie belongs to the old server, so the user is logged out
 						// once the new address is accepted.
@@ -86,13 +90,11 @@ namespace fitness_core
 			// succeeds or throws.
 			MessageDelegatingHandler.ActiveHandler.PushActivity ();
 			try{
-				// The cookie goes into the shared default headers, so any other request sent while
-				// this one is pending also carries it.
-				if(authToken != null){ SharedClient.DefaultRequestHeaders.Add("Cookie", authToken); }
-				var postTask = SharedClient.PostAsJsonAsync(uri, dataObject);
+				// The cookie goes on this request alone, so requests sent meanwhile don't carry it.
+				var request = new HttpRequestMessage(HttpMethod.Post, uri) { Content = new ObjectContent<T>(dataObject, new JsonMediaTypeFormatter()) };
+				if(authToken != null){ request.Headers.Add("Cookie", authToken); }
+				var postTask = SharedClient.SendAsync(request);
 				var response = await postTask;
-
-				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
 
 				completeCallback.Invoke(response);
 
@@ -109,8 +111,6 @@ namespace fitness_core
 				exceptionCallback.Invoke (e.Message);
 			}
 			finally{
-				// Clearing all default headers also drops a cookie left behind when the request
-				// threw before its Remove ran.
 				CleanUp ();
 				MessageDelegatingHandler.ActiveHandler.PopActivity ();
 			}
@@ -121,12 +121,11 @@ namespace fitness_core
 			MessageDelegatingHandler.ActiveHandler.PushActivity ();
 
 			try{
-				if(authToken != null){ SharedClient.DefaultRequestHeaders.Add("Cookie", authToken); }
+				var request = new HttpRequestMessage(HttpMethod.Put, uri) { Content = new ObjectContent<T>(dataObject, new JsonMediaTypeFormatter()) };
+				if(authToken != null){ request.Headers.Add("Cookie", authToken); }
 
-				var postTask = SharedClient.PutAsJsonAsync(uri, dataObject);
+				var postTask = SharedClient.SendAsync(request);
 				var response = await postTask;
-
-				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
 
 				completeCallback.Invoke(response);
 			}
@@ -152,11 +151,10 @@ namespace fitness_core
 			MessageDelegatingHandler.ActiveHandler.PushActivity ();
 
 			try{
-				if(authToken != null){ SharedClient.DefaultRequestHeaders.Add("Cookie", authToken); }
-				var postTask = SharedClient.GetAsync(uri);
+				var request = new HttpRequestMessage(HttpMethod.Get, uri);
+				if(authToken != null){ request.Headers.Add("Cookie", authToken); }
+				var postTask = SharedClient.SendAsync(request);
 				var response = await postTask;
-
-				if(authToken != null){ SharedClient.DefaultRequestHeaders.Remove("Cookie"); }
 
 				completeCallback.Invoke(response);
 
@@ -179,8 +177,8 @@ namespace fitness_core
 		}
 
 		/// <summary>
-		/// Returns as soon as the request starts; completion is reported from continuations on
-		/// another thread.
+		/// Returns as soon as the request starts; completion or failure is reported from
+		/// continuations on another thread, and nothing once the caller cancels.
 		/// </summary>
 		public static void DowloadFile(string url, string localPath,  Action<HttpResponseMessage> completeCallback, Action<string> exceptionCallback, CancellationToken cancellationToken)
 		{
@@ -191,26 +189,39 @@ namespace fitness_core
 				var postTask = SharedClient.GetAsync(url, cancellationToken);
 				postTask.ContinueWith(reqTask=>
 					{
-						// A cancelled or failed request throws here inside the continuation,
-						// outside the try below, so exceptionCallback is never invoked for it.
-						var response = reqTask.Result;
-						Console.WriteLine("[NETWORK] Download " + url + " completed with response: " + response.StatusCode.ToString() + " message: " + response.ReasonPhrase);
-
-						if(response.IsSuccessStatusCode)
+						try
 						{
-							// The file is always overwritten. The callback fires after the copy
-							// ends whether or not it succeeded.
-							response.Content.ReadAsFileAsync(localPath, true ).ContinueWith(readTask=>
-								{
-									completeCallback.Invoke(response);
-								});
-						}
-						else{
-							// On a non-success status nothing is written, and the same callback
-							// receives the response so the caller can check the status code.
-							completeCallback.Invoke(response);	
-						}
+							var response = reqTask.Result;
+							Console.WriteLine("[NETWORK] Download " + url + " completed with response: " + response.StatusCode.ToString() + " message: " + response.ReasonPhrase);
 
+							if(response.IsSuccessStatusCode)
+							{
+								// The file is always overwritten. A failed copy reaches the
+								// exception callback.
+								response.Content.ReadAsFileAsync(localPath, true ).ContinueWith(readTask=>
+									{
+										if(readTask.IsFaulted)
+										{
+											exceptionCallback.Invoke(readTask.Exception.GetBaseException().Message);
+										}
+										else
+										{
+											completeCallback.Invoke(response);
+										}
+									});
+							}
+							else{
+								// On a non-success status nothing is written, and the same callback
+								// receives the response so the caller can check the status code.
+								completeCallback.Invoke(response);	
+							}
+						}
+						catch(Exception e) when (!cancellationToken.IsCancellationRequested)
+						{
+							// A failed request, or a file that can't be opened, reaches the
+							// exception callback.
+							exceptionCallback.Invoke(e.GetBaseException().Message);
+						}
 					});
 			}
 			catch(HttpRequestException e)
@@ -225,8 +236,8 @@ namespace fitness_core
 				exceptionCallback.Invoke (e.Message);
 			}
 			finally{ 
-				// This runs right after the request starts, so it clears the shared headers while
-				// the download may still be pending.
+				// This runs right after the request starts, while the download may still be
+				// pending.
 				CleanUp ();
 			}
 		}

@@ -85,18 +85,18 @@ namespace fitness_core
         public void GetUserByLoginID (string id, LoginIDType idType, Action<UserObj> successCallback, Action<System.Net.HttpStatusCode, string> errorCallback)
         {
             string url = "/user/";
-            // The id is appended as given. Email and Facebook ids go into the query string and
-            // UUIDs into the path, none of them encoded.
+            // Email and Facebook ids go into the query string, encoded, and UUIDs into the path
+            // as given.
             switch(idType)
             {
                 case LoginIDType.UUID:
                     url += "get/" + id;
                     break;
                 case LoginIDType.Email:
-                    url += "byloginid?email="+id;
+                    url += "byloginid?email="+Uri.EscapeDataString(id);
                     break;
                 case LoginIDType.Facebook:
-                    url += "byloginid?facebookid="+id;
+                    url += "byloginid?facebookid="+Uri.EscapeDataString(id);
                     break;
                 // An unknown idType reports an error, but execution does not return. The request
                 // is still sent to "/user/", so a second callback can follow.
@@ -108,12 +108,18 @@ namespace fitness_core
                 {
                     if(response.IsSuccessStatusCode)
                     {
-                        var result = await response.Content.ReadAsStringAsync();
-                        Console.Write(result);
-                        // Deserialization errors are not caught here. A body that is not valid
-                        // JSON throws inside the async callback instead of reaching errorCallback.
-                        UserObj retUser = JsonConvert.DeserializeObject<UserObj>(result);
-                        successCallback(retUser);
+                        // A body that can't be read or parsed reaches errorCallback with status 0.
+                        try
+                        {
+                            var result = await response.Content.ReadAsStringAsync();
+                            Console.Write(result);
+                            UserObj retUser = JsonConvert.DeserializeObject<UserObj>(result);
+                            successCallback(retUser);
+                        }
+                        catch (Exception e)
+                        {
+                            errorCallback(0, e.Message);
+                        }
                     }
                     else
                     {
@@ -132,10 +138,17 @@ namespace fitness_core
                 {
                     if(response.IsSuccessStatusCode)
                     {
-                        var result = await response.Content.ReadAsStringAsync();
-                        // The list may be null if the server body is the JSON literal null.
-                        List<AchievementObj> achievements = JsonConvert.DeserializeObject<List<AchievementObj>>(result);
-                        successCallback(achievements);
+                        try
+                        {
+                            var result = await response.Content.ReadAsStringAsync();
+                            // The list may be null if the server body is the JSON literal null.
+                            List<AchievementObj> achievements = JsonConvert.DeserializeObject<List<AchievementObj>>(result);
+                            successCallback(achievements);
+                        }
+                        catch (Exception e)
+                        {
+                            errorCallback(0, e.Message);
+                        }
                     }
                     else
                     {
@@ -152,9 +165,16 @@ namespace fitness_core
                 {
                     if(response.IsSuccessStatusCode)
                     {
-                        var result = await response.Content.ReadAsStringAsync();
-                        List<UserWorkoutObj> workouts = JsonConvert.DeserializeObject<List<UserWorkoutObj>>(result);
-                        successCallback(workouts);
+                        try
+                        {
+                            var result = await response.Content.ReadAsStringAsync();
+                            List<UserWorkoutObj> workouts = JsonConvert.DeserializeObject<List<UserWorkoutObj>>(result);
+                            successCallback(workouts);
+                        }
+                        catch (Exception e)
+                        {
+                            errorCallback(0, e.Message);
+                        }
                     }
                     else
                     {

@@ -22,8 +22,7 @@ namespace fitness_core
                 {
                     if (response.IsSuccessStatusCode)
                     {
-                        // Unlike the user service, parse failures here are caught and reported
-                        // with status 0.
+                        // Parse failures here are caught and reported with status 0.
                         try
                         {
                             var result = await response.Content.ReadAsStringAsync();

@@ -9,8 +9,8 @@ namespace  fitness_core
 	public static class HttpContentExtensions
 	{
 		/// <summary>
-		/// The returned task finishes after the stream is closed. A copy failure is not rethrown
-		/// through it.
+		/// The returned task finishes after the stream is closed, and fails as the copy fails; a
+		/// partly written file is then deleted.
 		/// </summary>
 		public static Task ReadAsFileAsync(this HttpContent content, string filePath, bool overwrite)
 		{
@@ -30,7 +30,12 @@ namespace  fitness_core
 					copyTask =>
 					{
 						fileStream.Close();
-					});
+						if (copyTask.IsFaulted)
+						{
+							File.Delete(filePath);
+						}
+						return copyTask;
+					}).Unwrap();
 			}
 			catch
 			{

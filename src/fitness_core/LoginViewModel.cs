@@ -113,9 +113,8 @@ namespace fitness_core {
 			mLoginService.LoginWithAccount (account,
 				(authToken) => {
 					SetBusy(false, string.Empty);
-			        // Compares with the empty string only; a null Username is assigned as the
-			        // name.
-			        if(Username != string.Empty){
+			        // A null or empty Username gives way to the email as the name.
+			        if(!string.IsNullOrEmpty(Username)){
 						User.SharedUser.UserName = Username;
 					}
 					else {

@@ -45,9 +45,7 @@ namespace fitness_core
 			{
 				User.SharedUser.UnitType = value;
 				Validate ();
-				// Raises the change under the name "UseMetric", so bindings must listen for that
-				// name rather than "UnitType".
-				OnPropertyChanged ("UseMetric");
+				OnPropertyChanged ("UnitType");
 			}
 		}
 

@@ -637,6 +637,7 @@ namespace fitness_core
 			ExerciseWorkoutWeights.Clear();
 			RegressionMap.Clear();
 			SectionExerciseReps.Clear ();
+			SectionExerciseTime.Clear ();
 		}
 
 

@@ -118,10 +118,11 @@ namespace fitness_core
 		}
 
 		/// <summary>
-		/// Shared static flag that DomainMapper sets during IsValidEmail. Because it is static,
-		/// concurrent calls to IsValidEmail can see each other's result.
+		/// Flag that DomainMapper sets during IsValidEmail; each thread has its own, so
+		/// concurrent calls to IsValidEmail don't see each other's result.
 		/// </summary>
-		private static Boolean invalid = false;
+		[ThreadStatic]
+		private static Boolean invalid;
 
 		public static bool IsValidEmail(string strIn)
 		{

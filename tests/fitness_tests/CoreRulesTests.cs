@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using fitness_core;
 using fitness_core.Datacontracts;
 using Xunit;
@@ -132,6 +134,21 @@ namespace fitness_tests
 			ServiceContainer.Resolve<WaterTabViewModel> ().SetBusy (false, string.Empty);
 			Assert.Equal (new[] { "True:busy_x", "False:busy_x" }, homeTasks);
 			Assert.Empty (Core.TakeRequests ());
+		}
+
+		[Fact]
+		public void ARequestSentWhileAnotherWaitsCarriesOnlyItsOwnCookie()
+		{
+			Core.Reset ();
+			var held = new ManualResetEventSlim ();
+			Core.Server = path => { if (path == "/held") { held.Wait (10000); } return string.Empty; };
+			bool done = false;
+			Task.Run (() => FitnessRestClient.Get ("/held", r => { }, e => { }, ".ASPXAUTH=a"));
+			Core.Until (() => Core.Cookies.Count == 1);
+			FitnessRestClient.Get ("/open", r => done = true, e => done = true);
+			Core.Until (() => done);
+			held.Set ();
+			Assert.Equal (new[] { ".ASPXAUTH=a", null }, Core.Cookies);
 		}
 	}
 }

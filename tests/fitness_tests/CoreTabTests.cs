@@ -61,6 +61,12 @@ namespace fitness_tests
 			user.UnitType = UnitType.Metric;
 			vm.ConvertLogEntries (UnitType.Metric);
 			Assert.Equal (new[] { 82f, 80f, 77.1f, 79f }, vm.SelectedEntries.Select (e => e.Weight));
+
+			// A body that isn't a log offers a retry.
+			Core.Server = path => "not a log";
+			vm.ResolveLogEntries ();
+			Core.Until (() => Core.Alerts.Count == 1);
+			Assert.Equal ("Retry", Core.Alerts[0].PositiveButtonText);
 		}
 
 		[Fact]
@@ -93,6 +99,8 @@ namespace fitness_tests
 			});
 			Environment.SetEnvironmentVariable ("AWS_ENDPOINT_URL_S3", endpoint);
 			Environment.SetEnvironmentVariable ("AWS_REGION", "us-east-1");
+			Environment.SetEnvironmentVariable ("AWS_ACCESS_KEY_ID", "YOUR_AWS_ACCESS_KEY");
+			Environment.SetEnvironmentVariable ("AWS_SECRET_ACCESS_KEY", "YOUR_AWS_SECRET_KEY");
 			try
 			{
 				var vm = ServiceContainer.Resolve<NutritionTabViewModel> ();

@@ -32,6 +32,7 @@ namespace fitness_tests
 	{
 		public static Func<string, object> Server;
 		public static List<string> Requests = new List<string> ();
+		public static List<string> Cookies = new List<string> ();
 		public static List<AlertEventArgs> Alerts = new List<AlertEventArgs> ();
 		private static readonly object sMainThread = new object ();
 
@@ -53,7 +54,7 @@ namespace fitness_tests
 			if (Directory.Exists (StorageDir)) { Directory.Delete (StorageDir, true); }
 			Directory.CreateDirectory (StorageDir);
 			Server = path => null;
-			lock (Requests) { Requests.Clear (); }
+			lock (Requests) { Requests.Clear (); Cookies.Clear (); }
 			Alerts.Clear ();
 			User.LoggedOut ();
 			User.SharedUser.UUID = "42";
@@ -107,7 +108,8 @@ namespace fitness_tests
 			protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
 			{
 				string body = request.Content == null ? string.Empty : " " + await request.Content.ReadAsStringAsync ();
-				lock (Requests) { Requests.Add (request.Method + " " + request.RequestUri.PathAndQuery + body); }
+				IEnumerable<string> cookie;
+				lock (Requests) { Requests.Add (request.Method + " " + request.RequestUri.PathAndQuery + body); Cookies.Add (request.Headers.TryGetValues ("Cookie", out cookie) ? string.Join ("; ", cookie) : null); }
 				object answer = Server (request.RequestUri.AbsolutePath);
 				if (answer == null) { return new HttpResponseMessage (HttpStatusCode.NotFound); }
 				if (answer is HttpStatusCode) { return new HttpResponseMessage ((HttpStatusCode)answer); }

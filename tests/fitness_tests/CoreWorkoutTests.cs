@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
 using fitness_core;
 using fitness_core.Datacontracts;
 using Newtonsoft.Json;
@@ -116,6 +118,32 @@ namespace fitness_tests
 			Assert.True (vm.FilesDownloaded >= vm.TotalFilesToDownload);
 			Assert.Single (Core.Alerts);
 			Assert.DoesNotContain (Core.TakeRequests (), r => r.Contains ("Burpee"));
+
+			// A dropped connection, or a file that can't be written, stops the downloads with an error too.
+			Core.Server = path => { throw new IOException ("connection reset"); };
+			vm.DownloadWorkoutAssets (Core.Workout ("Day 3", 3, Core.Move ("Lunge", 1)));
+			Core.Until (() => Core.Alerts.Count == 2);
+			Core.Server = path => "video";
+			Directory.CreateDirectory (Path.Combine (Core.StorageDir, "Plank.mp4"));
+			vm.DownloadWorkoutAssets (Core.Workout ("Day 4", 4, Core.Move ("Plank", 1)));
+			Core.Until (() => Core.Alerts.Count == 3);
+			string cut = Path.Combine (Core.StorageDir, "Cut.mp4");
+			Assert.ThrowsAny<Exception> (() => new CutContent ().ReadAsFileAsync (cut, true).GetAwaiter ().GetResult ());
+			Assert.False (File.Exists (cut));
+		}
+
+		/// <summary>
+		/// A body whose connection drops after its first byte.
+		/// </summary>
+		private class CutContent : HttpContent
+		{
+			protected override async Task SerializeToStreamAsync(Stream stream, TransportContext context)
+			{
+				await stream.WriteAsync (new byte[] { 1 }, 0, 1);
+				throw new IOException ("connection reset");
+			}
+
+			protected override bool TryComputeLength(out long length) { length = -1; return false; }
 		}
 
 		[Fact]
@@ -172,6 +200,17 @@ namespace fitness_tests
 			Assert.Equal (new[] { 1, 2 }, posted.movements.Select (m => m.positionInWorkout));
 			Assert.All (posted.movements, m => Assert.Equal (2, m.difficulty));
 			Assert.All (posted.movements, m => Assert.Equal (180, m.totalBeats));
+
+			// The server can change once requests were sent.
+			try
+			{
+				ServiceContainer.Resolve<DeveloperViewModel> ().ActiveServerURL = FitnessRestClient.AppHarborStagingURL;
+				Assert.Equal ("staging-server.example", FitnessRestClient.SharedClient.BaseAddress.Host);
+			}
+			finally
+			{
+				FitnessRestClient.ActiveServerURL = FitnessRestClient.AppHarborServerURL;
+			}
 		}
 	}
 }

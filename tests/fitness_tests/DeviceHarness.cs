@@ -62,6 +62,8 @@ namespace fitness_tests
 			// On every start, as a core test may have pointed the S3 client elsewhere.
 			Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL_S3", "http://127.0.0.1:" + sPort);
 			Environment.SetEnvironmentVariable("AWS_REGION", "us-east-1");
+			Environment.SetEnvironmentVariable("AWS_ACCESS_KEY_ID", "YOUR_AWS_ACCESS_KEY");
+			Environment.SetEnvironmentVariable("AWS_SECRET_ACCESS_KEY", "YOUR_AWS_SECRET_KEY");
 			Device.DataDir = home;
 			Device.Boot(typeof(fitness_android.FitnessApp).Assembly);
 			// The start's requests (the version check) answered, so a test's first request does not race them.

@@ -106,13 +106,13 @@ namespace fitness_tests
 		{
 			using (Phone phone = Phone.Boot ())
 			{
-				Seed ("known@example.com", 2);
+				Seed ("known+hub@example.com", 2);
 				phone.Tap ("emailLoginBtn");
-				Submit (phone, "known@example.com", "wrong");
+				Submit (phone, "known+hub@example.com", "wrong");
 				Assert.Contains ("\"Failed to login.", phone.Until ("\"Unauthorized\""));
 				phone.Tap ("\"OK\"");
 				List<string> overlays = Overlays (ServiceContainer.Resolve<LoginViewModel> (), ServiceContainer.Resolve<MainViewModel> ());
-				Submit (phone, "known@example.com", "secret");
+				Submit (phone, "known+hub@example.com", "secret");
 				Assert.StartsWith ("== FitnessActivity: Home", phone.Until ("ViewPager #pager"));
 				Assert.Equal (new[] { "Logging in...", null, "Loading your account...", null }, overlays.Take (4));
 			}
@@ -135,14 +135,14 @@ namespace fitness_tests
 		{
 			using (Phone phone = Phone.Boot ())
 			{
-				Seed ("forgot@example.com", 2);
+				Seed ("for+got@example.com", 2);
 				phone.Tap ("emailLoginBtn");
 				phone.Tap ("LoginEmailFragForgotPasswordBtn");
-				phone.Type ("forgotpasswordEmailEntry", "forgot@example.com");
+				phone.Type ("forgotpasswordEmailEntry", "for+got@example.com");
 				Assert.Contains ("\"Send a password reset email?\"", phone.Tap ("btnResetPassword"));
 				List<string> progress = Record (() => Device.TopActivity.FindViewById (fitness_android.Resource.Id.loadingLayout)?.Visibility.ToString (), ServiceContainer.Resolve<LoginViewModel> ());
 				phone.Tap ("\"Reset\"");
-				Assert.Contains ("\"A password reset email was sent to forgot@example.com.\"", phone.Until ("\"Password Reset\""));
+				Assert.Contains ("\"A password reset email was sent to for+got@example.com.\"", phone.Until ("\"Password Reset\""));
 				Assert.Equal (new[] { "Visible", "Invisible" }, progress.Take (2));
 				string screen = phone.Tap ("\"OK\"");
 				Assert.Contains ("#LoginEmailFragOKBtn", screen);

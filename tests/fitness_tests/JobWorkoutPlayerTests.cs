@@ -190,6 +190,17 @@ namespace fitness_tests
 					phone.Do ("back");
 					phone.Do ("page 1");
 					phone.Until ("#OverviewCellDetail \"20 Reps, 60 Sec.\"");
+					// Sounds and cues queued while a cue plays wait for it: the main thread's next turn hears only that cue.
+					int start = printed.ToString ().Length;
+					string nextTurn = null;
+					AudioPlayer.SharedPlayer.PlayCue ("5_seconds");
+					AudioPlayer.SharedPlayer.QueueSound ("sounds/cues/10_seconds.ogg");
+					AudioPlayer.SharedPlayer.PlayCue ("ready_go");
+					new Android.OS.Handler (Android.OS.Looper.MainLooper).Post (() => nextTurn = printed.ToString ().Substring (start));
+					phone.Until (() => printed.ToString ().Substring (start).Contains ("plays sounds/cues/go.ogg"));
+					Assert.Contains ("plays sounds/cues/5_seconds.ogg", nextTurn);
+					Assert.DoesNotContain ("cues/10_seconds", nextTurn);
+					Assert.DoesNotContain ("cues/ready", nextTurn);
 				}
 				finally
 				{
