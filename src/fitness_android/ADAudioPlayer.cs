@@ -55,6 +55,8 @@ namespace fitness_android
             {
                 var java_file = new Java.IO.FileInputStream(fileName);
                 mediaPlayer.SetDataSource(java_file.FD);
+                // The player keeps its own copy of the descriptor.
+                java_file.Close();
             }
             else
             {
@@ -64,6 +66,7 @@ namespace fitness_android
                     if (assetFd != null)
                     {
                         mediaPlayer.SetDataSource(assetFd.FileDescriptor, assetFd.StartOffset, assetFd.Length);
+                        assetFd.Close();
                     }
                 }
                 catch

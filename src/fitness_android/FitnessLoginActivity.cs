@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using Android.App;
 using Android.OS;
@@ -15,7 +16,7 @@ namespace fitness_android
     {
         private LoginViewModel mViewModel;
         private MainViewModel mMainViewModel;
-        private AlertDialog mAlert;
+        private List<AlertDialog> mAlerts = new List<AlertDialog>();
 
         public FitnessLoginActivity()
         {
@@ -46,11 +47,11 @@ namespace fitness_android
             base.OnDestroy();
 
             // An alert left open when the activity is destroyed would leak its window.
-            if (this.mAlert != null)
+            foreach (var alert in this.mAlerts)
             {
-                this.mAlert.Dismiss();
-                this.mAlert = null;
+                alert.Dismiss();
             }
+            this.mAlerts.Clear();
         }
 
         protected override void OnPause()
@@ -103,9 +104,8 @@ namespace fitness_android
 
         private void OnShowAlert(object sender, AlertEventArgs e)
         {
-            // Only the latest alert is kept, so an earlier alert that is still open is not
-            // dismissed in OnDestroy.
-            this.mAlert = ActivityFactory.ShowAlert(this, e);
+            // Every alert is kept, so OnDestroy dismisses any that is still open.
+            this.mAlerts.Add(ActivityFactory.ShowAlert(this, e));
         }
 
         /// <summary>

@@ -72,6 +72,8 @@ namespace fitness_android
 
 		public override bool OnPrepareOptionsMenu (IMenu menu)
 		{
+			// Called each time the menu opens, so the items are cleared before they are inflated.
+			menu.Clear ();
 			MenuInflater.Inflate (Resource.Menu.foodDocumentMenu, menu);
 			return base.OnPrepareOptionsMenu (menu);
 		}

@@ -246,8 +246,8 @@ namespace fitness_android
 					xAxis.Minimum = DateTimeAxis.ToDouble(mViewModel.GraphStartDate);
 					xAxis.Maximum = DateTimeAxis.ToDouble(mViewModel.GraphEndDate);
 
-					xAxis.IntervalType = DateTimeIntervalType.Years;
-					xAxis.MinorIntervalType = DateTimeIntervalType.Years;
+					xAxis.IntervalType = DateTimeIntervalType.Months;
+					xAxis.MinorIntervalType = DateTimeIntervalType.Months;
 
 					xAxis.StringFormat = "MMM";
 
@@ -275,9 +275,8 @@ namespace fitness_android
 			yAxis.FontSize = FitnessActivity.DPtoPX(7);
 
 			// 4000 and 0 are starting sentinels for the min/max search. When there are no entries,
-			// start comes from sMinValues and range turns negative. For example, Weight gives
-			// start 40 and range 0 - 40 + 10 = -30, so end = 10 and the maximum falls below the
-			// minimum.
+			// start comes from sMinValues and the range is just the padding, so the maximum stays
+			// above the minimum.
 			float min = 4000;
 			float max = 0;
 
@@ -295,7 +294,7 @@ namespace fitness_android
 			// example, Weight values 72.6..80.3 give start = max(40, 72 - 5) = 67, range = 80 - 67
 			// + 10 = 23 and end = 90.
 			int start = Math.Max(sMinValues[(int)mViewModel.SelectedDataType], (int)min - padding);
-			int range = (int)max - start + 2 * padding;
+			int range = Math.Max((int)max - start, 0) + 2 * padding;
 			int end = start + range;
 
 			mGraphModel.Title = sTitles[(int)mViewModel.SelectedDataType];
@@ -450,7 +449,7 @@ namespace fitness_android
 			if (mViewModel.SelectedEntries != null)
 			{
 				LinearLayout noLogsLayout = mMainView.FindViewById<LinearLayout>(Resource.Id.goalsNoLogsFoundLayout);
-				noLogsLayout.Visibility = ViewStates.Gone;
+				noLogsLayout.Visibility = mViewModel.SelectedEntries.Count == 0 ? ViewStates.Visible : ViewStates.Gone;
 
 				Console.WriteLine("Found " + mViewModel.SelectedEntries.Count + " entries!");
 				// Only the non-null case is handled. When SelectedEntries is null, the no-logs

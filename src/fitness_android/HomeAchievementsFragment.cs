@@ -9,21 +9,32 @@ using fitness_core.Datacontracts;
 namespace fitness_android
 {
     /// <summary>
-    /// Shows the achievements passed to the constructor. Unlike AchievementsFragment, it fills its
-    /// own list while the view is created.
+    /// Shows the achievements passed to the constructor, which keeps them in the arguments for a
+    /// fragment the system recreates. Unlike AchievementsFragment, it fills its own list while the
+    /// view is created.
     /// </summary>
     public class HomeAchievementsFragment : ListFragment
     {
         private List<AchievementObj> mAchievements;
 
+        public HomeAchievementsFragment()
+        {
+        }
+
         public HomeAchievementsFragment(List<AchievementObj> achievements)
         {
             this.mAchievements = achievements;
+            this.Arguments = new Bundle();
+            this.Arguments.PutString("ACHIEVEMENTS", Newtonsoft.Json.JsonConvert.SerializeObject(achievements));
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (this.mAchievements == null && this.Arguments != null)
+            {
+                this.mAchievements = Newtonsoft.Json.JsonConvert.DeserializeObject<List<AchievementObj>>(this.Arguments.GetString("ACHIEVEMENTS"));
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -106,14 +106,12 @@ namespace fitness_android
 			mMainView.FindViewById<TextView>(Resource.Id.intro_text).Text = Localization.Lookup("home_workout_info_section");
 
 			mMainView.FindViewById<LinearLayout>(Resource.Id.achievements_button).FindViewById<TextView>(Resource.Id.label).Text = Localization.Lookup("home_achievements_button");
-			// The Touch event fires for both down and up events, so one tap can request
-			// achievements more than once.
-			mMainView.FindViewById<LinearLayout>(Resource.Id.achievements_button).Touch += (object sender, Android.Views.View.TouchEventArgs e) => {
+			mMainView.FindViewById<LinearLayout>(Resource.Id.achievements_button).Click += (object sender, EventArgs e) => {
 				mHomeViewModel.GetAchievements();
 			};
 
 			mMainView.FindViewById<LinearLayout>(Resource.Id.workouts_button).FindViewById<TextView>(Resource.Id.label).Text = Localization.Lookup("home_workout_button");
-			mMainView.FindViewById<LinearLayout>(Resource.Id.workouts_button).Touch += (object sender, Android.Views.View.TouchEventArgs e) => {
+			mMainView.FindViewById<LinearLayout>(Resource.Id.workouts_button).Click += (object sender, EventArgs e) => {
 				mHomeViewModel.GetWorkouts();
 			};
 
@@ -277,9 +275,8 @@ namespace fitness_android
 		private string GetNextWorkoutText()
 		{
 			DateTime now = DateTime.Now;
-			// The cast truncates toward zero. So 1.9 days ahead gives 1 ("later"), 0.5 days ahead
-			// or up to a day behind gives 0 ("today"), and 1.5 days behind gives -1.
-			int days = (int)(mNextWorkout - now).TotalDays;
+			// Calendar days: tomorrow is 1 ("later") at any hour, today 0, yesterday -1.
+			int days = (mNextWorkout.Date - now.Date).Days;
 
 			// Workout is later in the comming week
 			if (days > 0) {

@@ -82,6 +82,7 @@ namespace fitness_android
 		protected override void OnDestroy ()
 		{
 			base.OnDestroy ();
+			mViewModel.PropertyChanged -= OnPropertyChanged;
 
 			var iapService = ServiceContainer.Resolve<IAPService> () as ADIAPService;
 			if (iapService != null) {

@@ -150,12 +150,9 @@ namespace fitness_android
 			
 			if(item.ItemId == Resource.Id.nextMenuItem)
 			{
-				// Setting Agreed here also fires OnPropertyChanged, which raises the agreement
-				// alert while the interview opens directly as well.
+				// Setting Agreed fires OnPropertyChanged, which raises the agreement alert; the
+				// interview opens from its positive action.
 				mViewModel.Agreed = true;	
-				var intent = new Intent(this, typeof(SettingsInterviewActivity));
-				intent.PutExtra ("SHOW_INTERVIEW", false);
-				StartActivity(intent);
 			}	
 			return base.OnOptionsItemSelected(item);
 		}

@@ -121,24 +121,25 @@ namespace fitness_android
 					Util.GetThreadDelegate().RunOnMainThread(delegate {
 						mViewModel.SetBusy(false, string.Empty);
 						var result = (IDictionary<string, object>)t.Result;
-						// Each field is read by indexer, so a profile missing any of these keys
-						// throws inside the main-thread delegate.
+						// Email and birthday need the user's permission, so either may be missing.
+						object email, birthday;
 						string userID = result["id"].ToString();
 						string gender = result["gender"].ToString();
 						string username = result["name"].ToString();
-						string email = result["email"].ToString();
-						string birthday = result["birthday"].ToString();
+						result.TryGetValue("email", out email);
+						result.TryGetValue("birthday", out birthday);
 						// Any gender value other than "male" becomes Female.
 						GenderType convertedGender = (gender == "male") ? GenderType.Male : GenderType.Female;
-						DateTime convertedBday = DateTime.Parse(birthday);
+						// The birthday comes month first, whatever the phone's culture.
+						DateTime? convertedBday = birthday == null ? (DateTime?)null : DateTime.Parse(birthday.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 						User.SharedUser.LoggedInAsFacebookUser(userID, username);
-						User.SharedUser.Birthdate = convertedBday;
+						User.SharedUser.Birthdate = convertedBday ?? User.SharedUser.Birthdate;
 						User.SharedUser.Gender = convertedGender;
 						// The user is saved locally before the view model login begins.
 						User.Save();
 						mViewModel.FacebookAccessToken = accessToken;
 						mViewModel.FacebookID = userID;
-						mViewModel.Email = email;
+						mViewModel.Email = email?.ToString();
 						mViewModel.Username = username;
 						mViewModel.LogIn();
 					});

@@ -432,9 +432,12 @@ namespace fitness_android
 					videoView.LayoutParameters = layoutParams;
 					videoView.Layout( adjustedLeft, adjustedTop, adjustedLeft + mMediaPlayer.VideoWidth, adjustedTop + mMediaPlayer.VideoHeight);
 
-					// Loop video for workout view.
+					// Loop video for workout view; a paused workout starts it from SetPlayState.
 					mMediaPlayer.Looping = true;
-					mMediaPlayer.Start();
+					if (shouldPlay)
+					{
+						mMediaPlayer.Start();
+					}
 				}
 			};
 			

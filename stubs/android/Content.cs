@@ -300,6 +300,10 @@ namespace Android.Content.Res
 		public Java.IO.FileDescriptor FileDescriptor { get; }
 		public long Length { get; }
 		public long StartOffset { get { return 0; } }
+
+		public void Close()
+		{
+		}
 	}
 
 	/// Serves the files under the app's Assets folder.

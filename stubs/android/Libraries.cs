@@ -15,7 +15,7 @@ namespace Facebook
 			{ "fb-test-token-1", new Dictionary<string, object> { { "id", "100000000000001" }, { "name", "Alex Tester" },
 				{ "email", "alex.tester@example.com" }, { "birthday", "04/12/1985" }, { "gender", "male" } } },
 			{ "fb-test-token-2", new Dictionary<string, object> { { "id", "100000000000002" }, { "name", "Sam Tester" },
-				{ "email", "sam.tester@example.com" }, { "birthday", "11/30/1990" }, { "gender", "female" } } },
+				{ "email", "sam.tester@example.com" }, { "gender", "female" } } },
 		};
 
 		private readonly string mAccessToken;

@@ -64,6 +64,10 @@ namespace Java.IO
 		}
 
 		public FileDescriptor FD { get; }
+
+		public void Close()
+		{
+		}
 	}
 }
 
@@ -128,6 +132,11 @@ namespace Android.OS
 		}
 
 		public void PutInt(string key, int value)
+		{
+			mMap[key] = value;
+		}
+
+		public void PutString(string key, string value)
 		{
 			mMap[key] = value;
 		}

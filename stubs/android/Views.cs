@@ -417,6 +417,7 @@ namespace Android.Views
 	public interface IMenu
 	{
 		IMenuItem FindItem(int id);
+		void Clear();
 	}
 
 	public interface IMenuItem
@@ -433,6 +434,11 @@ namespace Android.Views
 		public IMenuItem FindItem(int id)
 		{
 			return mItems.Find(i => i.ItemId == id);
+		}
+
+		public void Clear()
+		{
+			mItems.Clear();
 		}
 	}
 

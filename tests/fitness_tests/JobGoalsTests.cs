@@ -85,6 +85,9 @@ namespace fitness_tests
 				for (int i = 2; i < 40; i++)
 				{
 					phone.Tap ("leftArrow");
+					// Weeks with no entries too keep the maximum above the minimum.
+					OxyPlot.Axes.Axis yAxis = ((PlotView)Device.Find ("graphView")).Model.Axes.Single (a => a.Position == OxyPlot.Axes.AxisPosition.Left);
+					Assert.True (yAxis.Maximum > yAxis.Minimum);
 				}
 				screen = phone.Screen ();
 				Assert.Contains ("#goalWaistLbl \"Waist: 39.4 In.\"", screen);

@@ -60,6 +60,7 @@ namespace fitness_tests
 		[InlineData (false, -1, "#intro_instruction_text \"Take the fit test on the Workout tab.\"")]
 		[InlineData (true, -1, "#day_text \"Day 1\"\n* #next_workout_text \"Your next workout is today.\"")]
 		[InlineData (true, 0, "#day_text \"Day 2\"\n* #next_workout_text \"Your next workout is on {0}.\"")]
+		[InlineData (true, 1, "#day_text \"Day 2\"\n* #next_workout_text \"Your next workout is on {1}.\"")]
 		[InlineData (true, 5, "#day_text \"Day 2\"\n* #next_workout_text \"Your next workout was due 3 days ago.")]
 		public void HomeShowsTheTrainerTheNewsAndTheUsersStateOrNextWorkout(bool fitTest, int workoutDaysAgo, string expected)
 		{
@@ -68,7 +69,7 @@ namespace fitness_tests
 				string screen = phone.Until (fitTest ? "#streak_content" : "#intro_content");
 				Assert.Contains ("#trainer_text \"Welcome back!\"", screen);
 				Assert.Contains ("WebView #webView1 url=http://news-site.example/index_android_small.html", screen);
-				string[] lines = string.Format (expected, DateTime.Today.AddDays (2).ToShortDateString ()).Split (new[] { "\n* " }, StringSplitOptions.None);
+				string[] lines = string.Format (expected, DateTime.Today.AddDays (2).ToShortDateString (), DateTime.Today.AddDays (1).ToShortDateString ()).Split (new[] { "\n* " }, StringSplitOptions.None);
 				Assert.All (lines, line => Assert.Contains (line, screen));
 			}
 		}

@@ -40,11 +40,11 @@ namespace fitness_tests
 				phone.Until ("\"Welcome!\"");
 				phone.Tap ("\"I'm Ready!\"");
 				Assert.Contains ("url=file:///android_asset/legal_disclaimer.html", phone.Until ("== LegalDisclaimerActivity"));
-				Assert.Contains ("#titleText \"Units\"", phone.Do ("menu nextMenuItem"));
-				// The terms' popup waits behind the interview, on the terms.
-				Assert.Contains ("\"I Agree\"", phone.Do ("back"));
+				// Next asks for the agreement; the interview opens once, from the popup.
+				Assert.Contains ("\"I Agree\"", phone.Do ("menu nextMenuItem"));
 				phone.Tap ("\"Cancel\"");
 				phone.Do ("menu nextMenuItem");
+				Assert.Contains ("#titleText \"Units\"", phone.Tap ("\"I Agree\""));
 				phone.Do ("item settingsListView 0");
 				phone.Do ("pick 0");
 				phone.Tap ("forwardButton");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -217,8 +218,18 @@ namespace fitness_tests
 				phone.Until ("\"Facebook Login Failed\"");
 				Assert.DoesNotContain ("AlertDialog", phone.Tap ("\"Cancel\""));
 				phone.Tap ("fbLoginBtn");
-				phone.Do ("web " + cRedirect + "fb-test-token-1");
-				Assert.Contains ("\"Hi Alex Tester! Welcome", phone.Until ("\"Welcome!\""));
+				// A phone that writes the day first still reads the profile's birthday month first.
+				CultureInfo culture = CultureInfo.CurrentCulture;
+				CultureInfo.CurrentCulture = new CultureInfo ("en-GB");
+				try
+				{
+					phone.Do ("web " + cRedirect + "fb-test-token-1");
+					Assert.Contains ("\"Hi Alex Tester! Welcome", phone.Until ("\"Welcome!\""));
+				}
+				finally
+				{
+					CultureInfo.CurrentCulture = culture;
+				}
 				User user = User.SharedUser;
 				Assert.Equal (new object[] { "Alex Tester", "alex.tester@example.com", new DateTime (1985, 4, 12), GenderType.Male, "100000000000001" },
 					new object[] { user.UserName, user.Email, user.Birthdate, user.Gender, user.FacebookId });

@@ -152,7 +152,10 @@ namespace fitness_tests
 				phone.Do ("page 1");
 				phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
 				phone.Until (() => !phone.Screen ().Contains ("#WorkoutDownloadingOverlay"));
-				Console.SetOut (TextWriter.Synchronized (printed));
+				TextWriter synced = TextWriter.Synchronized (printed);
+				Console.SetOut (synced);
+				// Read under the writer's lock, as timer and network threads print too.
+				Func<string> read = () => { lock (synced) { return printed.ToString (); } };
 				try
 				{
 					Assert.Contains ("TakePulse.mp4", phone.Tap ("WorkoutTabStartWorkoutOverviewButton"));
@@ -168,6 +171,14 @@ namespace fitness_tests
 					phone.Do ("touch");
 					Assert.Contains ("#repsSecondsLabel \"reps\"", phone.Tap ("ForwardButton"));
 					phone.Type ("repsEntry", "30");
+					Assert.Contains ("Chair Squat Test", phone.Tap ("doneButton"));
+					// Back on the paused data entry, the movement's video is loaded but not played.
+					int shown = read ().Length;
+					string afterBack = null;
+					Assert.Contains ("#repsEntry \"30\"", phone.Do ("back"));
+					new Android.OS.Handler (Android.OS.Looper.MainLooper).Post (() => afterBack = read ().Substring (shown));
+					phone.Until (() => afterBack != null);
+					Assert.DoesNotContain ("plays " + Util.GetStorageDir () + "/KneePushup.mp4", afterBack);
 					Assert.Contains ("Chair Squat Test", phone.Tap ("doneButton"));
 					Assert.Contains ("[Workout]", phone.Tap ("CloseButton"));
 					phone.Until ("#WorkoutTabStartWorkoutOverviewButton");
@@ -191,13 +202,13 @@ namespace fitness_tests
 					phone.Do ("page 1");
 					phone.Until ("#OverviewCellDetail \"20 Reps, 60 Sec.\"");
 					// Sounds and cues queued while a cue plays wait for it: the main thread's next turn hears only that cue.
-					int start = printed.ToString ().Length;
+					int start = read ().Length;
 					string nextTurn = null;
 					AudioPlayer.SharedPlayer.PlayCue ("5_seconds");
 					AudioPlayer.SharedPlayer.QueueSound ("sounds/cues/10_seconds.ogg");
 					AudioPlayer.SharedPlayer.PlayCue ("ready_go");
-					new Android.OS.Handler (Android.OS.Looper.MainLooper).Post (() => nextTurn = printed.ToString ().Substring (start));
-					phone.Until (() => printed.ToString ().Substring (start).Contains ("plays sounds/cues/go.ogg"));
+					new Android.OS.Handler (Android.OS.Looper.MainLooper).Post (() => nextTurn = read ().Substring (start));
+					phone.Until (() => read ().Substring (start).Contains ("plays sounds/cues/go.ogg"));
 					Assert.Contains ("plays sounds/cues/5_seconds.ogg", nextTurn);
 					Assert.DoesNotContain ("cues/10_seconds", nextTurn);
 					Assert.DoesNotContain ("cues/ready", nextTurn);

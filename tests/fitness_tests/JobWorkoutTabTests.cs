@@ -22,6 +22,7 @@ namespace fitness_tests
 			phone.Until ("I'm Ready!");
 			phone.Tap ("\"I'm Ready!\"");
 			phone.Do ("menu nextMenuItem");
+			phone.Tap ("\"I Agree\"");
 			for (int i = 0; i < 4; i++)
 			{
 				phone.Tap ("forwardButton");
