@@ -111,7 +111,6 @@ namespace fitness_core
 				exceptionCallback.Invoke (e.Message);
 			}
 			finally{
-				CleanUp ();
 				MessageDelegatingHandler.ActiveHandler.PopActivity ();
 			}
 		}
@@ -141,7 +140,6 @@ namespace fitness_core
 				exceptionCallback.Invoke (e.Message);
 			}
 			finally{ 
-				CleanUp ();
 				MessageDelegatingHandler.ActiveHandler.PopActivity ();
 			}
 		}
@@ -171,7 +169,6 @@ namespace fitness_core
 				exceptionCallback.Invoke (e.Message);
 			}
 			finally{ 
-				CleanUp ();
 				MessageDelegatingHandler.ActiveHandler.PopActivity();
 			}
 		}
@@ -235,11 +232,6 @@ namespace fitness_core
 			catch(Exception e) { 
 				exceptionCallback.Invoke (e.Message);
 			}
-			finally{ 
-				// This runs right after the request starts, while the download may still be
-				// pending.
-				CleanUp ();
-			}
 		}
 
 		/// <summary>
@@ -261,11 +253,6 @@ namespace fitness_core
 				}
 			}
 			return null;
-		}
-
-		static void CleanUp()
-		{
-			SharedClient.DefaultRequestHeaders.Clear ();
 		}
 
     }
