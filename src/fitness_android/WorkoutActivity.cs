@@ -483,7 +483,7 @@ namespace fitness_android
 			} 
 
 			WorkoutCircuitObj circuit = mWorkoutOverview.GetCircuitForMovementIndex (index);
-			int repeats = circuit.Repititions;
+			int repeats = circuit.Repetitions;
 			int repeat = (index - circuit.StartMovement) / (circuit.Movements.Count / repeats) + 1;
 			mCircuit.Text = Localization.Lookup (circuit.WorkoutSection.ToString () + 
 			                                     (mWorkout.IsFitTest ? "_fittest" : string.Empty));

@@ -255,7 +255,7 @@ namespace fitness_android
 					foreach(var section in workout.Circuits)
 					{
 						adapter.AddSection(Localization.Lookup(section.WorkoutSection.ToString() + isFitTestPostFix), 
-						                   new WorkoutOverviewAdapter(section.MovementNameCounts, section.MovementDescriptions, section.Repititions, Activity));
+						                   new WorkoutOverviewAdapter(section.MovementNameCounts, section.MovementDescriptions, section.Repetitions, Activity));
 					}
 					
 					ListAdapter = adapter;
@@ -371,15 +371,15 @@ namespace fitness_android
 		/// </summary>
 		private class WorkoutOverviewAdapter : BaseAdapter<string>
 		{
-			private int mRepititions;
+			private int mRepetitions;
 			private Activity mContext;
 			private List<string> mMovementDescriptions = new List<string>();
 			private List < Tuple <string, int>> mNameCounts = new List < Tuple <string, int>> ();
 			
-			public WorkoutOverviewAdapter(List < Tuple <string, int>> nameCounts, List<string> movementDescriptions, int repititions, Activity context)
+			public WorkoutOverviewAdapter(List < Tuple <string, int>> nameCounts, List<string> movementDescriptions, int repetitions, Activity context)
 			{
 				mMovementDescriptions = movementDescriptions;
-				mRepititions = repititions;
+				mRepetitions = repetitions;
 				mNameCounts = nameCounts;
 				mContext = context;
 			}

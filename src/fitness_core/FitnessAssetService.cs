@@ -74,7 +74,7 @@ namespace fitness_core
                 return;
             }
 
-            FitnessRestClient.DowloadFile(assetUrl, localPath, (response) =>
+            FitnessRestClient.DownloadFile(assetUrl, localPath, (response) =>
             {
                 if (response.IsSuccessStatusCode == false)
                 {

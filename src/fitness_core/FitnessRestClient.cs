@@ -177,7 +177,7 @@ namespace fitness_core
 		/// Returns as soon as the request starts; completion or failure is reported from
 		/// continuations on another thread, and nothing once the caller cancels.
 		/// </summary>
-		public static void DowloadFile(string url, string localPath,  Action<HttpResponseMessage> completeCallback, Action<string> exceptionCallback, CancellationToken cancellationToken)
+		public static void DownloadFile(string url, string localPath,  Action<HttpResponseMessage> completeCallback, Action<string> exceptionCallback, CancellationToken cancellationToken)
 		{
 			Console.WriteLine ("[NETWORK]: Downloading " + url + "...");
 

@@ -321,7 +321,7 @@ namespace fitness_core
 							string.Format(Localization.Lookup("subscription_success_text"), User.SharedUser.SubscriptionEnd.ToLocalTime().ToShortDateString()), 
 							Localization.Lookup("subscription_success_btn_text"),
 							delegate {
-								OnSubsciptionStatusConfirmed();
+								OnSubscriptionStatusConfirmed();
 							});
 					}
 					else if(!User.SharedUser.IsSubscribed)
@@ -332,13 +332,13 @@ namespace fitness_core
 							string.Format(Localization.Lookup("subscription_expired_text"), User.SharedUser.SubscriptionEnd.ToShortDateString()), 
 							Localization.Lookup("subscription_expired_btn_text"),
 							delegate {
-								OnSubsciptionStatusConfirmed();
+								OnSubscriptionStatusConfirmed();
 							});
 					}
 					else
 					{
 						Console.WriteLine("Subscription is still active.");
-						OnSubsciptionStatusConfirmed();
+						OnSubscriptionStatusConfirmed();
 					}
 				},
 				(statusCode, errorMsg) =>
@@ -354,7 +354,7 @@ namespace fitness_core
 				});
 		}
 
-		private void OnSubsciptionStatusConfirmed()
+		private void OnSubscriptionStatusConfirmed()
 		{
 			OnPerformedAction("ConfirmedSubscription", null);
 

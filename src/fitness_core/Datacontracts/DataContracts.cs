@@ -344,7 +344,7 @@ namespace  fitness_core.Datacontracts
 		/// The largest number of times any single non-rest exercise appears in the circuit.
 		/// Example: A, B, A, B, A gives 3.
 		/// </summary>
-		public int Repititions
+		public int Repetitions
 		{
 			get{ 
 				
@@ -371,7 +371,7 @@ namespace  fitness_core.Datacontracts
 		}
 		/// <summary>
 		/// Counts by localized name, in order of first appearance. Rests are included here, unlike
-		/// in Repititions.
+		/// in Repetitions.
 		/// </summary>
 		public List<Tuple<string,int>> MovementNameCounts
 		{
