@@ -120,7 +120,7 @@ namespace fitness_core
 				{
 					try
 					{
-						GetObjectRequest gor = new GetObjectRequest
+						GetObjectRequest request = new GetObjectRequest
 						{
 							BucketName = cBaseBucket,
 							Key = remoteKeyCopy
@@ -128,7 +128,7 @@ namespace fitness_core
 
 						// The response is disposed once its stream has been written to the local
 						// file.
-						using (GetObjectResponse response = mS3Client.GetObject(gor))
+						using (GetObjectResponse response = mS3Client.GetObject(request))
 						{
 							response.WriteResponseStreamToFile(localFileCopy);
 							bucketResponse.Success = true;

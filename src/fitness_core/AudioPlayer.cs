@@ -55,8 +55,8 @@ namespace fitness_core
 		public virtual void LoadSounds(string soundResourceFilePath)
 		{
 			using (System.IO.TextReader reader = new System.IO.StreamReader(soundResourceFilePath)) {
-				var mXSerializer = new XmlSerializer(typeof(AudioResource));
-				mAudioResource = (AudioResource)mXSerializer.Deserialize(reader);
+				var serializer = new XmlSerializer(typeof(AudioResource));
+				mAudioResource = (AudioResource)serializer.Deserialize(reader);
 			}                     
 		}
         

@@ -5,13 +5,13 @@ using fitness_core.Datacontracts;
 namespace fitness_core {
 	public class FitnessLevelInterviewViewModel : ViewModelBase {
 
-		private IUserService mInterviewService;
+		private IUserService mUserService;
 
 		public FitnessLevelInterviewViewModel() {
 			// Validate runs before the service is resolved, so the validation rule must not use
 			// it.
 			Validate();
-			mInterviewService = ServiceContainer.Resolve<IUserService>();
+			mUserService = ServiceContainer.Resolve<IUserService>();
 		}
 
 		public FitnessLevel FitnessLevel {
@@ -32,7 +32,7 @@ namespace fitness_core {
 			// created and the returned UUID is saved.
 			if(!string.IsNullOrEmpty(User.SharedUser.UUID)){
 				// User has an existing UUID.  
-				mInterviewService.UpdateUser(User.SharedUser.GetUserObj(),
+				mUserService.UpdateUser(User.SharedUser.GetUserObj(),
 					() => {
 						SetBusy(false, string.Empty);
 						Console.WriteLine("[NETWORK]: updated user on server with UUID: " + User.SharedUser.UUID);
@@ -49,7 +49,7 @@ namespace fitness_core {
 					});
 			}
 			else{
-				mInterviewService.SubmitUser(User.SharedUser.GetUserObj(),
+				mUserService.SubmitUser(User.SharedUser.GetUserObj(),
 					(uuid) => {
 						SetBusy(false, string.Empty);
 						// The UUID is saved locally before navigating, so a retry later takes the

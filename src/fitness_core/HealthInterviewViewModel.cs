@@ -14,8 +14,8 @@ namespace fitness_core {
 		public string BodyFat {
 			set { 
 				try {
-					Single bf = (Single)Convert.ToDouble(value);
-					User.SharedUser.BodyFat = bf;
+					Single bodyFat = (Single)Convert.ToDouble(value);
+					User.SharedUser.BodyFat = bodyFat;
 					Validate();
 					OnPropertyChanged("BodyFat");
 				}

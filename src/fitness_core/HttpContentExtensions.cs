@@ -14,12 +14,12 @@ namespace  fitness_core
 		/// </summary>
 		public static Task ReadAsFileAsync(this HttpContent content, string filePath, bool overwrite)
 		{
-			string pathname = Path.GetFullPath(filePath);
+			string fullPath = Path.GetFullPath(filePath);
 			// The existence check uses filePath as given, and the full path appears only in the
 			// error message.
 			if (!overwrite && File.Exists(filePath))
 			{
-				throw new InvalidOperationException(string.Format("File {0} already exists.", pathname));
+				throw new InvalidOperationException(string.Format("File {0} already exists.", fullPath));
 			}
 
 			Stream fileStream = null;

@@ -38,7 +38,7 @@ namespace fitness_core
 			// The handlers are attached in the constructor and are never detached here, so each
 			// instance stays subscribed to the shared service for as long as the service lives.
 			mIAPService.BillingInitialized += OnBillingInitialized;
-			mIAPService.OwnedProductsUpdated += OnProductsUpdated;
+			mIAPService.OwnedProductsUpdated += OnOwnedProductsUpdated;
 			mIAPService.ProductsReceived += OnProductsReceived;
 			mIAPService.PurchaseFailed += OnPurchaseFailed;
 			mIAPService.ProductRequestFailed += OnProductRequestFailed;
@@ -56,7 +56,7 @@ namespace fitness_core
 		/// <summary>
 		/// Raises the products updated event.
 		/// </summary>
-		void OnProductsUpdated (object sender, PurchaseCompletedEventArgs e)
+		void OnOwnedProductsUpdated (object sender, PurchaseCompletedEventArgs e)
 		{
 			mMainViewModel.SetBusy(false, string.Empty);
 

@@ -16,9 +16,9 @@ namespace fitness_core
 		void SubmitUser(UserObj user, Action<string> successCallback, Action<HttpStatusCode, string> errorCallback);
 		void UpdateUser(UserObj user, Action successCallback, Action<HttpStatusCode, string> errorCallback);
 		/// <summary>
-		/// idType states whether uuid holds a UUID, an email or a Facebook id.
+		/// idType states whether id holds a UUID, an email or a Facebook id.
 		/// </summary>
-		void GetUserByLoginID(string uuid, LoginIDType idType, Action<UserObj> successCallback, Action<HttpStatusCode, string> errorCallback);
+		void GetUserByLoginID(string id, LoginIDType idType, Action<UserObj> successCallback, Action<HttpStatusCode, string> errorCallback);
 		void GetAchievements(string uuid, Action<List<AchievementObj>> successCallback, Action<HttpStatusCode, string> errorCallback);
 		void GetUserWorkouts(string uuid, Action<List<UserWorkoutObj>> successCallback, Action<HttpStatusCode, string> errorCallback);
 		void PostUserWorkout (UserWorkoutObj workout, Action successCallback, Action<HttpStatusCode, string> errorCallback);

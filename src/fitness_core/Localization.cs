@@ -37,9 +37,9 @@ namespace  fitness_core
 
             using (TextReader reader = Util.OpenAsset (file))
 			{
-				XmlSerializer ser = new XmlSerializer ( typeof(LocalizationData));
-				LocalizationData items = (LocalizationData)(ser.Deserialize(reader));
-				foreach (var item in items.Tags)
+				XmlSerializer serializer = new XmlSerializer ( typeof(LocalizationData));
+				LocalizationData localizationData = (LocalizationData)(serializer.Deserialize(reader));
+				foreach (var item in localizationData.Tags)
 				{
 					// [br] in the XML text becomes a newline. A tag with no text has a null Text
 					// and throws here.

@@ -33,10 +33,10 @@ namespace fitness_core
 		{
 			// The beat table is not serialized, so it has to be rebuilt here on every
 			// construction, including during deserialization.
-			sBeatRanges = new Dictionary<FitnessLevel, List<int>>();
-			sBeatRanges.Add(FitnessLevel.Athletic, new List<int>(){ 50, 42, 25 });
-			sBeatRanges.Add(FitnessLevel.Average, new List<int>(){ 45, 35, 25 });
-			sBeatRanges.Add(FitnessLevel.Fat, new List<int>() { 90, 70, 60 });
+			mBeatRanges = new Dictionary<FitnessLevel, List<int>>();
+			mBeatRanges.Add(FitnessLevel.Athletic, new List<int>(){ 50, 42, 25 });
+			mBeatRanges.Add(FitnessLevel.Average, new List<int>(){ 45, 35, 25 });
+			mBeatRanges.Add(FitnessLevel.Fat, new List<int>() { 90, 70, 60 });
 			UserName = string.Empty;
 			UUID = string.Empty;
 			AuthToken = string.Empty;
@@ -329,10 +329,10 @@ namespace fitness_core
 		{
 			get 
 			{ 
-				// Despite its name, this holds whole feet. The remainder is the inches. For
+				// The remainder after the whole feet is the inches. For
 				// example, 70.5 gives feet 5 and 70.5 - 60 = 10.5.
-				float remainingInches = (float)Math.Floor (Height / 12f);
-				return Math.Round (Height - (remainingInches * 12), 1).ToString (); 
+				float wholeFeet = (float)Math.Floor (Height / 12f);
+				return Math.Round (Height - (wholeFeet * 12), 1).ToString (); 
 			}
 		}
 
@@ -554,7 +554,7 @@ namespace fitness_core
 		public FitnessLevel Level { get; set; }
 
 		[JsonIgnore]
-		public bool CompletedInterview { get { return (int)Program > -1; } }
+		public bool CompletedInterview { get { return Program > FitnessProgram.None; } }
 
 		// Program Data
 		public int MinimumRest { get; set; }
@@ -887,7 +887,7 @@ namespace fitness_core
 		}
 
 		[JsonIgnore]
-		private Dictionary<FitnessLevel, List<int>> sBeatRanges;
+		private Dictionary<FitnessLevel, List<int>> mBeatRanges;
 
 		/// <summary>
 		/// The difficulty is an index from 0 to 2. The dictionary has no None entry, so this throws
@@ -895,7 +895,7 @@ namespace fitness_core
 		/// </summary>
 		public int GetTotalBeatsFromDifficulty(int difficulty)
 		{
-			return sBeatRanges[Level][difficulty];
+			return mBeatRanges[Level][difficulty];
 		}
 
 		public void WorkoutMovementCompleted(UserMovementObj movement, int movementIndex)

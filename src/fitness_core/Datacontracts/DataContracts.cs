@@ -427,8 +427,8 @@ namespace  fitness_core.Datacontracts
 					{
 						reps.Add (movementName, new Tuple<int, int> (mvmt.targetReps, mvmt.targetReps));
 					} else {
-						Tuple<int,int> curDate = reps [movementName];
-						reps [movementName] = new Tuple<int, int> (curDate.Item1, mvmt.targetReps);
+						Tuple<int,int> firstLastReps = reps [movementName];
+						reps [movementName] = new Tuple<int, int> (firstLastReps.Item1, mvmt.targetReps);
 					}
 				}
 
@@ -560,29 +560,29 @@ namespace  fitness_core.Datacontracts
 
         public string GetDescription(int repsStart=0, int repsEnd = 0) 
         {
-            string string_out = string.Empty;
-            bool reps = false;
+            string description = string.Empty;
+            bool hasReps = false;
             // A ladder needs repsEnd to be non-zero and different from repsStart. The plural
             // depends only on repsEnd.
             if (repsEnd != 0 && repsStart != repsEnd) {
-                string_out = "Ladder from " + repsStart + " to " + repsEnd + (repsEnd > 1 ? " Reps" : " Rep");
-                reps = true;
+                description = "Ladder from " + repsStart + " to " + repsEnd + (repsEnd > 1 ? " Reps" : " Rep");
+                hasReps = true;
             } else if (targetReps > 0) {
-                string_out = targetReps.ToString () + (targetReps > 1 ? " Reps" : " Rep");
-                reps = true;
+                description = targetReps.ToString () + (targetReps > 1 ? " Reps" : " Rep");
+                hasReps = true;
             }
             if (intervalActiveTimeInCentiseconds > 0) {
-                if (reps) {
-                    string_out +=", ";
+                if (hasReps) {
+                    description +=", ";
                 }
                 // Example: 4500 cs gives "45 Sec."; partial seconds are truncated.
-                string_out += (intervalActiveTimeInCentiseconds / 100).ToString () + " Sec.";
+                description += (intervalActiveTimeInCentiseconds / 100).ToString () + " Sec.";
             }
             if (targetLoad > 0) {
                 // Always starts with a comma, even when no reps or time came before it.
-                string_out += ", " + targetLoad.ToString () + " Lbs.";
+                description += ", " + targetLoad.ToString () + " Lbs.";
             }
-            return string_out;
+            return description;
         }
 
         public string GetDescription() {
