@@ -41,7 +41,7 @@ namespace fitness_core
 					sSharedClient.BaseAddress = new Uri (sActiveServerURL);
 					// Three minutes, so a slow request fails with TaskCanceledException and
 					// reaches the exception callback instead of hanging.
-					sSharedClient.Timeout = new System.TimeSpan(0,3,0);//3 minutes, we deal with this now
+					sSharedClient.Timeout = new System.TimeSpan(0,3,0);
 				}
 				return sSharedClient;
 			}
@@ -93,8 +93,7 @@ namespace fitness_core
 				// The cookie goes on this request alone, so requests sent meanwhile don't carry it.
 				var request = new HttpRequestMessage(HttpMethod.Post, uri) { Content = new ObjectContent<T>(dataObject, new JsonMediaTypeFormatter()) };
 				if(authToken != null){ request.Headers.Add("Cookie", authToken); }
-				var postTask = SharedClient.SendAsync(request);
-				var response = await postTask;
+				var response = await SharedClient.SendAsync(request);
 
 				completeCallback.Invoke(response);
 
@@ -123,8 +122,7 @@ namespace fitness_core
 				var request = new HttpRequestMessage(HttpMethod.Put, uri) { Content = new ObjectContent<T>(dataObject, new JsonMediaTypeFormatter()) };
 				if(authToken != null){ request.Headers.Add("Cookie", authToken); }
 
-				var postTask = SharedClient.SendAsync(request);
-				var response = await postTask;
+				var response = await SharedClient.SendAsync(request);
 
 				completeCallback.Invoke(response);
 			}
@@ -151,8 +149,7 @@ namespace fitness_core
 			try{
 				var request = new HttpRequestMessage(HttpMethod.Get, uri);
 				if(authToken != null){ request.Headers.Add("Cookie", authToken); }
-				var postTask = SharedClient.SendAsync(request);
-				var response = await postTask;
+				var response = await SharedClient.SendAsync(request);
 
 				completeCallback.Invoke(response);
 
@@ -183,8 +180,8 @@ namespace fitness_core
 
 			try
 			{
-				var postTask = SharedClient.GetAsync(url, cancellationToken);
-				postTask.ContinueWith(reqTask=>
+				var getTask = SharedClient.GetAsync(url, cancellationToken);
+				getTask.ContinueWith(reqTask=>
 					{
 						try
 						{

@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using fitness_core.Datacontracts;
 
 namespace fitness_core {
@@ -98,7 +99,7 @@ namespace fitness_core {
 					SetBusy(false, string.Empty);
 					var descriptionString = string.Empty;
 					// The server answers 401 when the email is already registered.
-					if(statusCode == 401){
+					if(statusCode == (int)HttpStatusCode.Unauthorized){
 						descriptionString = "That account already exists.  Please log in with your username and password, or with facebook if " + Email + " is associated with your facebook account.";
 					}
 					else{

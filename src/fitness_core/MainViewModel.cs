@@ -241,8 +241,8 @@ namespace fitness_core {
 			}
 			catch { return; }
 			UserDeviceInfo deviceObj = new UserDeviceInfo() { UserId = userId, DeviceToken = deviceId, Platform = 0 };
-			var uService = ServiceContainer.Resolve<IUserService>();
-			uService.AddDeviceForUser(deviceObj, 
+			var userService = ServiceContainer.Resolve<IUserService>();
+			userService.AddDeviceForUser(deviceObj, 
 				(statusCode, errorMsg) => {
 					ShowCancellableAlertPopup("Oops!", "Restration for push notifications failed.  Please try again later.", "Retry", () => {RegisterDeviceForUser(deviceId); });
 				});
@@ -263,7 +263,7 @@ namespace fitness_core {
 				int currentVersion = Util.GetVersionCode();
 				// A newer required version blocks the callback; the user only gets the update
 				// link.
-				if (mPlatformService.GetServiceVersion(versionObj) > Util.GetVersionCode ()) {
+				if (requiredVersion > currentVersion) {
 					ShowNoticePopup("New Version!", "Time to update.  Click below to be taken to the update page",
 						"Awesome!", () => { Util.OpenUrl(mPlatformService.GetUpdateURL(versionObj)); });
 				}
