@@ -60,8 +60,7 @@ namespace fitness_android
 
 		public override int GetAppVersionCode()
 		{
-			int version = FitnessApp.AppContext.PackageManager.GetPackageInfo(FitnessApp.AppContext.PackageName, 0).VersionCode;
-			return version;
+			return FitnessApp.AppContext.PackageManager.GetPackageInfo(FitnessApp.AppContext.PackageName, 0).VersionCode;
 		}
 
 		public override string GetAppVersionString()

@@ -72,7 +72,6 @@ namespace fitness_android
 
             public override View GetView(int position, View convertView, ViewGroup parent)
             {
-                AchievementObj item = this.mAchievements[position];
 
                 View view = convertView;
 

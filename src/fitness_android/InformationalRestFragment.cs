@@ -52,10 +52,10 @@ namespace fitness_android
             ExerciseObj useExercise = User.SharedUser.GetExerciseRegression(mMovement.exercise.exerciseName);
             ExerciseObj exercise = useExercise == null ? mMovement.exercise : useExercise;
 
-            TextView restTitle = mView.FindViewById<TextView>(Resource.Id.workout_rest_title) as TextView;
+            TextView restTitle = mView.FindViewById<TextView>(Resource.Id.workout_rest_title);
             restTitle.Text = "Rest for " + mSeconds + " Seconds";            
 
-            TextView restExerciseTitle = mView.FindViewById<TextView>(Resource.Id.workout_rest_exercise_title) as TextView;
+            TextView restExerciseTitle = mView.FindViewById<TextView>(Resource.Id.workout_rest_exercise_title);
             restExerciseTitle.Text = exercise.exerciseNameLocalized;
 
 			if (mMovement.targetReps > 0)

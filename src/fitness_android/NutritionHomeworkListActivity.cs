@@ -52,7 +52,6 @@ namespace fitness_android
 				{
 					View v = inflater.Inflate (Resource.Layout.FoodHomeTextCell, null);
 				
-					var position = counter;
 					
 						
 					var displayName = mViewModel.GetDisplayStringForKey(key, false);	

@@ -54,7 +54,7 @@ namespace fitness_android
 		
 		void OnShowAlert (object sender, AlertEventArgs e)
 		{
-			Android.App.AlertDialog ad = ActivityFactory.ShowAlert(this, e);
+			ActivityFactory.ShowAlert(this, e);
 		}
 		
 		void SetWorkoutsTable (List<UserWorkoutObj> items)
@@ -71,7 +71,7 @@ namespace fitness_android
 				
 		
 				HomeTabViewModel homeTabVM = ServiceContainer.Resolve<HomeTabViewModel>();
-				homeTabVM.SelectedWorkout = (UserWorkoutObj)adapter[e.Position];
+				homeTabVM.SelectedWorkout = adapter[e.Position];
 				var intent = new Intent(this, typeof(WorkoutSummaryActivity));
 			    StartActivity(intent);	
 			};

@@ -51,7 +51,6 @@ namespace fitness_android
 				{
 					View v = inflater.Inflate (Resource.Layout.FoodHomeTextCell, null);
 				
-					var position = counter;
 					
 						
 					// Videos pass true to GetDisplayStringForKey; the guide and homework lists
