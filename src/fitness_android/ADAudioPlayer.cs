@@ -53,10 +53,10 @@ namespace fitness_android
             // A file on disk takes precedence over a bundled asset at the same path.
             if (System.IO.File.Exists(fileName))
             {
-                var java_file = new Java.IO.FileInputStream(fileName);
-                mediaPlayer.SetDataSource(java_file.FD);
+                var fileStream = new Java.IO.FileInputStream(fileName);
+                mediaPlayer.SetDataSource(fileStream.FD);
                 // The player keeps its own copy of the descriptor.
-                java_file.Close();
+                fileStream.Close();
             }
             else
             {

@@ -32,10 +32,10 @@ namespace fitness_android
             // achievements_list in it.
             SetContentView(Resource.Layout.homeachievements_fragment);
 
-            HomeTabViewModel mvm = ServiceContainer.Resolve<HomeTabViewModel>();
+            HomeTabViewModel homeTabVM = ServiceContainer.Resolve<HomeTabViewModel>();
 
             // The items are read once at creation, and the adapter keeps that same list instance.
-            this.SetAchievements(mvm.Achievements);
+            this.SetAchievements(homeTabVM.Achievements);
         }
 
         protected override void OnPause()
@@ -100,7 +100,6 @@ namespace fitness_android
 
             public override View GetView(int position, View convertView, ViewGroup parent)
             {
-                AchievementObj item = this.mAchievements[position];
 
                 View view = convertView;
 

@@ -47,8 +47,8 @@ namespace fitness_android
 			// Click handlers are attached after Show because GetButton returns the button only
 			// once the dialog exists on screen; -1 and -2 are the positive and negative button
 			// ids. Each handler runs its action first and then dismisses.
-			Button button = ad.GetButton (-1);
-			button.Click += delegate(object sender, EventArgs e) {
+			Button positiveButton = ad.GetButton (-1);
+			positiveButton.Click += delegate(object sender, EventArgs e) {
 				if (alertArgs.PositiveAction != null)
 				{
 					alertArgs.PositiveAction.Invoke ();

@@ -30,14 +30,13 @@ namespace fitness_android
 			base.OnCreate (savedInstanceState);
 			// Expects a "MOVEMENT" int argument; without Arguments this throws before any view
 			// exists.
-			int id = this.Arguments.GetInt ("MOVEMENT");
-			mMovement = WorkoutActivity.GetMovement (id);
+			int movementIndex = this.Arguments.GetInt ("MOVEMENT");
+			mMovement = WorkoutActivity.GetMovement (movementIndex);
 			mController = WorkoutActivity.GetController ();
 
-			User user = User.SharedUser;
 			// The user's record is looked up by the movement's position in the workout, not by
 			// exercise name.
-			mUserMovement = user.GetUserMovementByPosition (mMovement.positionInWorkout);
+			mUserMovement = User.SharedUser.GetUserMovementByPosition (mMovement.positionInWorkout);
 		}
 
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -56,18 +55,18 @@ namespace fitness_android
 
 			Button easyBtn = v.FindViewById (Resource.Id.easyButton) as Button;
 			easyBtn.Click += delegate(object sender, EventArgs e) {
-				OnDifficultyButtonPressed (1, easyBtn);
+				OnDifficultyButtonPressed ((int)UserMovementObj.DifficultyRating.EASY, easyBtn);
 			};
 
 			Button doneBtn = v.FindViewById (Resource.Id.doneButton) as Button;
 			doneBtn.Focusable = true;
 			doneBtn.Click += delegate(object sender, EventArgs e) {
-				OnDifficultyButtonPressed (2, doneBtn);
+				OnDifficultyButtonPressed ((int)UserMovementObj.DifficultyRating.MAYBE, doneBtn);
 			};
 
 			Button hardBtn = v.FindViewById (Resource.Id.hardButton) as Button;
 			hardBtn.Click += delegate(object sender, EventArgs e) {
-				OnDifficultyButtonPressed (3, hardBtn);
+				OnDifficultyButtonPressed ((int)UserMovementObj.DifficultyRating.HARD, hardBtn);
 			};
 
 			int weightRecommendation = 0;
@@ -92,13 +91,10 @@ namespace fitness_android
 			// 45.
 			int timeRecommendation = User.SharedUser.GetExerciseTimeForMovement (mMovement, ex.exerciseName, mUserMovement.intervalTimeInCentiseconds) / 100;
 
-            //Label1
             v.FindViewById<TextView>(Resource.Id.lbsLabel).Text = User.SharedUser.UseMetric?Localization.Lookup("units_kg") : Localization.Lookup("units_pounds");
 
-			//Label2
 			v.FindViewById<TextView> (Resource.Id.weightLabel).Text = Localization.Lookup ("dumbbell");
 
-			//Entry1
 			mWeightEntry = v.FindViewById<EditText> (Resource.Id.weightEntry);
 			// Zero or negative weight shows the localized "no weight" text, which UpdateLoad later
 			// fails to parse and replaces with the stored load.
@@ -121,18 +117,16 @@ namespace fitness_android
 				}
 			};
 
-			//Label3
-			TextView reps_seconds = v.FindViewById<TextView> (Resource.Id.repsSecondsLabel);
+			TextView repsSecondsLabel = v.FindViewById<TextView> (Resource.Id.repsSecondsLabel);
 
-			//Entry2
 			mRepsEntry = v.FindViewById<EditText> (Resource.Id.repsEntry);
 			// Rep-based when either the saved record or the plan has reps; otherwise the field
 			// holds seconds.
 			if (mUserMovement.reps > 0 || mMovement.targetReps > 0) {
-				reps_seconds.Text = Localization.Lookup("rep_pl");
+				repsSecondsLabel.Text = Localization.Lookup("rep_pl");
 				mRepsEntry.Text = repsRecommendation.ToString ();
 			} else {
-				reps_seconds.Text = Localization.Lookup("seconds");
+				repsSecondsLabel.Text = Localization.Lookup("seconds");
 				mRepsEntry.Text = timeRecommendation.ToString ();
 			}
 			mRepsEntry.FocusChange += delegate(object sender, View.FocusChangeEventArgs e) {
@@ -220,7 +214,7 @@ namespace fitness_android
 				ExerciseObj regression = User.SharedUser.GetExerciseRegression(mMovement.exercise.exerciseName);
 				ExerciseObj ex = regression == null ? mMovement.exercise : regression;
 				mUserMovement.exercise.exerciseName = ex.exerciseName;
-				mUserMovement.difficulty = 3;
+				mUserMovement.difficulty = (int)UserMovementObj.DifficultyRating.HARD;
 				mUserMovement.reps = 0;
 				mUserMovement.intervalTimeInCentiseconds = 0;
 			}

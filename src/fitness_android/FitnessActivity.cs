@@ -126,11 +126,11 @@ namespace fitness_android
 			mDrawerToggle.DrawerIndicatorEnabled = true;
 			// Opening or closing the drawer rebuilds the options menu so items can be shown or
 			// hidden to match the drawer state.
-			mDrawerToggle.DrawerClosed += delegate(object b, ActionBarDrawerEventArgs e) {
+			mDrawerToggle.DrawerClosed += delegate(object sender, ActionBarDrawerEventArgs e) {
 				this.InvalidateOptionsMenu();
 			};
 
-			mDrawerToggle.DrawerOpened += delegate(object b, ActionBarDrawerEventArgs e) {
+			mDrawerToggle.DrawerOpened += delegate(object sender, ActionBarDrawerEventArgs e) {
 				this.InvalidateOptionsMenu();
 			};
 			
@@ -281,14 +281,14 @@ namespace fitness_android
 				}
 			}
 			else if (e.ActionName == "ShowInterview") {
-				bool wasFastTracked = false;
+				bool showDisclaimer = false;
 				
-				// A missing or non-bool value counts as not fast-tracked.
+				// A missing or non-bool value counts as no disclaimer.
 				if (e.ActionObject != null && e.ActionObject is bool) {
-					wasFastTracked = (bool)e.ActionObject;
+					showDisclaimer = (bool)e.ActionObject;
 				}
 				
-				ActivityFactory.ShowInterview(this, wasFastTracked);
+				ActivityFactory.ShowInterview(this, showDisclaimer);
 			}
 		}
 

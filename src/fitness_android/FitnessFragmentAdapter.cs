@@ -32,8 +32,8 @@ namespace fitness_android
         /// </summary>
         private int mCount = FitnessFragmentAdapter.Content.Length;
 
-        public FitnessFragmentAdapter(Android.Support.V4.App.FragmentManager p0)
-            : base(p0)
+        public FitnessFragmentAdapter(Android.Support.V4.App.FragmentManager fm)
+            : base(fm)
         {
         }
 
@@ -66,11 +66,11 @@ namespace fitness_android
             }
         }
 
-        public override ICharSequence GetPageTitleFormatted(int p0)
+        public override ICharSequence GetPageTitleFormatted(int position)
         {
             // The modulo reuses titles for positions past the four names, so position 5 shows
             // "Workout".
-            return new Java.Lang.String(Content[p0 % Content.Length]);
+            return new Java.Lang.String(Content[position % Content.Length]);
         }
 
         /// <summary>

@@ -45,10 +45,10 @@ namespace fitness_android
 
 			VideoView workoutVideoView = this.FindViewById<VideoView> (Resource.Id.workoutVideoView);
 
-			string upage= this.Intent.Extras.GetString("URL");
+			string url= this.Intent.Extras.GetString("URL");
 
 			// The URL must be parseable as a URI. Playback starts as soon as the view is set up.
-			var uri = Android.Net.Uri.Parse (upage);
+			var uri = Android.Net.Uri.Parse (url);
 			workoutVideoView.SetVideoURI (uri);
 			workoutVideoView.Start ();
 		}

@@ -403,18 +403,18 @@ namespace fitness_android
 				// Start and end are taken by list position, so this assumes SelectedEntries is in
 				// date order. A higher end value is shown in red and a lower or equal one in
 				// green.
-				float start = mViewModel.SelectedEntries[0].Weight;
-				float end = mViewModel.SelectedEntries[lastEntryIndex].Weight;
+				float weightStart = mViewModel.SelectedEntries[0].Weight;
+				float weightEnd = mViewModel.SelectedEntries[lastEntryIndex].Weight;
 				float waistStart = mViewModel.SelectedEntries[0].WaistAtBellyButton;
 				float waistEnd = mViewModel.SelectedEntries[lastEntryIndex].WaistAtBellyButton;
 
 				graphDataLayout.FindViewById<TextView>(Resource.Id.graphWaistStartLbl).Text = waistStart + waistUnits;
-				graphDataLayout.FindViewById<TextView>(Resource.Id.graphWeightStartLbl).Text = start + weightUnits;
+				graphDataLayout.FindViewById<TextView>(Resource.Id.graphWeightStartLbl).Text = weightStart + weightUnits;
 
 				graphDataLayout.FindViewById<TextView>(Resource.Id.graphWaistEndLbl).Text = waistEnd + waistUnits; 
                 graphDataLayout.FindViewById<TextView>(Resource.Id.graphWaistEndLbl).SetTextColor(waistEnd > waistStart ? Color.Red : Color.Green);
-				graphDataLayout.FindViewById<TextView>(Resource.Id.graphWeightEndLbl).Text = end + weightUnits; 
-                graphDataLayout.FindViewById<TextView>(Resource.Id.graphWeightEndLbl).SetTextColor(end > start ? Color.Red : Color.Green);
+				graphDataLayout.FindViewById<TextView>(Resource.Id.graphWeightEndLbl).Text = weightEnd + weightUnits; 
+                graphDataLayout.FindViewById<TextView>(Resource.Id.graphWeightEndLbl).SetTextColor(weightEnd > weightStart ? Color.Red : Color.Green);
 				
 			}
 			else
@@ -616,9 +616,8 @@ namespace fitness_android
 		public override void OnActivityResult(int requestCode, int resultCode, Intent data)
 		{
 			base.OnActivityResult(requestCode, resultCode, data);
-			// -1 is the value of Android's Result.Ok. Any other result, such as a cancel, leaves
-			// the picture unchanged.
-			if (resultCode == -1)
+			// A result other than Result.Ok, such as a cancel, leaves the picture unchanged.
+			if (resultCode == (int)Result.Ok)
 			{
 				Console.WriteLine("Grrr...");
 				mFrontPic.SetImageURI(data.Data);

@@ -40,8 +40,8 @@ namespace fitness_android
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = inflater.Inflate(Resource.Layout.homeachievements_fragment, container, false);
-            TextView summaryTV = view.FindViewById<TextView>(Resource.Id.tv_fittestSectionTitle);
-            summaryTV.Text = fitness_core.Localization.Lookup("achivements_section");
+            TextView titleTV = view.FindViewById<TextView>(Resource.Id.tv_fittestSectionTitle);
+            titleTV.Text = fitness_core.Localization.Lookup("achivements_section");
             // Activity is available here, which the adapter needs for inflating rows.
             this.SetAchievements();
             
@@ -88,7 +88,6 @@ namespace fitness_android
 
             public override View GetView(int position, View convertView, ViewGroup parent)
             {
-                AchievementObj item = this.mAchievements[position];
 
                 View view = convertView;
 

@@ -36,7 +36,7 @@ namespace fitness_android
 		int mNextDay;
 		DateTime mNextWorkout;
 
-		static string mUrlBase = "http://news-site.example/";
+		static string sUrlBase = "http://news-site.example/";
 		/// <summary>
 		/// SubURI values outside this list are ignored. "subscribe" is accepted but does nothing on
 		/// this screen.
@@ -126,7 +126,7 @@ namespace fitness_android
 			// This always gives "index_android_small.html" on the news site.
 			string pageString = "index_";
 			pageString += "android_small";
-			string url = mUrlBase + pageString + ".html";
+			string url = sUrlBase + pageString + ".html";
 
 			var homeWebView = mMainView.FindViewById<WebView>(global::fitness_android.Resource.Id.webView1);
 			homeWebView.Visibility = ViewStates.Visible;
@@ -229,9 +229,9 @@ namespace fitness_android
 			}
 		}
 
-		void SetLoading (bool isloading)
+		void SetLoading (bool isLoading)
 		{
-			if (isloading) {
+			if (isLoading) {
 				mIntroView.Visibility = Android.Views.ViewStates.Gone;
 				mStreakView.Visibility = Android.Views.ViewStates.Gone;
 				mMainView.FindViewById<LinearLayout>(Resource.Id.achievements_button).Visibility = ViewStates.Invisible;
@@ -278,7 +278,7 @@ namespace fitness_android
 			// Calendar days: tomorrow is 1 ("later") at any hour, today 0, yesterday -1.
 			int days = (mNextWorkout.Date - now.Date).Days;
 
-			// Workout is later in the comming week
+			// Workout is later in the coming week
 			if (days > 0) {
 				return string.Format (Localization.Lookup("home_next_workout_text"), mNextWorkout.ToShortDateString());
 			}

@@ -41,10 +41,10 @@ namespace fitness_android
 			// Set our view from the "iapView" layout resource
 			SetContentView (Resource.Layout.iapView);
 
-			var button = FindViewById<Button> (Resource.Id.restore_button);
+			var restoreButton = FindViewById<Button> (Resource.Id.restore_button);
 			// The lambda reads mViewModel when clicked, so assigning it on the next lines is early
 			// enough.
-			button.Click += (object sender, EventArgs e) => mViewModel.RestorePurchases ();
+			restoreButton.Click += (object sender, EventArgs e) => mViewModel.RestorePurchases ();
 
 			mViewModel = ServiceContainer.Resolve<IAPViewModel> ();
 			mViewModel.PropertyChanged += OnPropertyChanged;

@@ -23,11 +23,11 @@ namespace fitness_android
 		{
 		}
 		
-		class WebViewHTML : WebViewClient
+		class DisclaimerWebViewClient : WebViewClient
 		{
 			
 			LegalDisclaimerActivity mParent;
-		    public WebViewHTML(LegalDisclaimerActivity parent) : base() 
+		    public DisclaimerWebViewClient(LegalDisclaimerActivity parent) : base() 
 			{
 				mParent = parent;
 			}
@@ -54,7 +54,7 @@ namespace fitness_android
 			ShowLoading();
 			
 			WebView webView = FindViewById<WebView>(Resource.Id.legalDisclaimerWebView);
-			webView.SetWebViewClient((WebViewClient)new WebViewHTML(this));
+			webView.SetWebViewClient(new DisclaimerWebViewClient(this));
 			
 			webView.LoadUrl("file:///android_asset/legal_disclaimer.html");
 		}

@@ -62,20 +62,20 @@ namespace fitness_android
                 OnDifficultyButtonPressed(0, gaspBtn);
             };
 
-                Button windedBtn = view.FindViewById(Resource.Id.btn_workoutpulse_choice_2) as Button;
-            windedBtn.Text = Localization.Lookup("btn_breathing_hard");
-            windedBtn.Focusable = true;
-            windedBtn.Click += (sender, e) =>
+                Button breathingHardBtn = view.FindViewById(Resource.Id.btn_workoutpulse_choice_2) as Button;
+            breathingHardBtn.Text = Localization.Lookup("btn_breathing_hard");
+            breathingHardBtn.Focusable = true;
+            breathingHardBtn.Click += (sender, e) =>
             {
-                OnDifficultyButtonPressed(1, windedBtn);
+                OnDifficultyButtonPressed(1, breathingHardBtn);
             };
 
-                Button recoveredBtn = view.FindViewById(Resource.Id.btn_workoutpulse_choice_3) as Button;
-			recoveredBtn.Text = Localization.Lookup("btn_winded");
-                recoveredBtn.Focusable = true;
-			recoveredBtn.Click += (sender, e) =>
+                Button littleWindedBtn = view.FindViewById(Resource.Id.btn_workoutpulse_choice_3) as Button;
+			littleWindedBtn.Text = Localization.Lookup("btn_winded");
+                littleWindedBtn.Focusable = true;
+			littleWindedBtn.Click += (sender, e) =>
 			{
-				OnDifficultyButtonPressed(2, recoveredBtn);
+				OnDifficultyButtonPressed(2, littleWindedBtn);
 			};
 
             return view;

@@ -95,7 +95,7 @@ namespace fitness_android
 				FindViewById<Button> (Resource.Id.btnResetCurrentProgram).Visibility = ViewStates.Gone;
 			}
 
-			GoalsViewModel model = ServiceContainer.Resolve<GoalsViewModel>();
+			GoalsViewModel goalsViewModel = ServiceContainer.Resolve<GoalsViewModel>();
 
 			LinearLayout units = FindViewById<LinearLayout> (Resource.Id.viewUnits);
 			units.FindViewById<TextView> (Resource.Id.settingTitle).Text = Localization.Lookup("settings_units_title");
@@ -103,12 +103,12 @@ namespace fitness_android
 
 			string[] unitTypes = { Localization.Lookup("units_english"), Localization.Lookup("units_metric") };
 
-			EventHandler<DialogClickEventArgs> ClickHandlerUnits = delegate(object sender, DialogClickEventArgs e) {
+			EventHandler<DialogClickEventArgs> onUnitTypeChosen = delegate(object sender, DialogClickEventArgs e) {
 				// The dialog index is cast straight to UnitType, so the order of unitTypes
 				// (standard first, metric second) must match the enum's values.
 				mViewModel.UnitType = (UnitType)e.Which;
 				//Convert the steps in the log to the new unit
-				model.ConvertLogEntries(mViewModel.UnitType);
+				goalsViewModel.ConvertLogEntries(mViewModel.UnitType);
 
 				// Re-reads the shared user rather than the view model, so the label only changes
 				// if setting mViewModel.UnitType updates User.SharedUser.
@@ -116,7 +116,7 @@ namespace fitness_android
 			};
 
 			units.Click += (sender, e) => {
-				Dialog diag = CustomDialogFactory.CreateListDialog(units.FindViewById<TextView>(Resource.Id.settingTitle).Text, unitTypes, ClickHandlerUnits, this);
+				Dialog diag = CustomDialogFactory.CreateListDialog(units.FindViewById<TextView>(Resource.Id.settingTitle).Text, unitTypes, onUnitTypeChosen, this);
 				diag.Show ();
 			};
 
@@ -124,7 +124,7 @@ namespace fitness_android
 			minRest.FindViewById<TextView> (Resource.Id.settingTitle).Text = Localization.Lookup("settings_min_rest");
 			minRest.FindViewById<TextView> (Resource.Id.settingText).Text = mViewModel.MinimumRest;
 
-			EventHandler<DialogClickEventArgs> ClickHandlerRest1 = delegate(object sender, DialogClickEventArgs e) {
+			EventHandler<DialogClickEventArgs> onMinimumRestEntered = delegate(object sender, DialogClickEventArgs e) {
 				// The click handler's sender is the dialog built by CreateTextDialog; its text
 				// field is looked up by CustomDialogFactory.Text1ID.
 				Dialog d = sender as Dialog;
@@ -136,7 +136,7 @@ namespace fitness_android
 			};
 
 			minRest.Click += (sender, e) => {
-				Dialog diag = CustomDialogFactory.CreateTextDialog(minRest.FindViewById<TextView>(Resource.Id.settingTitle).Text, null, mViewModel.MinimumRest, ClickHandlerRest1, this);
+				Dialog diag = CustomDialogFactory.CreateTextDialog(minRest.FindViewById<TextView>(Resource.Id.settingTitle).Text, null, mViewModel.MinimumRest, onMinimumRestEntered, this);
 				diag.Show ();
 			};
 
@@ -144,7 +144,7 @@ namespace fitness_android
 			minWarmRest.FindViewById<TextView> (Resource.Id.settingTitle).Text = Localization.Lookup("settings_min_warmup_rest");
 			minWarmRest.FindViewById<TextView> (Resource.Id.settingText).Text = mViewModel.MinimumWarmupRest;
 
-			EventHandler<DialogClickEventArgs> ClickHandlerRest2 = delegate(object sender, DialogClickEventArgs e) {
+			EventHandler<DialogClickEventArgs> onMinimumWarmupRestEntered = delegate(object sender, DialogClickEventArgs e) {
 				Dialog d = sender as Dialog;
 				EditText et = d.FindViewById(CustomDialogFactory.Text1ID) as EditText;
 				mViewModel.MinimumWarmupRest = et.Text;
@@ -152,7 +152,7 @@ namespace fitness_android
 			};
 
 			minWarmRest.Click += (sender, e) => {
-				Dialog diag = CustomDialogFactory.CreateTextDialog(minWarmRest.FindViewById<TextView>(Resource.Id.settingTitle).Text, null, mViewModel.MinimumWarmupRest, ClickHandlerRest2, this);
+				Dialog diag = CustomDialogFactory.CreateTextDialog(minWarmRest.FindViewById<TextView>(Resource.Id.settingTitle).Text, null, mViewModel.MinimumWarmupRest, onMinimumWarmupRestEntered, this);
 				diag.Show ();
 			};
 

@@ -244,18 +244,17 @@ namespace fitness_android
 			int soFar = 0;
 			
 			DisplayMetrics dm = Resources.DisplayMetrics;
-			int WIDTH = dm.WidthPixels - FitnessActivity.DPtoPX (50);
+			int meterWidth = dm.WidthPixels - FitnessActivity.DPtoPX (50);
 			
 			foreach(WorkoutCircuitObj circuit in mWorkoutOverview.Circuits)
 			{
-				int movementsSoFar = soFar;
 				int movementsInCircuit = circuit.Movements.Count;
-				float x = ((float)movementsSoFar / (float)totalMovements) * WIDTH;
-				float width = (float)movementsInCircuit / (float)totalMovements * WIDTH;
+				float x = ((float)soFar / (float)totalMovements) * meterWidth;
+				float width = (float)movementsInCircuit / (float)totalMovements * meterWidth;
 				TextView section = new TextView(this);
 				section.SetWidth((int)width);
 				section.SetHeight (FitnessActivity.DPtoPX (100));
-				int offset = section.GetOffsetForPosition((int)x, (float)0);
+				int offset = section.GetOffsetForPosition((int)x, 0);
 				
 				section.SetBackgroundColor(WorkoutMeter.sSectionColors[circuit.WorkoutSection]);
 				section.Alpha = 0.3f;
@@ -499,8 +498,7 @@ namespace fitness_android
 		{
 			if (mPendingAssetDownloads.Contains(assetName))
 			{
-				string matchName = assetName;
-				mPendingAssetDownloads.RemoveAll((string name) => { return name == matchName; } );
+				mPendingAssetDownloads.RemoveAll((string name) => { return name == assetName; } );
 
 				// When we have downloaded the last asset, update the video to show we have the asset.
 				// Because each next movement may have two assets, and because there is not a 1:1 mapping
@@ -534,15 +532,15 @@ namespace fitness_android
 			mMeterTop.LayoutParameters = param;
 			
 			mMovementTimer.TimerView.Measure (0, 0);
-			FrameLayout mWorkoutContent = FindViewById<FrameLayout> (Resource.Id.WorkoutHudTopContainer);
-			float videoY = mWorkoutContent.GetY ();
-			int textHeight = (int)(videoY - mMovementTimer.TimerView.MeasuredHeight);
-			mMovementTimer.TimerView.SetY (textHeight - 5);
+			FrameLayout hudTopContainer = FindViewById<FrameLayout> (Resource.Id.WorkoutHudTopContainer);
+			float videoY = hudTopContainer.GetY ();
+			int timerY = (int)(videoY - mMovementTimer.TimerView.MeasuredHeight);
+			mMovementTimer.TimerView.SetY (timerY - 5);
 			
-			LinearLayout W = FindViewById<LinearLayout> (Resource.Id.WorkoutTopContainer);
-			float workoutX = W.GetX ();
-			float width2 = mMeterTop.LayoutParameters.Width + workoutX - 25;
-			mMovementTimer.TimerView.SetX (width2);
+			LinearLayout workoutTopContainer = FindViewById<LinearLayout> (Resource.Id.WorkoutTopContainer);
+			float workoutX = workoutTopContainer.GetX ();
+			float timerX = mMeterTop.LayoutParameters.Width + workoutX - 25;
+			mMovementTimer.TimerView.SetX (timerX);
 		}
 
 		#endregion
@@ -745,7 +743,6 @@ namespace fitness_android
 
 		public void OnShowAlert(string title, string text, string buttonText, Action action)
 		{
-            var self = this;
 			
 			var args = new AlertEventArgs();
 			args.Title = title;
@@ -754,7 +751,7 @@ namespace fitness_android
 			args.NegativeButtonText = Localization.Lookup("cancel");
 			args.PositiveAction = action;
 				
-			ActivityFactory.ShowAlert(self, args);
+			ActivityFactory.ShowAlert(this, args);
 		}
 
 		#endregion

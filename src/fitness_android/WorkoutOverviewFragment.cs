@@ -66,8 +66,8 @@ namespace fitness_android
 			{
 				// OnStop clears the adapter, so the animation runs on first load and after each
 				// return from the stopped state.
-				bool showWorkanimation = ListAdapter == null;
-				mViewModel.ResolveWorkout(showWorkanimation);
+				bool showAnimation = ListAdapter == null;
+				mViewModel.ResolveWorkout(showAnimation);
 			}
 
 			mViewModel.SetBusy (true, mViewModel.BusyMessage);
@@ -105,12 +105,12 @@ namespace fitness_android
 
 		private void ResetWorkoutDay()
 		{
-			var linear = Activity.FindViewById<LinearLayout> (Resource.Id.WorkoutMeterBaseline);
+			var meterBaseline = Activity.FindViewById<LinearLayout> (Resource.Id.WorkoutMeterBaseline);
 
-			var lp = linear.LayoutParameters;
+			var lp = meterBaseline.LayoutParameters;
 			// Collapses the progress bar to zero width after a reset.
 			lp.Width = 0;
-			linear.LayoutParameters = lp;
+			meterBaseline.LayoutParameters = lp;
 
 			// figure out how much time is left in this workout
 			var remainingTime = 0;
@@ -251,10 +251,10 @@ namespace fitness_android
 					var adapter = new SeparatedListAdapter(Activity);
 					// Fit tests use separate section titles: the key is the section name followed
 					// by "_fittest".
-					var isFitTestPostFix = workout.IsFitTest ? "_fittest" : string.Empty;
+					var fitTestSuffix = workout.IsFitTest ? "_fittest" : string.Empty;
 					foreach(var section in workout.Circuits)
 					{
-						adapter.AddSection(Localization.Lookup(section.WorkoutSection.ToString() + isFitTestPostFix), 
+						adapter.AddSection(Localization.Lookup(section.WorkoutSection.ToString() + fitTestSuffix), 
 						                   new WorkoutOverviewAdapter(section.MovementNameCounts, section.MovementDescriptions, section.Repetitions, Activity));
 					}
 					
@@ -300,20 +300,20 @@ namespace fitness_android
 
 			if (mHeaderView != null)
 			{
-				var findStartButton = mHeaderView.FindViewById<Button> (Resource.Id.WorkoutTabStartWorkoutOverviewButton);
-				if (findStartButton != null)
+				var startButton = mHeaderView.FindViewById<Button> (Resource.Id.WorkoutTabStartWorkoutOverviewButton);
+				if (startButton != null)
 				{
 					var isValid = mViewModel.IsValid;
-					findStartButton.Visibility = !isValid ? ViewStates.Invisible : ViewStates.Visible;
-					findStartButton.Enabled = isValid;
+					startButton.Visibility = !isValid ? ViewStates.Invisible : ViewStates.Visible;
+					startButton.Enabled = isValid;
 				}
 			}
 		}
 
 		private void SetUpMeter(WorkoutOverviewObj workout)
 		{
-			var linear = Activity.FindViewById<LinearLayout>(Resource.Id.WorkoutMeterLayout);
-			linear.RemoveAllViews();
+			var meterLayout = Activity.FindViewById<LinearLayout>(Resource.Id.WorkoutMeterLayout);
+			meterLayout.RemoveAllViews();
 
 			var totalAdjustedMovements = mViewModel.Workout.GetAdjustedWorkout().movements.Count;
 			var startPosition = 0;
@@ -322,47 +322,46 @@ namespace fitness_android
 			var totalLength = displayMetrics.WidthPixels - FitnessActivity.DPtoPX(60);
             var totalMoves = 0;
 
-			foreach(var b in workout.Circuits)
+			foreach(var circuit in workout.Circuits)
 			{
-                var startPos = startPosition;
-                var partSize = b.Movements.Count;
+                var partSize = circuit.Movements.Count;
 							
-				var initialPosition = (float)startPos / totalAdjustedMovements * totalLength;
+				var initialPosition = (float)startPosition / totalAdjustedMovements * totalLength;
 				// Each section's width is its share of the adjusted movements. For example, 4 of
 				// 20 movements on an 1000 px span gives 200 px.
-				var sizePercent = (float)partSize / totalAdjustedMovements * totalLength;
+				var partWidth = (float)partSize / totalAdjustedMovements * totalLength;
                 totalMoves += partSize;
 		
 				var meterPart = new TextView(Activity);
-				meterPart.SetWidth((int)sizePercent);
+				meterPart.SetWidth((int)partWidth);
 				meterPart.SetHeight(FitnessActivity.DPtoPX(100));
 				meterPart.GetOffsetForPosition((int)initialPosition, 0);
-				meterPart.SetBackgroundColor(WorkoutMeter.sSectionColors[b.WorkoutSection]);
+				meterPart.SetBackgroundColor(WorkoutMeter.sSectionColors[circuit.WorkoutSection]);
 				meterPart.Alpha = 0.3f;
 				
-				linear.AddView(meterPart);
+				meterLayout.AddView(meterPart);
 				
-				startPosition += b.Movements.Count;
+				startPosition += circuit.Movements.Count;
 			}
 
-			var progressLinear = Activity.FindViewById<LinearLayout> (Resource.Id.WorkoutMeterBaseline);
-			progressLinear.RemoveAllViews();
+			var meterBaseline = Activity.FindViewById<LinearLayout> (Resource.Id.WorkoutMeterBaseline);
+			meterBaseline.RemoveAllViews();
 			
-			progressLinear.Alpha = 1.0f;
+			meterBaseline.Alpha = 1.0f;
 
             // Counts the current movement as done. Index 4 of 20 gives 0.25, and index -1 gives 0.
             var percentComplete = ((float)User.SharedUser.IndexInCurrentWorkout + 1) / totalAdjustedMovements;
 
             // Measure(0, 0) is an unspecified spec, so the measured width is the sum of the
             // section widths rather than the parent's width.
-            linear.Measure(0, 0);
-            var measureWidth = linear.MeasuredWidth;
+            meterLayout.Measure(0, 0);
+            var measureWidth = meterLayout.MeasuredWidth;
 
             var sizeToSet = percentComplete * measureWidth;
 
-            var lp = progressLinear.LayoutParameters;
+            var lp = meterBaseline.LayoutParameters;
             lp.Width = (int)sizeToSet;
-            progressLinear.LayoutParameters = lp;
+            meterBaseline.LayoutParameters = lp;
 		}
 		
 		/// <summary>
